@@ -1,0 +1,109 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+// Token: 0x020004EB RID: 1259
+public class AlignTextIconText : MonoBehaviour
+{
+	// Token: 0x06002EE3 RID: 12003 RVA: 0x0004E33F File Offset: 0x0004C53F
+	private void Start()
+	{
+		if (this.CheckWhenStart)
+		{
+			this.CheckAlign();
+		}
+	}
+
+	// Token: 0x06002EE4 RID: 12004 RVA: 0x00117434 File Offset: 0x00115634
+	public void CheckAlign()
+	{
+		this.oldText = this.TextA.text;
+		this.TextA.rectTransform.pivot = new Vector2(0f, 0.5f);
+		this.TextB.rectTransform.pivot = new Vector2(0f, 0.5f);
+		this.Icon.rectTransform.pivot = new Vector2(0f, 0.5f);
+		float num = this.TextA.GetComponent<Text>().preferredWidth * this.TextA.transform.localScale.x;
+		// Each text is resized to its preferred width so its rect matches the measured size used
+		// for spacing.
+		this.TextA.rectTransform.sizeDelta = new Vector2(num, this.TextA.rectTransform.sizeDelta.y);
+		float num2 = this.TextB.GetComponent<Text>().preferredWidth * this.TextB.transform.localScale.x;
+		this.TextB.rectTransform.sizeDelta = new Vector2(num2, this.TextB.rectTransform.sizeDelta.y);
+		float num3 = this.Icon.rectTransform.sizeDelta.x * this.Icon.transform.localScale.x;
+		// Layout order is TextA, distance, Icon, distance2, TextB. Example: 60 + 17 + 40 + 17 + 80
+		// = 214, so center starts at -107.
+		float num4 = num + this.distance + num3 + this.distance2 + num2;
+		float newX = 0f;
+		if (this.typeAlign == AlignTextIconEnum.CENTER)
+		{
+			newX = -num4 / 2f;
+			this.TextA.alignment = TextAnchor.MiddleLeft;
+			this.TextB.alignment = TextAnchor.MiddleLeft;
+		}
+		else if (this.typeAlign == AlignTextIconEnum.LEFT)
+		{
+			newX = 0f;
+			this.TextA.alignment = TextAnchor.MiddleLeft;
+			this.TextB.alignment = TextAnchor.MiddleLeft;
+		}
+		else if (this.typeAlign == AlignTextIconEnum.RIGHT)
+		{
+			newX = -num4;
+			// Right alignment also anchors the text inside its rect to the right; because the rect
+			// was just sized to fit the text, the position barely changes.
+			this.TextA.alignment = TextAnchor.MiddleRight;
+			this.TextB.alignment = TextAnchor.MiddleRight;
+		}
+		OMCommon.SetNewX(this.TextA, newX);
+		OMCommon.SetNewX(this.Icon, newX + num + this.distance);
+		// The offsets build on each other, so any change to the widths must keep the same sum as
+		// the total above.
+		OMCommon.SetNewX(this.TextB, newX + num + this.distance + num3 + this.distance2);
+	}
+
+	// Token: 0x06002EE5 RID: 12005 RVA: 0x0004E549 File Offset: 0x0004C749
+	public void SetText(string textForB)
+	{
+		this.TextB.text = textForB;
+		this.CheckAlign();
+	}
+
+	// Token: 0x06002EE6 RID: 12006 RVA: 0x0004E55D File Offset: 0x0004C75D
+	public void SetText(string textForB, TypeMoney typeOfMoney)
+	{
+		if (typeOfMoney == TypeMoney.DIAMOND)
+		{
+			this.Icon.sprite = OMManagerMain.Instance.IconDiamond;
+		}
+		else
+		{
+			this.Icon.sprite = OMManagerMain.Instance.IconGold;
+		}
+		// Runs before CheckAlign so the icon width comes from the new sprite.
+		this.Icon.SetNativeSize();
+		this.TextB.text = textForB;
+		this.CheckAlign();
+	}
+
+	// Token: 0x040024C4 RID: 9412
+	public Text TextA;
+
+	// Token: 0x040024C5 RID: 9413
+	public Image Icon;
+
+	// Token: 0x040024C6 RID: 9414
+	public Text TextB;
+
+	// Token: 0x040024C7 RID: 9415
+	public AlignTextIconEnum typeAlign;
+
+	// Token: 0x040024C8 RID: 9416
+	public float distance = 17f;
+
+	// Token: 0x040024C9 RID: 9417
+	public float distance2 = 17f;
+
+	// Token: 0x040024CA RID: 9418
+	private string oldText = string.Empty;
+
+	// Token: 0x040024CB RID: 9419
+	public bool CheckWhenStart = true;
+}

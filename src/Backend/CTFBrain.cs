@@ -1,0 +1,54 @@
+using UnityEngine;
+
+
+using Backend;
+namespace Backend
+{
+    /// <summary>
+    /// Round controller for defusing; it tells the router it is ready once base start-up is done.
+    /// </summary>
+    public class CTFBrain : Brain
+    {
+		public override void Start ()
+		{
+			base.Start ();
+			CTFRouter.Instance.BrainReady();
+		}
+
+        public override void StartAQuestion()
+        {
+            base.StartAQuestion();
+        }
+        
+		protected override void CreateData ()
+		{
+			base.CreateData ();
+			
+			// The challenge shares the factory's pool list object, so later changes to the pool
+			// show up here.
+			ChallengeData = new CTFChallengeData();
+			(ChallengeData as CTFChallengeData).DataPool = (DataFactory as CTFDataFactory).DataPool;
+		}
+
+		protected override void LoadData ()
+		{
+			base.LoadData ();
+
+			// Reads what CTFLog saved under this Id plus "Log" and replays only the most recent
+			// challenge.
+			string json = PlayerPrefs.GetString(Id.ToString() + "Log");
+			if(json != string.Empty)
+			{
+				CTFLogData logData = JsonUtility.FromJson<CTFLogData>(json);
+				// Assumes a saved log always holds at least one challenge.
+				CTFChallengeData challenge = logData.Challenges[logData.Challenges.Count - 1];
+
+				ChallengeData = challenge;
+			}
+			else
+			{
+				Debug.Log("NO DATA TO LOAD");
+			}
+		}
+	}
+}

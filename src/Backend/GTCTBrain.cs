@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Backend
+{
+    /// <summary>
+    /// Country game brain with no behaviour beyond CountryBrain.
+    /// </summary>
+    public class GTCTBrain : CountryBrain
+    {
+       
+    }
+}

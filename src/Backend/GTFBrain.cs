@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Backend
+{
+    public class GTFBrain : CountryBrain
+    {
+       
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using Json;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows the locked league's icon.
+/// </summary>
+public class BrainDudePopOutLeagueLock : BrainDudePopOutBase {
+
+	public Image IconLeague;
+
+	public void StartPopOut(OneLeague data)
+	{
+		IconLeague.sprite = data.SpriteIcon;
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Frontend
+{
+	/// <summary>
+	/// Uses MathTentacle unchanged.
+	/// </summary>
+	public class SNTentacle : MathTentacle
+	{}
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using UnityEngine;
+/// <summary>
+/// Saves this session's colour-and-shape challenge to PlayerPrefs when destroyed.
+/// </summary>
+public class MTSLog : Log
+{
+    MTSLogData Data;
+    MTSChallengeData LogChallenge = new MTSChallengeData();
+    public override void Start()
+    {
+        base.Start();
+        string jsonString = PlayerPrefs.GetString(dataName);
+        // An empty stored string starts a new log.
+        if (jsonString != string.Empty)
+        {
+            Data = JsonUtility.FromJson<MTSLogData>(jsonString);
+        }
+        else
+        {
+            Data = new MTSLogData();
+            Data.Challenges = new List<MTSChallengeData>();
+        }
+    }
+    protected override void OnSetDataPool(object data)
+    {
+        if (!enabled)
+        {
+            return;
+        }
+        base.OnSetDataPool(data);
+        LogChallenge.DataPool = (List<MTSSet>)data;
+    }
+    private void OnDestroy()
+    {
+        // Sessions that never started are not saved.
+        if (!IsStarted)
+        {
+            return;
+        }
+        LogChallenge.LogQuestions = LogQuestions;
+        LogChallenge.LogPowers = LogPowers;
+
+        // Each session adds one entry to the stored log.
+        Data.Challenges.Add(LogChallenge);
+        string jsonString = JsonUtility.ToJson(Data);
+        PlayerPrefs.SetString(dataName, jsonString);
+        PlayerPrefs.Save();
+    }
+}

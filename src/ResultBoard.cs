@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ResultBoard : MonoBehaviour
+{
+    public Text EndSetText;
+    /// <summary>
+    /// Hides the message each time the board is enabled, so it shows only after EndSet.
+    /// </summary>
+    public virtual void OnEnable()
+    {
+        EndSetText.gameObject.SetActive(false);
+    }
+    public virtual void EndSet(PlayerPosition player, bool isWin)
+    {
+        EndSetText.gameObject.SetActive(true);
+        
+        if (isWin)
+        {
+            EndSetText.text = "You got it!";
+            // Hooks run after the text is set.
+            OnWin();
+        }
+        else
+        {
+            string playerName = "Tobin";
+            EndSetText.text = playerName+ "\nbeat you to it!";
+            OnLose();
+        }
+    }
+	protected virtual void OnWin()
+	{
+		
+	}
+    protected virtual void OnLose()
+    {
+       
+    }
+}

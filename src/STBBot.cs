@@ -1,0 +1,4 @@
+/// <summary>
+/// Uses Bot unchanged.
+/// </summary>
+public class STBBot : Bot {}
