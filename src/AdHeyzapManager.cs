@@ -52,7 +52,6 @@ public enum CallBackType
     incentivized_show_failed,
     incentivized_hide
 }
-public delegate void CallBackEndOneVideoAds(AdTypeCallBack stateResult, string TagName);
 /// <summary>
 /// Static wrapper around the Heyzap SDK: starts it, registers one listener per ad format, and
 /// fetches, shows and checks ads by type and tag.

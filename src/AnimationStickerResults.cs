@@ -1,5 +1,4 @@
 using UnityEngine;
-using Sky;
 
 public class AnimationStickerResults : MonoBehaviour
 {

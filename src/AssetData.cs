@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using Assets.Scripts.Common;
-using Assets.Scripts;
 [System.Serializable]
 public class AssetData : ScriptableObject
 {

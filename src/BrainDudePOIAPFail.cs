@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Json;
 
 /// <summary>
 /// Popup whose description is set through WaitAction(string).

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Json;
 using UnityEngine.UI;
 
 /// <summary>

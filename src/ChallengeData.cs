@@ -1,6 +1,12 @@
 using System;
 using System.Collections.Generic;
 
+[Serializable]
+public struct BTHLogData
+{
+    public List<BTHChallengeData> Challenges;
+}
+
 /// <summary>
 /// Without Serializable, Unity would skip this struct when saving inspector fields that hold it.
 /// </summary>
@@ -412,4 +418,397 @@ public struct PendingMatch
     public string UserId;
     public string GameId;
     public string MatchId;
+}
+
+/// <summary>
+/// QuestionSet holds the three real hands in play order; Buttons adds the fake hands, shuffled.
+/// </summary>
+[Serializable]
+public struct RPSSet
+{
+    public List<RPSId> QuestionSet;
+    public List<RPSId> Buttons;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct RPSSetValue
+{
+    public List<RPS> QuestionSet;
+    public List<RPS> Buttons;
+    public RowColumn RowColumn;
+}
+
+[Serializable]
+public struct RWALogData
+{
+    public List<RWAChallengeData> Challenges;
+}
+
+[Serializable]
+public struct RWASet
+{
+    public List<RWASubSet> SetValues;
+}
+
+[Serializable]
+public struct RWASubSet
+{
+    public bool IsCorrect;
+    public string Question1;
+    public string Question2;
+}
+
+[Serializable]
+public struct RWFLogData
+{
+    public List<RWFChallengeData> Challenges;
+}
+
+[Serializable]
+public struct RWFSet
+{
+    public List<RWFSubSet> SetValues;
+}
+
+[Serializable]
+public struct RWFSubSet
+{
+    public bool IsCorrect;
+    public string CountryName;
+    public string FlagName;
+}
+
+[Serializable]
+public struct RWMLogData
+{
+    public List<RWMChallengeData> Challenges;
+}
+
+[Serializable]
+public struct RWMSet
+{
+    public List<CheckMathData> SetValues;
+}
+
+[Serializable]
+public struct RWSLogData
+{
+    public List<RWSChallengeData> Challenges;
+}
+
+[Serializable]
+public struct RWSSet
+{
+    public List<ColorShapeSimple> SetValues;
+}
+
+[Serializable]
+public struct RangeInt
+{
+    public int Min;
+    public int Max;
+}
+
+[Serializable]
+public struct SAAALogData
+{
+    public List<SAAAChallengeData> Challenges;
+}
+
+[Serializable]
+public struct SAAASet
+{
+    public List<SAAASubSet> SubSets;
+    public string AnimalType;
+}
+
+/// <summary>
+/// Options[0] is the right answer; ShuffledList places the options on the grid.
+/// </summary>
+[Serializable]
+public struct SAAASubSet
+{
+    public List<string> Options;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct SAABLogData
+{
+    public List<SAABChallengeData> Challenges;
+}
+
+[Serializable]
+public struct SAABSet
+{
+    public List<SAABSubSet> SubSets;
+    public int AnimalCountLegs;
+}
+
+[Serializable]
+public struct SAABSubSet
+{
+    public List<string> Options;
+    public string NameAnimalCorrect;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct SAACSet
+{
+}
+
+[Serializable]
+public struct SAADLogData
+{
+    public List<SAADChallengeData> Challenges;
+}
+
+[Serializable]
+public struct SAADSet
+{
+    public List<SAADSubSet> SubSets;
+}
+
+[Serializable]
+public struct SAADSubSet
+{
+    public List<string> Options;
+    public string NameAnimalCorrect;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct SACCLogData
+{
+    public List<SACCChallengeData> Challenges;
+}
+
+[Serializable]
+public struct SACCSet
+{
+    public List<SACCSubSet> SubSets;
+    public string NameContinent;
+}
+
+/// <summary>
+/// IsAnswerCorrect is parallel to Options.
+/// </summary>
+[Serializable]
+public struct SACCSubSet
+{
+    public List<string> Options;
+    public List<bool> IsAnswerCorrect;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct SAMALogData
+{
+    public List<SAMAChallengeData> Challenges;
+}
+
+[Serializable]
+public struct SAMASet
+{
+    public string Question;
+    public List<SAMASubSet> SubSets;
+}
+
+/// <summary>
+/// ListAnswers is parallel to Options.
+/// </summary>
+[Serializable]
+public struct SAMASubSet
+{
+    public List<int> Options;
+    public List<bool> ListAnswers;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct SAMBSet
+{
+}
+
+[Serializable]
+public struct SASALogData
+{
+    public List<SASAChallengeData> Challenges;
+}
+
+[Serializable]
+public struct SASASet
+{
+    public List<SASASubSet> SubSets;
+    public string NameOfShape;
+    public string ColorOfShape;
+}
+
+/// <summary>
+/// IsCorrects is parallel to Options.
+/// </summary>
+[Serializable]
+public struct SASASubSet
+{
+    public List<ColorShapeCore> Options;
+    public List<bool> IsCorrects;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct SIAALogData
+{
+    public List<SIAAChallengeData> Challenges;
+}
+
+/// <summary>
+/// NameAnimals and AnswerTypeCorrects are parallel, one per queued animal; TypeAnimals are the buttons.
+/// </summary>
+[Serializable]
+public struct SIAASet
+{
+    public List<string> NameAnimals;
+    public List<string> TypeAnimals;
+    public List<string> AnswerTypeCorrects;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct SIABLogData
+{
+    public List<SIABChallengeData> Challenges;
+}
+
+/// <summary>
+/// NameAnimals and AnswerLegCountCorrects are parallel, one per queued animal; LegCountAnimals are the buttons.
+/// </summary>
+[Serializable]
+public struct SIABSet
+{
+    public List<string> NameAnimals;
+    public List<int> LegCountAnimals;
+    public List<int> AnswerLegCountCorrects;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct SICALogData
+{
+    public List<SICAChallengeData> Challenges;
+}
+
+[Serializable]
+public struct SICASet
+{
+    public List<string> Continents;
+    public List<string> Countries;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct SICBLogData
+{
+    public List<SICBChallengeData> Challenges;
+}
+
+/// <summary>
+/// IsCountry is parallel to QueueCountries.
+/// </summary>
+[Serializable]
+public struct SICBSet
+{
+    public List<string> Options;
+    public List<string> QueueCountries;
+    public List<bool> IsCountry;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct SIMALogData
+{
+    public List<SIMAChallengeData> Challenges;
+}
+
+[Serializable]
+public struct SIMASet
+{
+    public List<int> Values;
+    public List<bool> IsEvenNumber;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct SIMBLogData
+{
+    public List<SIMBChallengeData> Challenges;
+}
+
+[Serializable]
+public struct SIMBSet
+{
+    public List<int> Values;
+    public List<bool> IsLessThan;
+    public int NumberAverage;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct STBLogData
+{
+    public List<STBChallengeData> Challenges;
+}
+
+[Serializable]
+public struct STBSet
+{
+    public List<int> Values;
+    public List<int> SortedValue;
+    public RowColumn RowColumn;
+    public List<int> ShuffledList;
+}
+
+[Serializable]
+public struct STNSetValue
+{
+    public List<int> Values;
+    public List<int> SortedValue;
+    public RowColumn RowColumn;
+}
+
+[Serializable]
+public struct TestRank
+{
+    public bool isHaveNewTour;
+    public bool isHavePrevious;
+    public int TimeCountDown;
+}
+
+[Serializable]
+public struct User
+{
+}
+
+/// <summary>
+/// One tap: the button index and the seconds since the question started.
+/// </summary>
+[Serializable]
+public struct UserResponse
+{
+    public int ButtonIndex;
+    public float TimeFromStart;
 }

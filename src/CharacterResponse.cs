@@ -43,7 +43,7 @@ public class CharacterResponse : MonoBehaviour
 
     public void ActivePower(Power.PowerID powerId)
     {
-        Power.PowerInfo powerInfo = AssetContainer.Instance.PowerPackage.GetPowerInfo(powerId);
+        Power.PowerInfoData powerInfo = AssetContainer.Instance.PowerPackage.GetPowerInfo(powerId);
     }
 
     /// <summary>

@@ -24,7 +24,7 @@ public class ColorChangeable : MonoBehaviour {
                     return ColorManager.Instance.ColorB1;
                 else if (PlayerColor == PlayerColor.DIF_LIGHTER)
                     return ColorManager.Instance.ColorB2;
-                else if (PlayerColor == PlayerColor.SAME)
+                else if (PlayerColor == PlayerColor.SAME_BG)
                     return ColorManager.Instance.ColorA1;
                 else if (PlayerColor == PlayerColor.SAME_LIGHTER)
                     return ColorManager.Instance.ColorA2;
@@ -35,7 +35,7 @@ public class ColorChangeable : MonoBehaviour {
                     return ColorManager.Instance.ColorA1;
                 else if (PlayerColor == PlayerColor.DIF_LIGHTER)
                     return ColorManager.Instance.ColorA2;
-                else if (PlayerColor == PlayerColor.SAME)
+                else if (PlayerColor == PlayerColor.SAME_BG)
                     return ColorManager.Instance.ColorB1;
                 else if (PlayerColor == PlayerColor.SAME_LIGHTER)
                     return ColorManager.Instance.ColorB2;

@@ -1,3 +1,37 @@
+public enum AlignTextIconEnum
+{
+    CENTER,
+    LEFT,
+    RIGHT
+}
+
+public enum AudioId
+{
+    GameBackground,
+    TapPower,
+    P1Correct,
+    P2Correct
+}
+
+/// <summary>
+/// OneBonusObject indexes its item list by this value: None, League and Metric are its three null
+/// placeholders, WinCoffee is item 3 and FeverStartFilled the last; NA shows no item.
+/// </summary>
+public enum BonusType
+{
+    None,
+    League,
+    Metric,
+    WinCoffee,
+    WinDiamond,
+    WinCoffeeRange,
+    WinDiamondRange,
+    WinDiamondChance,
+    FeverSpeedUp,
+    FeverStartFilled,
+    NA
+}
+
 public enum ButtonType
 {
     TEXT,
@@ -380,4 +414,232 @@ public enum PlayerPosition
     TOP,
     BOTTOM,
     BOTH
+}
+
+public enum PlayerStatsPopOutTypButton
+{
+    EDIT,
+    CLOSE,
+    BACK,
+    CHANGE_NAME,
+    CHANGE_COUTRY,
+    CHANGE_PICTURE,
+    CANCEL,
+    SAVE
+}
+
+/// <summary>
+/// Each value is the index of its page in PlayerStatsPopOut.AllTab.
+/// </summary>
+public enum PlayerStatsPopOutTypeOfTab
+{
+    PLAYER_STATS,
+    EDIT_PAGE,
+    CHANGE_NAME_PAGE,
+    CHANGE_COUNTRY_PAGE,
+    CHANGE_PICTURE_PAGE
+}
+
+public enum PlayerType
+{
+    AI_BOT,
+    RECORD_BOT,
+    ONLINE_PLAYER,
+    OFFLINE_PLAYER
+}
+
+/// <summary>
+/// Indexes ROWTentacle.Sprites, one sprite per topic.
+/// </summary>
+public enum ROWTopic
+{
+    CHECK_MATH,
+    CHECK_SHAPE,
+    ANIMAL_QUIZ
+}
+
+public enum RPSId
+{
+    Paper,
+    Rock,
+    Scissors,
+    RockOn,
+    Salute
+}
+
+/// <summary>
+/// Indexes ResultBehaviours.TextObjects; NONE, last, is never indexed.
+/// </summary>
+public enum ResultState
+{
+    CORRECT,
+    INCORRECT,
+    SLOW,
+    TIMEUP,
+    GAMEOVER,
+    NONE
+}
+
+public enum SAMAEnumNumber
+{
+    MAX,
+    MIN,
+    PRIME
+}
+
+public enum SlotState
+{
+    Active,
+    Correct,
+    Inactive,
+    Focus
+}
+
+/// <summary>
+/// Indexes LoadSoundData.ListSoundData, whose clips are in name order.
+/// </summary>
+public enum SoundMenuId
+{
+    applause,
+    brain_attach,
+    brain_detach,
+    brain_machine_hum,
+    bubble_bubbling,
+    bubble_pop,
+    buddy_sound_happy_1,
+    buddy_sound_happy_2,
+    buddy_sound_happy_3,
+    currency_coffee_diamond_fly_get,
+    currency_coffee_diamond_fly_lost,
+    daily_rewards_jackpot,
+    daily_rewards_ring,
+    gacha_character_reveal,
+    gacha_curtain_open,
+    gacha_power_reveal,
+    general_btn_arrow,
+    general_btn_change_screen,
+    general_btn_close,
+    general_btn_ok,
+    general_btn_popout,
+    general_btn_tab_change,
+    level_up_tune,
+    music_sunnyside,
+    music_upbeat_fun,
+    shop_buddy_reveal,
+    timer_countdown,
+    upon_play_lose_game,
+    upon_play_opponent_connected,
+    upon_play_win_game
+}
+
+public enum TutorialStep
+{
+    STEP_MAGIC_HAND,
+    END_STEP
+}
+
+/// <summary>
+/// Indexes the tab buttons and ContainerTab.AllContainer.
+/// </summary>
+public enum TypeButtonMenu
+{
+    HOME,
+    LEADER,
+    TOPIC,
+    POWER
+}
+
+public enum TypeClick
+{
+    NONE,
+    LEFT,
+    RIGHT
+}
+
+/// <summary>
+/// Saved as an int per day; a day above zero counts as received.
+/// </summary>
+public enum TypeDailyRewards
+{
+    NOT_RECIVED,
+    RECIVED
+}
+
+public enum TypeForce
+{
+    NORMAL,
+    UP,
+    DOWN
+}
+
+public enum TypeMoney
+{
+    NONE,
+    GOLD,
+    DIAMOND,
+    MONEY
+}
+
+/// <summary>
+/// A random test trophy takes one of the first three.
+/// </summary>
+public enum TypeOfTrophy
+{
+    YEAH,
+    MONTH,
+    PERSONAL,
+    YEAR
+}
+
+public enum TypeOpenPopOutShopFromWhere
+{
+    MENU_POWER,
+    MENU_HOME,
+    OBITAN_CHARACTER_POPOUT
+}
+
+public enum TypeRankFinish
+{
+    ME_WIN,
+    ME_LOSE,
+    DRAW,
+    ME_WIN_1ST
+}
+
+public enum TypeSetColor
+{
+    A
+}
+
+public enum TypeSkipHTP
+{
+    NO_SKIP,
+    SKIP_BUTTON_CLICK,
+    AUTO_SKIP,
+    NotSkip
+}
+
+public enum TypeToShowPurchaseNotEnough
+{
+    NONE,
+    NOT_ENOUGH_MONEY,
+    NOT_ENOUGH_M_IN_LEAGUE
+}
+
+/// <summary>
+/// Picked at random from 0 to 2; the value 2 names no bonus.
+/// </summary>
+public enum TypeWatchViewBonus
+{
+    DOUBLE_REWARD,
+    POP_AND_WIN
+}
+
+public enum WinAPrizeTypeBubble
+{
+    COFFEE,
+    DIAMOND,
+    HALD_CHARACTER_PART1,
+    HALD_CHARACTER_PART2,
+    EMPTY
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Frontend;
 using Backend;
-using Multiplayer;
 
 public class GTCPRouter : CountryRouter
 {

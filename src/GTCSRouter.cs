@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Frontend;
 using Backend;
-using Multiplayer;
 
 public class GTCSRouter : Router
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using PointerType;
 
 /// <summary>
 /// Computer opponent for the animal mode: it taps the letters in order, one button per cell.

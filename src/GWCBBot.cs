@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using PointerType;
 
 /// <summary>
 /// Computer opponent for the alphabet mode. It taps cells in index order with cumulative random

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using PointerType;
 
 /// <summary>
 /// Computer opponent for the country mode. It taps the cells in order with a random 0.6 to 1.3

@@ -617,7 +617,7 @@ public class GameData
     /// </summary>
     public bool IsOnboarding{
         get{
-            return (int)onBoardingStep < (int) EnumStepOnBoarding.ONBOARDING_OVER;
+            return (int)onBoardingStep < (int) EnumStepOnBoarding.LENGTH;
         }
     }
 

@@ -20,7 +20,7 @@ public class HowToPlayGenaral : MonoBehaviour
         Vector3 a = Vector3.one;
         // For the player at the bottom, x and y scale are both negated, which turns the tutorial
         // 180 degrees to face that player.
-        if (this.PlayerPos == PlayerPosition.Down)
+        if (this.PlayerPos == PlayerPosition.BOTTOM)
         {
             a.y = -a.y;
             a.x = -a.x;

@@ -2,12 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
-[System.Serializable]
-public class OneDataCharacter{
-	public string Name ;
-	public Sprite imgSprite;
-	public Sprite imgCharacter;
-}
 
 /// <summary>
 /// Asset grouping a power package with the list of characters, each with name and sprites.

@@ -441,7 +441,7 @@ public class OMPopOutShop : PopOutBasic
 				Ulti.AlphaCanvasGroup(ButtonClose.transform.parent.gameObject, 1, 0.5f);
 				hideButtonBonusAndButtonPower(1);
 
-				CurrentCharacter.HideAllText();
+				CurrentCharacter.HideAllText(false);
 
 				StartCoroutine("waitToEndShowPowerDemo");
 			});

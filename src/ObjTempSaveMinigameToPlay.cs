@@ -1,4 +1,3 @@
-using OMCommonHelper;
 using UnityEngine;
 
 /// <summary>

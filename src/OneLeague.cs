@@ -1,4 +1,3 @@
-using OMCommonHelper;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,3 @@
-using Zalneno.OneWordHintA.Assignment.Scripts;
-using OMCommonHelper;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -26,7 +26,7 @@ public class PopOutObitanCharacter : BrainDudePopOutBase
 
     private List<OneDataCharacter> listSetChar = new List<OneDataCharacter>();
     private List<int> savelistOrderCharacter = new List<int>();
-    private PackNameIdCharacter saveIdPackCharacter = PackNameIdCharacter.SPACE;
+    private PackNameIdCharacter saveIdPackCharacter = PackNameIdCharacter.None;
     private List<List<OneDataCharacter>> listGroup5Char = new List<List<OneDataCharacter>>();
     public override void Start()
     {

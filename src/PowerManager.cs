@@ -1,11 +1,8 @@
 using System.Linq;
-using Game.Commons;
 using Power;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using MyPhotonScripts.GameController;
-using MyPhotonScripts.CommonType;
 
 public class PowerManager : MonoBehaviour {
 

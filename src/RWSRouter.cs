@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PlayerType = GameData.PlayerType;
 using Frontend;
 using Backend;
 

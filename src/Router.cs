@@ -1,5 +1,4 @@
 using Backend;
-using Common;
 using Frontend;
 using System.Collections.Generic;
 using UnityEngine;

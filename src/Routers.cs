@@ -1,7 +1,3 @@
-using Core.Managers.Service;
-using Common.Management;
-using Core.Serialization;
-using UI.Chat;
 using Backend;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,10 +1,7 @@
 using UnityEngine;
 using Backend;
-using Backend.RestAPI;
 using System.Collections.Generic;
 using Frontend;
-using Frontend.Entities;
-using Frontend.Arena;
 
 public class SASARouter : Router
 {

@@ -107,7 +107,7 @@ public class SettingPopOut : MonoBehaviour
         BtLikeFace.onClick.AddListener(() =>
             {
                 SoundManager.Instance.PlaySoundWithId(SoundMenuId.general_btn_ok, false);
-                OMManagerMain.Instance.ShowError(EnumTypeError.LIKE_AND_FOLLOW);
+                OMManagerMain.Instance.ShowError(EnumTypeError.LIKE_AND_FOLLOW, string.Empty);
             });
 
         BtClose.onClick.AddListener(() =>

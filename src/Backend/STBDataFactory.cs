@@ -29,7 +29,7 @@ namespace Backend
 			var set = new STBSet();
 			set.Values = Ulti.RandomUniqueListFromList(Ulti.NumberSeries(NumberConfig.NumCeiling[GameData.Instance.Level]),
 				GeneralConfig.GeneralVariables[GameData.Instance.Level].G_BtnCount1);
-			print(set.Values.Count);
+			Debug.Log(set.Values.Count);
 			set.SortedValue =  new List<int>();
 			for (int i = 0; i < set.Values.Count; i++)
 			{

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using SplashScreenWidgetName;
-using InputCellName;
 
 namespace Frontend{
 	/// <summary>

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using PointerType;
-using SplashScreenWidgetName;
-using InputCellName;
 
 namespace Frontend{
 	/// <summary>

@@ -1,0 +1,1 @@
+public delegate void CallBackEndOneVideoAds(AdTypeCallBack stateResult, string TagName);

@@ -1,0 +1,135 @@
+// Stands in for UnityEngine.GameObject: components, activation, tags, lookups and messages.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        [NonSerialized] internal readonly List<Component> components = new List<Component>();
+        [NonSerialized] internal bool m_active = true;
+        [NonSerialized] internal bool dontDestroyOnLoad;
+        // An open object stands for prefab/scene contents: GetComponent adds and fills a missing component.
+        [NonSerialized] internal bool open;
+        [NonSerialized] internal int fillDepth;
+        [NonSerialized] readonly Transform m_transform;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name, params Type[] components)
+        {
+            m_name = name;
+            m_transform = new RectTransform();
+            m_transform.go = this;
+            this.components.Add(m_transform);
+            Engine.Register(this);
+            foreach (var t in components) AddComponent(t);
+        }
+
+        public Transform transform => m_transform;
+        public GameObject gameObject => this;
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+        public bool activeSelf => m_active;
+        public bool GetActive() => m_active;
+        public bool activeInHierarchy => m_active && !destroyed && (m_transform.m_parent == null || m_transform.m_parent.go.activeInHierarchy);
+        public bool CompareTag(string t) => tag == t;
+
+        public void SetActive(bool value)
+        {
+            if (m_active == value) return;
+            bool was = activeInHierarchy;
+            m_active = value;
+            Engine.ActiveChanged(this, was);
+        }
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+        public Component AddComponent(Type type)
+        {
+            foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+                    if (req != null && !req.IsAbstract && GetComponentNoFill(req) == null) AddComponent(req);
+            if (typeof(Transform).IsAssignableFrom(type)) return m_transform;
+            var c = (Component)Activator.CreateInstance(type, true);
+            c.go = this;
+            components.Add(c);
+            Engine.ComponentAdded(c);
+            return c;
+        }
+
+        internal Component GetComponentNoFill(Type type)
+        {
+            foreach (var c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+            return null;
+        }
+        public Component GetComponent(Type type)
+        {
+            var c = GetComponentNoFill(type);
+            if (c == null && open && !destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+                c = Engine.AddFilled(this, type);
+            return c;
+        }
+        public T GetComponent<T>() => GetComponent(typeof(T)) is T t ? t : default(T);
+
+        public Component[] GetComponents(Type type) => components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
+        public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+
+        internal IEnumerable<GameObject> SelfAndDescendants(bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy) yield break;
+            yield return this;
+            foreach (var child in m_transform.children.ToArray())
+                foreach (var g in child.go.SelfAndDescendants(includeInactive)) yield return g;
+        }
+        internal IEnumerable<GameObject> SelfAndAncestors()
+        {
+            for (var t = m_transform; t != null; t = t.m_parent) yield return t.go;
+        }
+        IEnumerable<Component> InChildren(Type type, bool includeInactive) =>
+            SelfAndDescendants(includeInactive).SelectMany(g => g.components.Where(c => !c.destroyed && type.IsInstanceOfType(c)));
+        IEnumerable<Component> InParent(Type type, bool includeInactive) =>
+            SelfAndAncestors().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components.Where(c => !c.destroyed && type.IsInstanceOfType(c)));
+
+        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
+        public Component GetComponentInChildren(Type type, bool includeInactive) => InChildren(type, includeInactive).FirstOrDefault();
+        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
+        public T GetComponentInChildren<T>(bool includeInactive) => InChildren(typeof(T), includeInactive).OfType<T>().FirstOrDefault();
+        public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive) => InChildren(type, includeInactive).ToArray();
+        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => InChildren(typeof(T), includeInactive).OfType<T>().ToArray();
+        public Component GetComponentInParent(Type type) => InParent(type, false).FirstOrDefault();
+        public T GetComponentInParent<T>() => InParent(typeof(T), false).OfType<T>().FirstOrDefault();
+
+        public static GameObject Find(string name)
+        {
+            if (name.Contains("/"))
+            {
+                string path = name.TrimStart('/');
+                int slash = path.IndexOf('/');
+                string first = slash < 0 ? path : path.Substring(0, slash);
+                foreach (var root in Engine.LiveObjects().Where(g => g.transform.parent == null && g.name == first))
+                {
+                    var t = slash < 0 ? root.transform : root.transform.Find(path.Substring(slash + 1));
+                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                }
+                return null;
+            }
+            return Engine.LiveObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+        }
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.LiveObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+
+        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
+        public void SendMessage(string methodName, object value, SendMessageOptions options) => Engine.SendMessage(new[] { this }, methodName, value, options);
+        public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
+        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => Engine.SendMessage(SelfAndDescendants(true).ToArray(), methodName, parameter, options);
+        public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
+        public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
+        public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
+        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => Engine.SendMessage(SelfAndAncestors().ToArray(), methodName, value, options);
+    }
+}
