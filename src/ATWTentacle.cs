@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using OlderScene;
 
 /// <summary>
 /// One player's view in the word-and-country quiz; it registers itself with the brain on start and
@@ -25,9 +26,9 @@ public class ATWTentacle : Tentacle
 
     public void StartAQuestion(ATWDataProduct data, List<int> sufferedIndex)
     {
-        // CLASSIC and SPEED_RACE share the speed layout, the two memory styles share the memory
+        // SPEED_FIGHT and SPEED_RACE share the speed layout, the two memory styles share the memory
         // layout; any other style activates neither.
-        if (data.Style == GameStyle.CLASSIC || data.Style == GameStyle.SPEED_RACE)
+        if (data.Style == GameStyle.SPEED_FIGHT || data.Style == GameStyle.SPEED_RACE)
         {
             SpeedStyle.gameObject.SetActive(true);
             SpeedStyle.StartAQuestion(data, OnClick, sufferedIndex);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using OlderScene;
 
 /// <summary>
 /// Per-player view for Beat That Hand: builds the hand buttons for each set and shows the current

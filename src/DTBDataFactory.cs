@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Backend;
 
 /// <summary>
 /// Chooses the bomb topic and fills a pool of 200 puzzles for it; the fuse topic uses level config

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using OlderScene;
 
 /// <summary>
 /// Per-player view of the bomb game; BombIndex counts progress within the current round.

@@ -163,8 +163,8 @@ public class FreeBiePopOut : PopOutBasic {
     void OnClickButtonWinAPrize() {
         // The button is disabled while the ad runs so it cannot be requested twice; the failure
         // and result callbacks enable it again.
-        AdHeyzapManager.ShowAd(AdType.Incentivized, CantShowVideo, EndShowVideo, AdTypeTag.FreeBie.ToString());
         ButtonWatchVideo.enabled = false;
+        AdHeyzapManager.ShowAd(AdType.Incentivized, CantShowVideo, EndShowVideo, AdTypeTag.FreeBie.ToString());
     }
 
     void CantShowVideo(AdTypeCallBack type, string tag) {

@@ -15,14 +15,20 @@ public class NumberAppearArea : MonoBehaviour
 
     public OnFinishShowUpDelegate OnFinishShowUp;
 
+    private Coroutine showUp;
+
     public void SetupAndRun(List<string> texts, float flashTime, List<int> slots)
     {
-        StopCoroutine("ShowUp");
+        // A restart stops the flash still running (by its handle: it was not started by name).
+        if (showUp != null)
+        {
+            StopCoroutine(showUp);
+        }
         for (int i = 0; i < TextSlots.Length; i++)
         {
             TextSlots[i].gameObject.SetActive(false);
         }
-        StartCoroutine(ShowUp(texts, flashTime, slots));
+        showUp = StartCoroutine(ShowUp(texts, flashTime, slots));
     }
 
     IEnumerator ShowUp(List<string> texts, float flashTime, List<int> slots)

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
+using Backend;
 
 /// <summary>
 /// Builds a 200-item question pool per topic and hands out five at a time.

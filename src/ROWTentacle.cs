@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using OlderScene;
 
 /// <summary>
 /// Per-player view for the right-or-wrong mini-game; it swaps question panels, rebuilds the two

@@ -1,4 +1,5 @@
 using UnityEngine;
+using OlderScene;
 
 /// <summary>
 /// Placeholder player for the host brain; its empty Start skips base.Start.

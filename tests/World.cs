@@ -28,6 +28,8 @@ public abstract class World : IDisposable
     {
         Engine.Reset();
         PlayerPrefs.Reload();
+        // A new process starts GameData's static fields from their initial values, the instance included.
+        typeof(GameData).TypeInitializer.Invoke(null, null);
         typeof(GameData).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 

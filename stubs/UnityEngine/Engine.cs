@@ -13,6 +13,8 @@ namespace UnityEngine
         public static readonly List<Exception> Exceptions = new List<Exception>();
         /// <summary>Raised once per frame after LateUpdate (tween libraries tick here).</summary>
         public static event Action FrameTick;
+        /// <summary>Raised once per frame after Start and before Update, where the event system takes input (the host's taps).</summary>
+        public static event Action InputTick;
         /// <summary>Raised by Reset after the world is cleared (libraries clear their state).</summary>
         public static event Action WorldReset;
         public const float FrameSeconds = 1f / 30f;
@@ -306,6 +308,7 @@ namespace UnityEngine
             Time.Advance();
             foreach (var c in LiveComponents())
                 if (!c.started) { c.started = true; CallMessage(c, "Start"); }
+            try { InputTick?.Invoke(); } catch (Exception e) { Report(e); }
             CallOnLive("FixedUpdate", true);
             CallOnLive("Update", true);
 
@@ -356,7 +359,7 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Destroys every object (DontDestroyOnLoad ones too), clears coroutines and invokes, time back to 0,
+        /// <summary>Destroys every object (DontDestroyOnLoad ones too), clears coroutines, invokes and ArrayCounts, time back to 0,
         /// PlayerPrefs re-read on next use, Exceptions cleared; then raises WorldReset. Random is not reseeded.</summary>
         public static void Reset()
         {
@@ -366,6 +369,7 @@ namespace UnityEngine
             foreach (var s in scriptableObjects.ToArray()) DestroyNow(s);
             gameObjects.Clear(); scriptableObjects.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear();
             assets.Clear();
+            ArrayCounts.Clear();
             ResetScenes();
             Time.ResetClock();
             inFrame = inEndOfFrame = false;

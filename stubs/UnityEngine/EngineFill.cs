@@ -13,8 +13,8 @@ namespace UnityEngine
         /// <summary>Element count of a filled Component/GameObject array field, keyed "TypeName.FieldName" (default 3).</summary>
         public static readonly Dictionary<string, int> ArrayCounts = new Dictionary<string, int>();
         public static int DefaultArrayCount = 3;
-        /// <summary>How many levels of component fields are filled below a built object.</summary>
-        public static int FillDepth = 4;
+        /// <summary>How many levels of component fields are filled below a built object (the main menu's online home is 5 deep).</summary>
+        public static int FillDepth = 5;
         static readonly Dictionary<Type, ScriptableObject> assets = new Dictionary<Type, ScriptableObject>();
         static readonly Assembly stubs = typeof(Object).Assembly;
 
@@ -54,6 +54,16 @@ namespace UnityEngine
             finally { EndDefer(); }
         }
 
+        /// <summary>Makes a prefab as Build makes a scene object: open and filled, but out of the scene (never awoken,
+        /// not found, destroyed with the scene that made it). Instantiate gives a live, open copy.</summary>
+        public static GameObject BuildPrefab(string name, params Type[] components)
+        {
+            var go = new GameObject(name) { open = true, prefab = true };
+            foreach (var t in components) go.AddComponent(t);
+            foreach (var c in go.components.ToArray()) FillObject(c, go, 0, new List<Type> { c.GetType() });
+            return go;
+        }
+
         /// <summary>Fills the null serialized fields of an existing component as Build does.</summary>
         public static void Fill(Component c)
         {
@@ -88,7 +98,13 @@ namespace UnityEngine
         static object MakeValue(Type t, string name, string key, GameObject host, int depth, List<Type> chain)
         {
             if (t == typeof(string)) return "";
-            if (t == typeof(GameObject)) return OpenChild(name, host, depth).gameObject;
+            if (t == typeof(GameObject))
+            {
+                // A field named ...Prefab refers to a prefab, not to a part of the scene.
+                if (name.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase))
+                    return new GameObject(name) { open = true, prefab = true, fillDepth = depth + 1, dontDestroyOnLoad = host == null || host.dontDestroyOnLoad };
+                return OpenChild(name, host, depth).gameObject;
+            }
             if (typeof(Component).IsAssignableFrom(t))
             {
                 if (t.IsAbstract || chain.Contains(t) || depth >= FillDepth) return null;
@@ -111,7 +127,7 @@ namespace UnityEngine
             if (t.IsArray)
             {
                 var et = t.GetElementType();
-                if (et == typeof(GameObject) || (typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
+                if (et == typeof(GameObject) || (typeof(Object).IsAssignableFrom(et) && !typeof(ScriptableObject).IsAssignableFrom(et) && !et.IsAbstract))
                 {
                     int n = ArrayCounts.TryGetValue(key, out var k) ? k : DefaultArrayCount;
                     var arr = Array.CreateInstance(et, n);
@@ -136,9 +152,12 @@ namespace UnityEngine
         {
             var g = new GameObject(name) { open = true, fillDepth = depth + 1 };
             if (host != null) g.transform.SetParent(host.transform, false);
-            else g.dontDestroyOnLoad = true;
+            else { g.dontDestroyOnLoad = true; g.prefab = true; } // an asset can refer to prefabs only
             return g;
         }
+
+        /// <summary>The shared instance of that asset type, loaded from data/TypeName.json when present, its null fields filled.</summary>
+        public static ScriptableObject Asset(Type type) => Asset(type, 0);
 
         // One shared instance per ScriptableObject type, loaded from data/<TypeName>.json when present.
         static ScriptableObject Asset(Type t, int depth)

@@ -13,6 +13,8 @@ namespace UnityEngine
         // An open object stands for prefab/scene contents: GetComponent adds and fills a missing component.
         [NonSerialized] internal bool open;
         [NonSerialized] internal int fillDepth;
+        // A prefab is out of the scene: never awoken, not found, not updated; Instantiate makes a live copy.
+        [NonSerialized] internal bool prefab;
         [NonSerialized] readonly Transform m_transform;
 
         public GameObject() : this("New Game Object") { }
@@ -32,7 +34,7 @@ namespace UnityEngine
         public int layer { get; set; }
         public bool activeSelf => m_active;
         public bool GetActive() => m_active;
-        public bool activeInHierarchy => m_active && !destroyed && (m_transform.m_parent == null || m_transform.m_parent.go.activeInHierarchy);
+        public bool activeInHierarchy => m_active && !destroyed && !prefab && (m_transform.m_parent == null || m_transform.m_parent.go.activeInHierarchy);
         public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
@@ -91,9 +93,10 @@ namespace UnityEngine
             SelfAndAncestors().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components.Where(c => !c.destroyed && type.IsInstanceOfType(c)));
 
         public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
-        public Component GetComponentInChildren(Type type, bool includeInactive) => InChildren(type, includeInactive).FirstOrDefault();
+        // On an open object a missing component is added to the object itself, as GetComponent does.
+        public Component GetComponentInChildren(Type type, bool includeInactive) => InChildren(type, includeInactive).FirstOrDefault() ?? (open ? GetComponent(type) : null);
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => InChildren(typeof(T), includeInactive).OfType<T>().FirstOrDefault();
+        public T GetComponentInChildren<T>(bool includeInactive) => GetComponentInChildren(typeof(T), includeInactive) is T t ? t : default(T);
         public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
         public Component[] GetComponentsInChildren(Type type, bool includeInactive) => InChildren(type, includeInactive).ToArray();
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);

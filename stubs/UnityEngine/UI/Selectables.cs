@@ -41,6 +41,16 @@ namespace UnityEngine.UI
         int m_Value;
 
         public Text captionText { get { return m_CaptionText; } set { m_CaptionText = value; } }
+
+        // The filler leaves stand-in fields alone, so a built (open) dropdown gets its caption child here.
+        void Awake() { if (m_CaptionText == null && gameObject.open) m_CaptionText = ChildText(this, "Label"); }
+
+        internal static Text ChildText(Component owner, string name)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(owner.transform, false);
+            return go.AddComponent<Text>();
+        }
         public List<OptionData> options { get { return m_Options; } set { m_Options = value; } }
         public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
 
@@ -75,6 +85,8 @@ namespace UnityEngine.UI
         string m_Text = "";
 
         public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value as Text; } }
+
+        void Awake() { if (m_Placeholder == null && gameObject.open) m_Placeholder = Dropdown.ChildText(this, "Placeholder"); }
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
 
         /// <summary>Setting a different text runs onValueChanged, as Unity's setter does.</summary>

@@ -1,0 +1,199 @@
+// The host's part of the engine: options, the run in simulated time, taps and the screen's texts.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class HostOptions
+{
+    public string Scene = Scenes.First;
+    public GameId? Game;
+    public int? Level;
+    public bool Bot;
+    public int? Seed;
+    public float Seconds = 60f;
+    public List<KeyValuePair<float, string>> Taps = new List<KeyValuePair<float, string>>();
+    public bool Dump;
+}
+
+public static class HostRun
+{
+    public const string Usage = "usage: [SCENE] [--game ID] [--level N] [--bot] [--seed N] [--seconds N] [--tap T:NAME | --tap T:Type.Method[:ARG]]... [--dump]";
+
+    public static HostOptions Parse(string[] args)
+    {
+        var o = new HostOptions();
+        for (int i = 0; i < args.Length; i++)
+        {
+            string a = args[i];
+            Func<string> value = () => i + 1 < args.Length ? args[++i] : throw new ArgumentException(a + " needs a value");
+            switch (a)
+            {
+                case "--game":
+                    string id = value();
+                    if (!Enum.TryParse(id, out GameId g) || !Enum.IsDefined(typeof(GameId), g)) throw new ArgumentException("unknown game " + id);
+                    o.Game = g;
+                    break;
+                case "--level": o.Level = Int(value()); break;
+                case "--bot": o.Bot = true; break;
+                case "--seed": o.Seed = Int(value()); break;
+                case "--seconds": o.Seconds = Float(value()); break;
+                case "--dump": o.Dump = true; break;
+                case "--tap":
+                    string tap = value();
+                    int colon = tap.IndexOf(':');
+                    if (colon <= 0 || colon == tap.Length - 1) throw new ArgumentException("--tap needs T:NAME or T:Type.Method[:ARG]");
+                    o.Taps.Add(new KeyValuePair<float, string>(Float(tap.Substring(0, colon)), tap.Substring(colon + 1)));
+                    break;
+                default:
+                    if (a.StartsWith("-")) throw new ArgumentException("unknown option " + a);
+                    o.Scene = a;
+                    break;
+            }
+        }
+        return o;
+    }
+
+    static int Int(string s) => int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : throw new ArgumentException("not a number: " + s);
+    static float Float(string s) => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : throw new ArgumentException("not a number: " + s);
+
+    /// <summary>Starts, then runs the player loop for the given time, tapping on the way.</summary>
+    public static void Run(HostOptions o)
+    {
+        float start = Time.unscaledTime;
+        string scene = o.Scene;
+        Action sceneChange = () =>
+        {
+            if (Engine.ActiveSceneName == scene) return;
+            scene = Engine.ActiveSceneName;
+            Console.WriteLine($"[host] {Time.unscaledTime - start:0.00}s scene {scene}");
+        };
+        Engine.FrameTick += sceneChange;
+        try
+        {
+            Start(o);
+            foreach (var tap in o.Taps.OrderBy(t => t.Key))
+            {
+                Engine.Run(start + tap.Key - Time.unscaledTime);
+                Console.WriteLine($"[host] {Time.unscaledTime - start:0.00}s tap {tap.Value}: {Tap(tap.Value)}");
+            }
+            Engine.Run(start + o.Seconds - Time.unscaledTime);
+        }
+        finally { Engine.FrameTick -= sceneChange; }
+        Console.WriteLine($"[host] {Time.unscaledTime - start:0.00}s, scene {Engine.ActiveSceneName}");
+        if (o.Dump)
+            foreach (var line in Dump()) Console.WriteLine(line);
+    }
+
+    /// <summary>Registers the scenes, sets what the menus would have set, and loads the scene.</summary>
+    public static void Start(HostOptions o)
+    {
+        Scenes.Register();
+        if (o.Seed.HasValue) UnityEngine.Random.InitState(o.Seed.Value);
+        if (o.Game.HasValue) GameData.GameId = o.Game.Value;
+        // Clamped as the config scene does.
+        if (o.Level.HasValue) GameData.Instance.Level = Mathf.Clamp(o.Level.Value, 0, 24);
+        if (o.Bot)
+        {
+            // Play against the computer, as the start menu sets it.
+            GameData.IsOfflineMode = false;
+            GameData.PlayerType = PlayerType.AI_BOT;
+        }
+        Engine.LoadNow(o.Scene);
+    }
+
+    /// <summary>Runs one frame in which the event system taps a button (NAME) or calls a method (Type.Method[:ARG])
+    /// as the absent scene's button would; says what happened.</summary>
+    public static string Tap(string target)
+    {
+        string result = null;
+        Action input = () => result = TapNow(target);
+        Engine.InputTick += input;
+        try { Engine.Step(); }
+        finally { Engine.InputTick -= input; }
+        return result;
+    }
+
+    static string TapNow(string target)
+    {
+        string call = target, arg = null;
+        int colon = target.IndexOf(':');
+        if (colon > 0) { call = target.Substring(0, colon); arg = target.Substring(colon + 1); }
+        int dot = call.LastIndexOf('.');
+        Type type = dot > 0 ? FindType(call.Substring(0, dot)) : null;
+        if (type != null) return CallMethod(type, call.Substring(dot + 1), arg);
+
+        Button button = FindButton(target);
+        if (button == null) return "no active button of that name";
+        if (!Interactable(button)) return "not interactable, nothing happens";
+        try { button.onClick.Invoke(); }
+        catch (Exception e) { Engine.Report(e); }
+        return "clicked " + PathOf(button.transform);
+    }
+
+    /// <summary>The active Button named NAME or whose path ends with NAME; "NAME[k]" also picks the k-th of several of that name.</summary>
+    public static Button FindButton(string name)
+    {
+        var buttons = UnityEngine.Object.FindObjectsOfType<Button>();
+        Func<string, Button[]> match = n => buttons.Where(b => b.name == n || ("/" + PathOf(b.transform)).EndsWith("/" + n)).ToArray();
+        var found = match(name);
+        if (found.Length > 0) return found[0];
+        int open = name.LastIndexOf('[');
+        if (open > 0 && name.EndsWith("]") && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out int k))
+        {
+            found = match(name.Substring(0, open));
+            if (k >= 0 && k < found.Length) return found[k];
+        }
+        return null;
+    }
+
+    // A press reaches the listeners only when the button and the canvas groups above it take input.
+    static bool Interactable(Button button)
+    {
+        if (!button.interactable || !button.enabled) return false;
+        for (var t = button.transform; t != null; t = t.parent)
+            foreach (var g in t.gameObject.GetComponents<CanvasGroup>())
+                if (!g.interactable) return false;
+        return true;
+    }
+
+    static Type FindType(string name)
+    {
+        foreach (var asm in new[] { typeof(GameData).Assembly, typeof(GameObject).Assembly })
+        {
+            var t = asm.GetType(name) ?? asm.GetTypes().FirstOrDefault(x => x.Name == name);
+            if (t != null && typeof(UnityEngine.Object).IsAssignableFrom(t)) return t;
+        }
+        return null;
+    }
+
+    static string CallMethod(Type type, string method, string arg)
+    {
+        var target = UnityEngine.Object.FindObjectOfType(type);
+        if (target == null) return "no live " + type.Name;
+        var m = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
+            .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+        if (m == null) return $"{type.Name} has no public {method} taking {(arg == null ? "nothing" : "one value")}";
+        object[] args = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
+        try { m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null); }
+        catch (Exception e) { Engine.Report(e); }
+        return $"called {type.Name}.{method}({arg})";
+    }
+
+    static object Convert(string arg, Type t)
+    {
+        if (t.IsEnum) return int.TryParse(arg, out int e) ? Enum.ToObject(t, e) : Enum.Parse(t, arg);
+        if (t == typeof(string)) return arg;
+        return System.Convert.ChangeType(arg, t, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>The active, non-empty texts, as "path: text", in scene order.</summary>
+    public static IEnumerable<string> Dump() =>
+        UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && t.text != "")
+            .Select(t => PathOf(t.transform) + ": " + t.text.Replace("\n", "\\n"));
+
+    public static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+}
