@@ -11,6 +11,7 @@ public class HostOptions
 {
     public string Scene = Scenes.First;
     public GameId? Game;
+    public ChallengeType? Challenge;
     public int? Level;
     public bool Bot;
     public int? Seed;
@@ -21,7 +22,7 @@ public class HostOptions
 
 public static class HostRun
 {
-    public const string Usage = "usage: [SCENE] [--game ID] [--level N] [--bot] [--seed N] [--seconds N] [--tap T:NAME | --tap T:Type.Method[:ARG]]... [--dump]";
+    public const string Usage = "usage: [SCENE] [--game ID] [--challenge TYPE] [--level N] [--bot] [--seed N] [--seconds N] [--tap T:NAME | --tap T:Type[.Field].Method[:ARG]]... [--dump]";
 
     public static HostOptions Parse(string[] args)
     {
@@ -36,6 +37,11 @@ public static class HostRun
                     string id = value();
                     if (!Enum.TryParse(id, out GameId g) || !Enum.IsDefined(typeof(GameId), g)) throw new ArgumentException("unknown game " + id);
                     o.Game = g;
+                    break;
+                case "--challenge":
+                    string type = value();
+                    if (!Enum.TryParse(type, out ChallengeType c) || !Enum.IsDefined(typeof(ChallengeType), c)) throw new ArgumentException("unknown challenge " + type);
+                    o.Challenge = c;
                     break;
                 case "--level": o.Level = Int(value()); break;
                 case "--bot": o.Bot = true; break;
@@ -94,8 +100,17 @@ public static class HostRun
         Scenes.Register();
         if (o.Seed.HasValue) UnityEngine.Random.InitState(o.Seed.Value);
         if (o.Game.HasValue) GameData.GameId = o.Game.Value;
+        // The older challenge scene's type, which no menu of the code sets.
+        if (o.Challenge.HasValue) GameData.ChallengeType = o.Challenge.Value;
         // Clamped as the config scene does.
         if (o.Level.HasValue) GameData.Instance.Level = Mathf.Clamp(o.Level.Value, 0, 24);
+        if (o.Scene == "BrainVsBrain")
+        {
+            // Each side brings its character's powers, as the menu sets them when it opens the match.
+            var characters = ((AssetData)Engine.Asset(typeof(AssetData))).ListCharacters;
+            GameData.SelectedPowerTop = characters[GameData.Instance.UserPlayerTop.CurrentIndexCharacter].ListIDPower;
+            GameData.SelectedPowerBottom = characters[GameData.Instance.UserPlayerBottom.CurrentIndexCharacter].ListIDPower;
+        }
         if (o.Bot)
         {
             // Play against the computer, as the start menu sets it.
@@ -122,9 +137,11 @@ public static class HostRun
         string call = target, arg = null;
         int colon = target.IndexOf(':');
         if (colon > 0) { call = target.Substring(0, colon); arg = target.Substring(colon + 1); }
-        int dot = call.LastIndexOf('.');
-        Type type = dot > 0 ? FindType(call.Substring(0, dot)) : null;
-        if (type != null) return CallMethod(type, call.Substring(dot + 1), arg);
+        for (int dot = call.IndexOf('.'); dot > 0; dot = call.IndexOf('.', dot + 1))
+        {
+            Type type = FindType(call.Substring(0, dot));
+            if (type != null) return CallMethod(type, call.Substring(dot + 1), arg);
+        }
 
         Button button = FindButton(target);
         if (button == null) return "no active button of that name";
@@ -170,17 +187,27 @@ public static class HostRun
         return null;
     }
 
+    // method may go through public fields first (Type.Field.Method) and may be a property to set (Type.Field.value:ARG).
     static string CallMethod(Type type, string method, string arg)
     {
-        var target = UnityEngine.Object.FindObjectOfType(type);
+        object target = UnityEngine.Object.FindObjectOfType(type);
         if (target == null) return "no live " + type.Name;
+        string path = type.Name;
+        for (int dot = method.IndexOf('.'); dot > 0; dot = method.IndexOf('.'))
+        {
+            var field = type.GetField(method.Substring(0, dot));
+            if (field == null || (target = field.GetValue(target)) == null) return $"{path} has no public {method.Substring(0, dot)}";
+            path += "." + field.Name;
+            type = target.GetType();
+            method = method.Substring(dot + 1);
+        }
         var m = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
-            .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
-        if (m == null) return $"{type.Name} has no public {method} taking {(arg == null ? "nothing" : "one value")}";
+            .FirstOrDefault(x => (x.Name == method || (arg != null && x.Name == "set_" + method)) && x.GetParameters().Length == (arg == null ? 0 : 1));
+        if (m == null) return $"{path} has no public {method} taking {(arg == null ? "nothing" : "one value")}";
         object[] args = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
         try { m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null); }
         catch (Exception e) { Engine.Report(e); }
-        return $"called {type.Name}.{method}({arg})";
+        return $"called {path}.{method}({arg})";
     }
 
     static object Convert(string arg, Type t)

@@ -8,7 +8,7 @@ using Frontend;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
     /// <summary>The first scene of the game's own chain: the loading screen, which goes on to MainMenu.</summary>
     public const string First = "LoadingScreen";
@@ -19,21 +19,12 @@ public static class Scenes
         Engine.RegisterScene(First, LoadingScreen);
         Engine.RegisterScene("MainMenu", MainMenu);
         Engine.RegisterScene("BrainVsBrain", BrainVsBrain);
+        // The config scene and the older challenge scene (Scenes.Older.cs).
+        Engine.RegisterScene("ConfigScene", ConfigScene);
+        Engine.RegisterScene("GameScene", GameScene);
     }
 
-    static void LoadingScreen()
-    {
-        Engine.Build("LoadingScreen", typeof(LoadingScreen));
-    }
-
-    static void MainMenu()
-    {
-        // One menu per EnumStateGame up to MENU_SETTING, in the enum's order.
-        Engine.ArrayCounts["MainMenu.Menus"] = (int)EnumStateGame.MENU_SETTING + 1;
-        Engine.Build("MainMenu", typeof(MainMenu));
-        foreach (var t in new[] { typeof(OMManagerMain), typeof(SoundManager), typeof(TopBarAvatar), typeof(ColorManager) })
-            Engine.Build(t.Name, t);
-    }
+    // LoadingScreen and MainMenu: Scenes.Menus.cs.
 
     // ---- the match ----
 
@@ -42,6 +33,24 @@ public static class Scenes
         // Five flash slots (MNDataFactory picks among five), one result text per ResultState shown.
         Engine.ArrayCounts["NumberAppearArea.TextSlots"] = 5;
         Engine.ArrayCounts["ResultBehaviours.TextObjects"] = (int)ResultState.GAMEOVER + 1;
+        // One bomb slot per code of a set (MTSDataFactory draws four).
+        Engine.ArrayCounts["MTSTentacle.BombSlots"] = 4;
+        // One slot per code digit or shape, up to GeneralConfig's most gvar_code_guess_slots (five).
+        Engine.ArrayCounts["GTCTentacle.BombSlots"] = Engine.ArrayCounts["GTCSTentacle.BombSlots"] = 5;
+        // One tracker per pair of a set (RWSDataFactory makes five).
+        Engine.ArrayCounts["RWSTentacle.Trackers"] = 5;
+        // One input cell per letter button of the word games' 2x6 grid.
+        Engine.ArrayCounts["InputCellContainerBehaviours.InputCells"] = 12;
+        // One bomb slot per code (MTNDataFactory draws four), one tracker per equation of an RWM set (five).
+        Engine.ArrayCounts["MTNTentacle.BombSlots"] = 4;
+        Engine.ArrayCounts["RWMTentacle.Trackers"] = 5;
+        // One tracker per claim of an RWA set (RWADataFactory makes five).
+        Engine.ArrayCounts["RWATentacle.Trackers"] = 5;
+        // One tracker per claim of an RWF set (RWFDataFactory makes five).
+        Engine.ArrayCounts["RWFTentacle.Trackers"] = 5;
+        // GDC's yard: a flag per row end (up to five), a branch per cell of up to four rows of ten.
+        Engine.ArrayCounts["YardBehaviours.Flags"] = 5;
+        Engine.ArrayCounts["YardBehaviours.Branches"] = 40;
 
         var routers = RouterPrefabs();
 
@@ -62,6 +71,8 @@ public static class Scenes
         foreach (var t in new[] { typeof(ScoreManager), typeof(FeverManager), typeof(PowerManager), typeof(AssetContainer),
             typeof(AudioManager), typeof(DigitalClock), typeof(AnalogClock), typeof(Clock) })
             Engine.Build(t.Name, t);
+        // The scores outlive the match: the menu's results screen reads them (the first keeper stays, later ones go).
+        UnityEngine.Object.FindObjectOfType<ScoreManager>().gameObject.AddComponent<DontDestroyObject>();
     }
 
     static void Player(PlayerPosition position, float y)
@@ -69,6 +80,9 @@ public static class Scenes
         var player = Engine.Build(position.ToString(), typeof(PlayerController));
         player.GetComponent<PlayerController>().Player = position;
         player.transform.position = new Vector3(0, y, 0);
+        // The top half is turned to face the top player: its tentacle (copied at the centre, facing as its
+        // controller) shows its answers in the top half.
+        if (position == PlayerPosition.TOP) player.transform.localEulerAngles = new Vector3(0, 0, 180);
         // The player's score and brain metric, which register by their height on the screen.
         Engine.Build("Score", typeof(ScoreValue)).transform.SetParent(player.transform, false);
         Engine.Build("Metric", typeof(MetricLog)).transform.SetParent(player.transform, false);
@@ -113,7 +127,19 @@ public static class Scenes
             var tentaclePrefab = Engine.BuildPrefab(id + "Tentacle", parts);
             tentaclePrefab.GetComponent<Tentacle>().Id = id;
             foreach (var container in tentaclePrefab.GetComponentsInChildren<NewButtonContainer>(true))
+            {
                 AnswerButton(container.ButtonPrefab);
+                // The answers sit in the tentacle's lower half, the player's own once the tentacle faces the player.
+                container.transform.localPosition = new Vector3(0, -container.GetComponent<RectTransform>().sizeDelta.y, 0);
+            }
+            // The true/false answer buttons that the tentacle holds itself.
+            if (tentaclePrefab.GetComponent<Tentacle>() is RWSTentacle rws) { AnswerButton(rws.TruetButton); AnswerButton(rws.FalseButton); }
+            // RWM answers with its own True and False buttons.
+            if (tentaclePrefab.GetComponent<Tentacle>() is RWMTentacle rwm) { AnswerButton(rwm.TruetButton); AnswerButton(rwm.FalseButton); }
+            if (tentaclePrefab.GetComponent<Tentacle>() is RWATentacle rwa) { AnswerButton(rwa.TrueButton); AnswerButton(rwa.FalseButton); }
+            if (tentaclePrefab.GetComponent<Tentacle>() is RWFTentacle rwf) { AnswerButton(rwf.TrueButton); AnswerButton(rwf.FalseButton); }
+            // CTF: one answer button per fuse; a fuse's ball moves at its speed percent of 100 units a second.
+            if (tentaclePrefab.GetComponent<Tentacle>() is CTFTentacle ctf) { foreach (var bt in ctf.Buttons) AnswerButton(bt); foreach (var f in ctf.Fuses) f.minSpeed = 100; }
 
             var routerPrefab = Engine.BuildPrefab(id + "Router");
             var r = (Router)routerPrefab.AddComponent(router);
@@ -126,11 +152,11 @@ public static class Scenes
         return routers;
     }
 
-    // The answer button prefab: tagged as the tentacles look for it, with what its callers use.
+    // The answer button prefab: tagged as the tentacles look for it, with what its callers use (the button powers move).
     static void AnswerButton(GameObject prefab)
     {
         prefab.tag = "BUTTON";
-        foreach (var t in new[] { typeof(Button), typeof(CanvasGroup), typeof(ChangeTextComponent), typeof(ButtonResponseComponent) })
+        foreach (var t in new[] { typeof(Button), typeof(CanvasGroup), typeof(ChangeTextComponent), typeof(ButtonResponseComponent), typeof(PowerVictimButton) })
             prefab.GetComponent(t);
     }
 

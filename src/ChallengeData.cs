@@ -62,6 +62,7 @@ public struct ColorShapeCore
     public UnityEngine.Sprite Shape;
 }
 
+[Serializable]
 public struct ColorShapeSimple
 {
     public ColorId ColorId;

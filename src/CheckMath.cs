@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NCalc;
 using UnityEngine;
 
 /// <summary>
@@ -11,7 +12,7 @@ public class CheckMath : ScriptableObject
 	public MathConfigPakage MathConfigPackage;
 
 	/// <summary>
-	/// Builds an equation such as "12 ÷ 3 + 5 = 9", right about half the time; a wrong one shows a
+	/// Builds an equation such as "12 × 3 + 5 = 41", right about half the time; a wrong one shows a
 	/// result off by 1 to 3. IsCorrect says which.
 	/// </summary>
 	public CheckMathData GetMathEquation(int level)
@@ -20,21 +21,12 @@ public class CheckMath : ScriptableObject
 
 		// Integer Random.Range excludes its upper bound, so the + 1 lets Max itself be drawn.
 		int segCount = Random.Range(category.C_SegCount.Min, category.C_SegCount.Max + 1);
+		List<int> numbers = Ulti.ListIntInRange(category.C_NumRange, segCount);
+		List<MathOperator> operators = Ulti.RandomListFromList(category.C_EqnType, segCount - 1);
 
-		List<int> numbers = new List<int>();
-		for (int i = 0; i < segCount; i++)
-		{
-			numbers.Add(Random.Range(category.C_NumRange.Min, category.C_NumRange.Max + 1));
-		}
-
-		List<MathOperator> operators = new List<MathOperator>();
-		for (int i = 0; i < segCount - 1; i++)
-		{
-			operators.Add(category.C_EqnType[Random.Range(0, category.C_EqnType.Count)]);
-		}
-
-		MakeDivisionsExact(numbers, operators);
-		int result = Calculate(numbers, operators);
+		// Evaluated as the math games do (NCalc, usual precedence); a division gives a non-int
+		// result there, so C_EqnType holds no DIVISION.
+		int result = (int)new Expression(Backend.MathDataFactory.ConvertToExpressString(numbers, operators)).Evaluate();
 
 		// Range(0, 100) yields 0 to 99, so values 51 to 99 are correct, as in the other true-or-false
 		// questions.
@@ -50,85 +42,6 @@ public class CheckMath : ScriptableObject
 		data.Equation = GetEquationText(numbers, operators, shownResult);
 		data.IsCorrect = isCorrect;
 		return data;
-	}
-
-	/// <summary>
-	/// Makes every division come out whole: when a product/quotient term is not divisible by the
-	/// next divisor, the term's first number is multiplied by that divisor. A zero divisor becomes 1.
-	/// </summary>
-	private void MakeDivisionsExact(List<int> numbers, List<MathOperator> operators)
-	{
-		int termStart = 0;
-		int term = numbers[0];
-		for (int i = 0; i < operators.Count; i++)
-		{
-			int number = numbers[i + 1];
-			switch (operators[i])
-			{
-				case MathOperator.ADDITION:
-				case MathOperator.SUBTRACTION:
-					termStart = i + 1;
-					term = number;
-					break;
-
-				case MathOperator.MULTIPLICATION:
-					term *= number;
-					break;
-
-				case MathOperator.DIVISION:
-					if (number == 0)
-					{
-						number = 1;
-						numbers[i + 1] = number;
-					}
-					if (term % number != 0)
-					{
-						numbers[termStart] *= number;
-						term *= number;
-					}
-					term /= number;
-					break;
-			}
-		}
-	}
-
-	/// <summary>
-	/// Multiplication and division before addition and subtraction, left to right, as the other
-	/// math games evaluate their expressions.
-	/// </summary>
-	private int Calculate(List<int> numbers, List<MathOperator> operators)
-	{
-		int total = 0;
-		int sign = 1;
-		int term = numbers[0];
-		for (int i = 0; i < operators.Count; i++)
-		{
-			int number = numbers[i + 1];
-			switch (operators[i])
-			{
-				case MathOperator.ADDITION:
-					total += sign * term;
-					sign = 1;
-					term = number;
-					break;
-
-				case MathOperator.SUBTRACTION:
-					total += sign * term;
-					sign = -1;
-					term = number;
-					break;
-
-				case MathOperator.MULTIPLICATION:
-					term *= number;
-					break;
-
-				case MathOperator.DIVISION:
-					term /= number;
-					break;
-			}
-		}
-		total += sign * term;
-		return total;
 	}
 
 	private string GetEquationText(List<int> numbers, List<MathOperator> operators, int shownResult)

@@ -1,17 +1,51 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Behaviour with empty Start and Update methods.
+/// Saves this session's digit code challenge to PlayerPrefs when destroyed.
 /// </summary>
-public class GTCLog : MonoBehaviour
+public class GTCLog : Log
 {
-    private void Start()
+    GTCLogData Data;
+    GTCChallengeData LogChallenge = new GTCChallengeData();
+    public override void Start()
     {
-
+        base.Start();
+        string jsonString = PlayerPrefs.GetString(dataName);
+        // An empty stored string starts a new log.
+        if (jsonString != string.Empty)
+        {
+            Data = JsonUtility.FromJson<GTCLogData>(jsonString);
+        }
+        else
+        {
+            Data = new GTCLogData();
+            Data.Challenges = new List<GTCChallengeData>();
+        }
     }
-
-    private void Update()
+    protected override void OnSetDataPool(object data)
     {
+        if (!enabled)
+        {
+            return;
+        }
+        base.OnSetDataPool(data);
+        LogChallenge.DataPool = (List<GTCSet>)data;
+    }
+    private void OnDestroy()
+    {
+        // Sessions that never started are not saved.
+        if (!IsStarted)
+        {
+            return;
+        }
+        LogChallenge.LogQuestions = LogQuestions;
+        LogChallenge.LogPowers = LogPowers;
 
+        // Each session adds one entry to the stored log.
+        Data.Challenges.Add(LogChallenge);
+        string jsonString = JsonUtility.ToJson(Data);
+        PlayerPrefs.SetString(dataName, jsonString);
+        PlayerPrefs.Save();
     }
 }

@@ -170,14 +170,12 @@ public class GameData
         {
             onBoardingStep = (EnumStepOnBoarding) PlayerPrefs.GetInt("onboardingStep");
         }
-        onBoardingStep=EnumStepOnBoarding.ONBOARDING_PROFILE;
 
         if(PlayerPrefs.HasKey("isPlayOfflineMode"))
         {
             isPlayOfflineMode =PlayerPrefs.GetInt("isPlayOfflineMode") == 1;
         }
 
-        isPlayOfflineMode = true;
 
         // The random value falls between 1000 and 9999.
         ServerMainTainDataTest = new ServerMaintainData(false, UnityEngine.Random.Range(1000, 10000));
@@ -633,6 +631,8 @@ public class GameData
 
     public EnumStepOnBoarding OnBoardingStep{
         set{
+            onBoardingStep =value;
+            PlayerPrefs.SetInt("onboardingStep", (int)value);
         }
         get{
             return onBoardingStep;

@@ -209,6 +209,8 @@ public class MenuStartLogin : MonoBehaviour
         ButtonCover.gameObject.SetActive(false);
         saveYButtonOnlineMode = ButtonPlayOnline.transform.localPosition.y;
         saveYButtonLocal = ButtonPlayLocal.transform.localPosition.y;
+        ButtonPlayOnline.SetActive(true);
+        ButtonPlayOnline.GetComponent<Button>().onClick.AddListener(OnClickButtonPlayOnline);
         ButtonPlayLocal.GetComponent<Button>().onClick.AddListener(OnClickButtonPlayLocal);
         ButtonSetting.GetComponent<Button>().onClick.AddListener(OnClickButtonSetting);
     }

@@ -60,6 +60,7 @@ public class OnBoardingIntroBattleOnline : MonoBehaviour
 				if (GameData.Instance.OnBoardingStep == EnumStepOnBoarding.ONBOARDING_SHOW_INTRO)
 				{
 					GameData.Instance.OnBoardingStep = EnumStepOnBoarding.ONBOARDING_PLAY_GAME;
+					GameData.Instance.UserPlayerBottom = GameData.Instance.CreaterFakeDataUseBottomOnBoarding();
 				}
 				if (this.clickButtonBrainItOn != null)
 				{

@@ -103,6 +103,9 @@ namespace Backend
             if (set.NumerRow == 4)
             {
                 set.DuplicateIndex = UnityEngine.Random.Range(0, set.CountryNames.Count);
+                // A path ending on the fifth row ends at the repeated flag, whose button is DuplicateIndex.
+                if (set.CorrectIndex == set.CountryNames.Count)
+                    set.CorrectIndex = set.DuplicateIndex;
             }
 
             set.RowColumn = new RowColumn(1, buttonCount);

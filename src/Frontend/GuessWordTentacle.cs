@@ -145,6 +145,11 @@ namespace Frontend
             {
                 b.SetActive(true);
             }
+            // OnWrong disabled the buttons; they take taps again while the question is on.
+            if (QuestionIsActive)
+            {
+                EnableButtons();
+            }
 
             selectedChar.Clear();
         }

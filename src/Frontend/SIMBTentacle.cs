@@ -94,6 +94,7 @@ namespace Frontend
 
 		public override void OnCorrect(GameObject button)
 		{
+			base.OnCorrect();
 			// Unlike the base flow, correct answers advance immediately here, without waiting for
 			// the after-correct step.
 			GameBody.Instance.CreateABall(Player, 0.5f);
@@ -123,7 +124,7 @@ namespace Frontend
 
 		public override void OnAfterWrongAquestion(GameObject button)
 		{
-			base.OnAfterWrongAquestion();
+			base.OnAfterWrongAquestion(button);
 			// Restores the pressed button so it can be clicked again after a wrong answer.
 			button.GetComponent<ButtonResponseComponent>().ResetButton();
 		}

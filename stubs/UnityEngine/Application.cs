@@ -25,8 +25,8 @@ namespace UnityEngine
         }
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static bool isEditor => false;
-        // Offline, as the stand-ins of the network are.
-        public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
+        // Reachable: the network stand-ins answer no ad and fail requests, so the game's own "no video" paths run.
+        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
         public static void OpenURL(string url) { LastOpenedURL = url; Debug.Log("OpenURL: " + url); }
     }
 

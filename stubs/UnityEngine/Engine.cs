@@ -359,7 +359,7 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Destroys every object (DontDestroyOnLoad ones too), clears coroutines, invokes and ArrayCounts, time back to 0,
+        /// <summary>Destroys every object (DontDestroyOnLoad ones too), clears coroutines, invokes and ArrayCounts (FillDepth back to 5), time back to 0,
         /// PlayerPrefs re-read on next use, Exceptions cleared; then raises WorldReset. Random is not reseeded.</summary>
         public static void Reset()
         {
@@ -370,6 +370,7 @@ namespace UnityEngine
             gameObjects.Clear(); scriptableObjects.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear();
             assets.Clear();
             ArrayCounts.Clear();
+            FillDepth = 5;
             ResetScenes();
             Time.ResetClock();
             inFrame = inEndOfFrame = false;

@@ -159,6 +159,9 @@ namespace UnityEngine
         /// <summary>The shared instance of that asset type, loaded from data/TypeName.json when present, its null fields filled.</summary>
         public static ScriptableObject Asset(Type type) => Asset(type, 0);
 
+        /// <summary>An asset written inline in another's data file: its null fields filled as an asset's are.</summary>
+        internal static void FillSubAsset(ScriptableObject so) => FillObject(so, null, 1, new List<Type> { so.GetType() });
+
         // One shared instance per ScriptableObject type, loaded from data/<TypeName>.json when present.
         static ScriptableObject Asset(Type t, int depth)
         {
@@ -168,7 +171,12 @@ namespace UnityEngine
             assets[t] = so;
             var file = new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() }
                 .Select(d => Path.Combine(d, "data", t.Name + ".json")).FirstOrDefault(File.Exists);
-            if (file != null) JsonUtility.FromJsonOverwrite(File.ReadAllText(file), so);
+            if (file != null)
+            {
+                JsonUtility.AssetFile = true;
+                try { JsonUtility.FromJsonOverwrite(File.ReadAllText(file), so); }
+                finally { JsonUtility.AssetFile = false; }
+            }
             FillObject(so, null, depth + 1, new List<Type> { t });
             CallMessage(so, "Awake");
             CallMessage(so, "OnEnable");

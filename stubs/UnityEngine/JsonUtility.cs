@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Text.Json;
@@ -123,7 +124,11 @@ namespace UnityEngine
                 if (t == typeof(ulong) && e.ValueKind == JsonValueKind.Number && e.TryGetUInt64(out var ul)) return ul;
                 return Convert.ChangeType(Math.Truncate(d), t, CultureInfo.InvariantCulture);
             }
-            if (typeof(Object).IsAssignableFrom(t)) return current;
+            if (AssetFile && typeof(ScriptableObject).IsAssignableFrom(t) && e.ValueKind == JsonValueKind.Object) return SubAsset(e, t);
+            // An asset's reference to a sprite, clip... given by name in data/: a blank placeholder of that name.
+            if (typeof(Object).IsAssignableFrom(t))
+                return current != null || e.ValueKind != JsonValueKind.String || t.IsAbstract || typeof(Component).IsAssignableFrom(t)
+                    || typeof(ScriptableObject).IsAssignableFrom(t) || t == typeof(GameObject) ? current : Named((Object)New(t), e.GetString());
             var et = ElementType(t);
             if (et != null)
             {
@@ -136,6 +141,29 @@ namespace UnityEngine
                 return arr;
             }
             return Populate(e, current ?? (t.IsValueType ? Activator.CreateInstance(t) : New(t)));
+        }
+
+        static Object Named(Object o, string name) { o.name = name; return o; }
+
+        /// <summary>Set while Engine.Asset reads data/TypeName.json: there an asset's reference to another asset is written
+        /// inline, its fields and "m_Script" naming its class when that is not the field's type, as Unity's asset files name it.</summary>
+        [ThreadStatic] internal static bool AssetFile;
+
+        static ScriptableObject SubAsset(JsonElement e, Type t)
+        {
+            if (e.TryGetProperty("m_Script", out var script))
+            {
+                string name = script.GetString();
+                t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(x => x != null && t.IsAssignableFrom(x))
+                    ?? throw new ArgumentException("no " + t.Name + " class named " + name);
+            }
+            var so = Engine.NewScriptableObject(t);
+            so.name = t.Name;
+            Populate(e, so);
+            Engine.FillSubAsset(so);
+            Engine.CallMessage(so, "Awake");
+            Engine.CallMessage(so, "OnEnable");
+            return so;
         }
 
         static object Default(Type t) => t == typeof(string) ? "" : t.IsValueType ? Activator.CreateInstance(t) : ElementType(t) != null || typeof(Object).IsAssignableFrom(t) ? null : New(t);

@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Frontend;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The config scene and the older challenge scene, started as the host starts them, and the rules of their brains.</summary>
+public class OlderSceneTests : World
+{
+    static void StartGame(string type) => HostRun.Start(HostRun.Parse(("GameScene --challenge " + type + " --seed 1").Split(' ')));
+
+    static T View<T>(PlayerPosition p) where T : OlderScene.Tentacle =>
+        UnityEngine.Object.FindObjectsOfType<T>().Single(t => t.Player == p);
+
+    static object Private(object o, string field) =>
+        o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+    static int Score(PlayerPosition p) => GameSceneBehaviours.Instance.PlayerScores[p];
+
+    static bool Shown(PlayerPosition p, ResultState state) => UnityEngine.Object.FindObjectsOfType<PlayerController>()
+        .Single(c => c.Player == p).Result.TextObjects[(int)state].activeSelf;
+
+    // The player's tap on that button, by its path (k-th of the buttons of the same path), as the host taps.
+    static string Tap(GameObject button)
+    {
+        string path = HostRun.PathOf(button.transform);
+        var same = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => HostRun.PathOf(b.transform) == path).ToList();
+        return HostRun.Tap(path + "[" + same.IndexOf(button.GetComponent<Button>()) + "]");
+    }
+
+    static List<GameObject> Buttons(Component view) =>
+        view.GetComponentsInChildren<Button>().Where(b => b.tag == "BUTTON" && b.interactable).Select(b => b.gameObject).ToList();
+
+    static string Text(GameObject button) => button.GetComponentInChildren<Text>().text;
+
+    // The bottom player's right answer to the question on screen, by each brain's own data.
+    static GameObject RightAnswer(string type)
+    {
+        switch (type)
+        {
+            case "ATW":
+                var atw = ATWBrain.Instance.Data;
+                return Buttons(View<ATWTentacle>(PlayerPosition.BOTTOM)).Single(b => ((Country)Private(b.GetComponent<ATWButtonClick>(), "country")).Name == atw.Answer.Name);
+            case "MATH":
+                var math = MathBrain.Instance;
+                int result = math.DataFactory.Topic == MathTopic.EQUATION_ACE_1 ? math.Data.EquationAce1ChosenOne : math.Data.Result;
+                return Buttons(View<MathTentacle>(PlayerPosition.BOTTOM)).Single(b => Text(b) == result.ToString());
+            case "ROW":
+                bool right = ((Dictionary<PlayerPosition, bool>)Private(ROWBrain.Instance, "PlayerCorrect"))[PlayerPosition.BOTTOM];
+                return Buttons(View<ROWTentacle>(PlayerPosition.BOTTOM)).Single(b => b.name == (right ? "CorrectButton(Clone)" : "WrongButton(Clone)"));
+            case "DTB":
+                var bombs = View<DTBTentacle>(PlayerPosition.BOTTOM);
+                Assert.Equal(DTBTopic.ColorShape, DTBBrain.Instance.DataFactory.Topic);
+                var code = bombs.BombContainer.GetCurrentColorShapeCode();
+                var panel = bombs.UserInteractiveArea.TopicObjects[(int)DTBTopic.ColorShape].GetComponent<DTBColorShapeType>();
+                var values = ((DTBColorShapeData)Private(panel, "dataValue")).ColorShapeValues;
+                return panel.ButtonContainer.Buttons[values.FindIndex(v => v.ColorId == code.ColorId && v.ShapeId == code.ShapeId)];
+            case "SEP" when SEPBrain.Instance.MiniGameID == MiniGameID.BTH:
+                var set = (RPSSetValue)Private(BTHBrain.Instance, "CurrentSetValue");
+                var shown = set.QuestionSet[((Dictionary<PlayerPosition, int>)Private(BTHBrain.Instance, "QuestionIndex"))[PlayerPosition.BOTTOM]].ID;
+                return View<BTHTentacle>(PlayerPosition.BOTTOM).ButtonContainer.Buttons[set.Buttons.FindIndex(r => RPS.IsBeat(r.ID, shown))];
+            default:
+                var sort = View<STNTentacle>(PlayerPosition.BOTTOM);
+                int next = ((STNSetValue)Private(sort, "SetValue")).SortedValue[((Dictionary<PlayerPosition, int>)Private(STNBrain.Instance, "QuestionIndex"))[PlayerPosition.BOTTOM]];
+                return Buttons(sort).Single(b => Text(b) == next.ToString());
+        }
+    }
+
+    [Theory]
+    [InlineData("ATW", 15)]
+    [InlineData("MATH", 15)]
+    [InlineData("ROW", 5)]
+    [InlineData("DTB", 5)]
+    [InlineData("SEP", 5)]
+    public void EachChallengePlaysAgainstThePlayersTapsUntilGameTimeoutThenGoesBackToTheMenu(string type, int points)
+    {
+        StartGame(type);
+        Assert.Equal("GameScene", Engine.ActiveSceneName);
+        // Both players' views start from the brain's instruction screen (2 s), then the first question.
+        Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType<OlderScene.Tentacle>().Count(v => !(v is SEPTentacle)) == 2, 1));
+        Assert.True(Engine.RunUntil(() => { try { return RightAnswer(type) != null; } catch (Exception) { return false; } }, 12));
+
+        // A wrong tap scores nothing; the right one scores for the bottom player only.
+        var right = RightAnswer(type);
+        if (type != "DTB" && type != "ATW" && type != "MATH")
+        {
+            var wrong = Buttons(right.transform.parent.GetComponentInParent<OlderScene.Tentacle>()).First(b => b != right);
+            Assert.StartsWith("clicked", Tap(wrong));
+            Assert.Equal(0, Score(PlayerPosition.BOTTOM));
+            Assert.True(Shown(PlayerPosition.BOTTOM, ResultState.INCORRECT));
+            Engine.Run(1.1f);
+        }
+        Assert.StartsWith("clicked", Tap(right));
+        Assert.Equal(points, Score(PlayerPosition.BOTTOM));
+        Assert.Equal(0, Score(PlayerPosition.TOP));
+        // The point sends a ball into the ball world.
+        Assert.Equal(1, UnityEngine.Object.FindObjectOfType<BackgroundWorld>().transform.childCount);
+
+        // The absent scene's game clock ends the game: every player shows GAMEOVER, and 4 s later the menu.
+        Engine.Run(60 - Time.timeSinceLevelLoad);
+        Assert.Equal("called GameSceneBehaviours.GameTimeout()", HostRun.Tap("GameSceneBehaviours.GameTimeout"));
+        Assert.True(Shown(PlayerPosition.TOP, ResultState.GAMEOVER) && Shown(PlayerPosition.BOTTOM, ResultState.GAMEOVER));
+        Engine.Run(3.8f);
+        Assert.Equal("GameScene", Engine.ActiveSceneName);
+        Engine.Run(0.3f);
+        Assert.Equal("MainMenu", Engine.ActiveSceneName);
+        Assert.Empty(Engine.Exceptions);
+    }
+    [Fact]
+    public void ConfigScenePickAndLevelThenItsButtonPlayThatMiniGame()
+    {
+        try
+        {
+            HostRun.Start(HostRun.Parse("ConfigScene --bot --seed 1".Split(' ')));
+            Engine.Step();
+            // The player picks MN in the dropdown, types a level over the top, and presses the scene's button.
+            int mn = Array.IndexOf(Enum.GetValues(typeof(GameId)), GameId.MN);
+            Assert.StartsWith("called", HostRun.Tap("ConfigSceneBehaviours.ChallgengeSelect.value:" + mn));
+            Assert.StartsWith("called", HostRun.Tap("ConfigSceneBehaviours.Level.text:30"));
+            Assert.Equal("called ConfigSceneBehaviours.OnClick()", HostRun.Tap("ConfigSceneBehaviours.OnClick"));
+            Assert.Equal("BrainVsBrain", Engine.ActiveSceneName);
+            Assert.Equal(24, GameData.Instance.Level);
+
+            // BrainVsBrain copies the MN router and plays MN: its questions come, and the bot answers them.
+            Assert.True(Engine.RunUntil(() => { try { return ScoreManager.Instance.GetScorePlayer(PlayerPosition.TOP) > 0; } catch (Exception) { return false; } }, 20));
+            Assert.IsType<Backend.MNBrain>(Assert.Single(UnityEngine.Object.FindObjectsOfType<Backend.Brain>()));
+            Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<MNTentacle>().Length);
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            GameData.IsOfflineMode = true;
+            GameData.PlayerType = PlayerType.OFFLINE_PLAYER;
+        }
+    }
+
+    [Fact]
+    public void TheFirstToAnswerTheWholeSetWinsItAndTheOtherIsLockedOut()
+    {
+        StartGame("ROW");
+        for (int answered = 0; answered < 5; answered++)
+        {
+            Assert.True(Engine.RunUntil(() => { try { return RightAnswer("ROW") != null; } catch (Exception) { return false; } }, 4));
+            Assert.StartsWith("clicked", Tap(RightAnswer("ROW")));
+        }
+        // Five right answers win the set, 5 x 5, and 0.8 s later the set's 20; the loser's buttons take no more taps.
+        Assert.Equal(25, Score(PlayerPosition.BOTTOM));
+        Assert.All(Buttons(View<ROWTentacle>(PlayerPosition.TOP)), b => Assert.Equal("not interactable, nothing happens", Tap(b)));
+        Engine.Run(0.9f);
+        Assert.Equal(45, Score(PlayerPosition.BOTTOM));
+        Assert.Equal("You got it!", View<ROWTentacle>(PlayerPosition.BOTTOM).EndingSetScene.GetComponent<EndSetBehaviours>().EndSetText.text);
+        Assert.EndsWith("beat you to it!", View<ROWTentacle>(PlayerPosition.TOP).EndingSetScene.GetComponent<EndSetBehaviours>().EndSetText.text);
+        Assert.Equal(0, Score(PlayerPosition.TOP));
+
+        // A second later both start the next set from its first question.
+        Engine.Run(1.1f);
+        Assert.Equal(new[] { 1, 1 }, ((Dictionary<PlayerPosition, int>)Private(ROWBrain.Instance, "QuestionIndex")).Values);
+        Assert.NotEmpty(Buttons(View<ROWTentacle>(PlayerPosition.TOP)));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void TheTopicChangesAtTheFirstBreakAfterThirtySeconds()
+    {
+        // ATW: the rounds time out unanswered; the break after 30 s shows the next topic's instructions.
+        StartGame("ATW");
+        Engine.Run(1f);
+        var topic = ATWBrain.Instance.DataFactory.Topic;
+        Engine.Run(28.9f);
+        Assert.Equal(topic, ATWBrain.Instance.DataFactory.Topic);
+        Assert.True(Engine.RunUntil(() => ATWBrain.Instance.DataFactory.Topic != topic, 8));
+        Assert.True(View<ATWTentacle>(PlayerPosition.BOTTOM).InstructionScene.gameObject.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+
+        // SEP: the mini-game switches when the set running at 30 s is won.
+        StartGame("SEP");
+        Engine.Run(29.9f);
+        var first = SEPBrain.Instance.MiniGameID;
+        Assert.Equal(MiniGameID.BTH, first);
+        Assert.False(SEPBrain.Instance.topicChanging);
+        Engine.Run(0.2f);
+        Assert.True(SEPBrain.Instance.topicChanging);
+        for (int hand = 0; hand < 3; hand++)
+        {
+            Assert.True(Engine.RunUntil(() => { try { return RightAnswer("SEP") != null; } catch (Exception) { return false; } }, 4));
+            Assert.StartsWith("clicked", Tap(RightAnswer("SEP")));
+            // The next hand shows 0.8 s later (the buttons take taps meanwhile: see the report).
+            Engine.Run(0.85f);
+        }
+        Assert.True(Engine.RunUntil(() => SEPBrain.Instance.MiniGameID != first, 3));
+        Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType<STNTentacle>().Length == 2, 1));
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<BTHTentacle>());
+        Assert.Empty(Engine.Exceptions);
+    }
+}
