@@ -11,8 +11,8 @@ public static partial class Scenes
         Engine.Build("LoadingScreen", typeof(LoadingScreen));
     }
 
-    /// <summary>The menu that each MainMenu.Menus entry holds, in EnumStateGame order (the settings menu: none yet).</summary>
-    static readonly Type[] MenuTypes = { typeof(MenuStartLogin), typeof(MenuOnlineMode), typeof(MenuRowdyRumble) };
+    /// <summary>The menu that each MainMenu.Menus entry holds, in EnumStateGame order.</summary>
+    static readonly Type[] MenuTypes = { typeof(MenuStartLogin), typeof(MenuOnlineMode), typeof(MenuRowdyRumble), typeof(SettingPopOut) };
 
     static void MainMenu()
     {
@@ -29,8 +29,11 @@ public static partial class Scenes
         // The menus' prefabs (tabs, their rows, popups) go deeper than a match's parts.
         Engine.FillDepth = 10;
         var mainMenu = Engine.Build("MainMenu", typeof(MainMenu)).GetComponent<MainMenu>();
-        foreach (var t in new[] { typeof(OMManagerMain), typeof(SoundManager), typeof(TopBarAvatar), typeof(ColorManager) })
+        // The shop's power demos run on the menu's own PowerManager, which reads the powers from the AssetContainer.
+        foreach (var t in new[] { typeof(OMManagerMain), typeof(SoundManager), typeof(TopBarAvatar), typeof(ColorManager), typeof(AssetContainer), typeof(PowerManager) })
             Engine.Build(t.Name, t);
+        // The store's manager, which keeps itself for the rest of the run (DontDestroyOnLoad).
+        if (UnityEngine.Object.FindObjectOfType<IAPManager>() == null) Engine.Build("IAPManager", typeof(IAPManager));
 
         // Each menu holds its own component; only the one that MainMenu shows is active.
         for (int i = 0; i < mainMenu.Menus.Length; i++)
@@ -46,7 +49,12 @@ public static partial class Scenes
         var online = mainMenu.Menus[(int)EnumStateGame.MENU_PLAY_ONLINE].GetComponent<MenuOnlineMode>();
         Group("ButtonsOfferObj", online.ButtonFreeBies, online.ButtonGacha, online.ButtonDeal);
 
-        MatchScreens(online, mainMenu.Menus[(int)EnumStateGame.MENU_OFFLINE_MODE].GetComponent<MenuRowdyRumble>());
+        var local = mainMenu.Menus[(int)EnumStateGame.MENU_OFFLINE_MODE].GetComponent<MenuRowdyRumble>();
+        // The local menu's unlock-all button shows its price.
+        new GameObject("Price", typeof(Text)).transform.SetParent(local.ButtonBuyAllTopic.transform, false);
+        MatchScreens(online, local);
+        ShopScreens(online, mainMenu.Menus[(int)EnumStateGame.MENU_OFFLINE_MODE].GetComponent<MenuRowdyRumble>());
+        RewardScreens(online);
 
         var start = mainMenu.Menus[(int)EnumStateGame.MENU_START].GetComponent<MenuStartLogin>();
         // Onboarding waits, hidden, for a first launch; each of its dots is a frame with an image inside.
@@ -74,6 +82,19 @@ public static partial class Scenes
                 new GameObject("Image", typeof(Image)).transform.SetParent(slot.transform, false);
                 player.ArrPowers.Add(slot);
             }
+        // Two players' character pick: each card shows the character's three powers, an icon and a name in each slot.
+        foreach (var player in new[] { connecting.PlayerTopLocal, connecting.PlayerBottomLocal })
+        {
+            var card = Prefab<CharacterSelectLocalMode>(ref player.PrefabCharacterSelectLocalMode);
+            for (int i = 0; i < 3; i++)
+            {
+                var slot = new GameObject("ArrPowers[" + i + "]", typeof(RectTransform));
+                slot.transform.SetParent(card.transform, false);
+                new GameObject("Image", typeof(Image)).transform.SetParent(slot.transform, false);
+                new GameObject("Name", typeof(Text)).transform.SetParent(slot.transform, false);
+                card.ArrPowers.Add(slot);
+            }
+        }
         // The "brain it on" intros wait, hidden, for the end of the how-to-play countdown.
         connecting.ShowTopicObj.BrainIntroTop.gameObject.SetActive(false);
         connecting.ShowTopicObj.BrainIntroBottom.gameObject.SetActive(false);
@@ -94,6 +115,23 @@ public static partial class Scenes
         UnityEngine.Object.DestroyImmediate(local.PrefabFinish);
         local.PrefabFinish = online.PrefabFinish;
         finish.PlayerBottom.Player = PlayerPosition.BOTTOM;
+        // The replay button's label, icon and price; each player's score carries a two-player label.
+        new GameObject("Text", typeof(Text)).transform.SetParent(finish.ButtonReplay.transform, false);
+        new GameObject("Icon", typeof(Image)).transform.SetParent(finish.ButtonReplay.transform, false);
+        Engine.Build("Money", typeof(AlignTextIcon)).transform.SetParent(finish.ButtonReplay.transform, false);
+        // A loser's sticker draws its booms among three places and three pictures.
+        foreach (var player in new[] { finish.PlayerTop, finish.PlayerBottom })
+        {
+            new GameObject("YourScore", typeof(Text)).transform.SetParent(player.TextScore.transform, false);
+            var lose = player.AnimationResultsObj.AnimationLoseObj;
+            for (int i = 0; i < 3; i++)
+            {
+                var place = new GameObject("PositionArr[" + i + "]", typeof(Image));
+                place.transform.SetParent(lose.transform, false);
+                lose.PositionArr.Add(place.GetComponent<Image>());
+                lose.AssetBoom.Add(Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero));
+            }
+        }
     }
 
     // Puts those parts, in place, under one new group with a CanvasGroup (as the absent scene holds them).

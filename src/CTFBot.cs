@@ -1,34 +1,15 @@
 using UnityEngine;
 using Backend;
-using System.Collections.Generic;
 using Frontend;
 
 /// <summary>
 /// Computer opponent for the defusing game: it taps each fuse's button when that fuse's ball is at the
 /// top of its swing, inside the defuse zone, now and then tapping once too early first.
 /// </summary>
-public class CTFBot : Bot {
+public class CTFBot : PoolBot<CTFSet> {
 	
-	[System.NonSerialized]
-	public List<CTFSet> DataPool = new List<CTFSet>();
-
-	private CTFSet currentSet;
-
-	protected override void OnSetDataPool(object data)
+	protected override void AddResponses()
 	{
-		Debug.Log("Set DataPool");
-		DataPool = (List<CTFSet>)data;
-	}
-
-	protected override void OnStartAQuestion(int index)
-	{
-		if (!enabled)
-			return;
-		base.OnStartAQuestion(index);
-		// A recorded opponent already replays its logged clicks from the base.
-		if (!AIMode)
-			return;
-
 		// The tentacle starts fuse i with SetValues[i] in this same frame, so times count from now.
 		FuseBehaviours[] fuses = GetComponent<CTFTentacle>().Fuses;
 		float t = 0;
@@ -51,25 +32,11 @@ public class CTFBot : Bot {
 			// One time in ten it taps a leg too early, with the ball at the bottom, before the top.
 			if (Random.Range(0, 100) < 10)
 			{
-				UserResponse early = new UserResponse();
-				early.ButtonIndex = i;
-				early.TimeFromStart = top - leg;
-				UserResponses.Add(early);
+				AddResponse(i, top - leg);
 			}
 
-			UserResponse ur = new UserResponse();
-			ur.ButtonIndex = i;
-			ur.TimeFromStart = top;
-			UserResponses.Add(ur);
+			AddResponse(i, top);
 			t = top;
 		}
-
-		StartResponse(currentQuestionIndex);
-	}
-
-	protected override void AILoveWork()
-	{
-		base.AILoveWork();
-		currentSet = DataPool[currentQuestionIndex];
 	}
 }

@@ -175,6 +175,7 @@ public class GameData
         {
             isPlayOfflineMode =PlayerPrefs.GetInt("isPlayOfflineMode") == 1;
         }
+        LoadListDailyRewards();
 
 
         // The random value falls between 1000 and 9999.

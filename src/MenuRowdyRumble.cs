@@ -77,6 +77,8 @@ public class MenuRowdyRumble : MonoBehaviour
 		}
 		isFirst = true;
 		ButtonTabObj.OnClickButton = onClickButtonTab;
+		OMManagerMain.Instance.GetListTopicLocalMode();
+		OMManagerMain.Instance.GetListCharacterLocal();
 		checkShowButtonBuy();
 		ContainerTabObj.CreateAllContentLocalMode();
 		ButtonBack.onClick.AddListener(()=>{

@@ -5,8 +5,8 @@ using Power;
 
 /// <summary>
 /// One player's half of the board, where the powers aimed at that player show: blocks, walls to
-/// break by tapping, a background or a visibility image. Registers itself with PowerManager,
-/// which tells the halves apart by their height.
+/// break by tapping, a background, a visibility image or a crack. Registers itself with PowerManager,
+/// which tells the halves apart by their height, and as that player's block canvas.
 /// </summary>
 public class PowerEffectArea : MonoBehaviour {
 
@@ -21,6 +21,15 @@ public class PowerEffectArea : MonoBehaviour {
     void Start()
     {
         PowerManager.Instance.AddPowerEffectArea(this);
+        // Its own object is also its player's block canvas, where a block action (a crack) lands.
+        if (transform.position.y > 0)
+        {
+            PowerManager.Instance.TopBlockCanvas = gameObject;
+        }
+        else
+        {
+            PowerManager.Instance.BottomBlockCanvas = gameObject;
+        }
     }
 
     public void RequestUnbreakableObjects(BlockActionConfig config)

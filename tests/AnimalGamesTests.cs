@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.Json;
 using Backend;
 using Frontend;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static MatchRun;
 
 /// <summary>The animal mini-games (RWA, SAAA, SAAB, SAAD, SIAA, SIAB, GWA) played from the start as the host
 /// starts them, then the rules of their data factories, the animal lookups and the bots.</summary>
@@ -16,71 +16,28 @@ public class AnimalGamesTests : World
 
     static T Begin<T>(GameId id) where T : Tentacle
     {
-        HostRun.Start(HostRun.Parse(("BrainVsBrain --game " + id + " --level 5 --bot --seed 1").Split(' ')));
-        Assert.True(Engine.RunUntil(() => Bottom<T>() != null && Bottom<T>().QuestionIsActive, 10));
+        StartMatch(id.ToString());
         return Bottom<T>();
     }
 
-    static T Bottom<T>() where T : Tentacle => UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(t => t.Player == PlayerPosition.BOTTOM);
-
     static P Factory<P>() => (P)(object)Engine.Asset(typeof(P));
-
-    static int Score(PlayerPosition p) => ScoreManager.Instance.GetScorePlayer(p);
-
-    // Taps the button by its name, as --tap NAME[k] does.
-    static string Tap(GameObject button)
-    {
-        string path = HostRun.PathOf(button.transform);
-        var same = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => HostRun.PathOf(b.transform) == path).ToList();
-        return HostRun.Tap(path + "[" + same.IndexOf(button.GetComponent<Button>()) + "]");
-    }
-
-    static void Clicked(GameObject b)
-    {
-        string r = Tap(b);
-        Assert.True(r.StartsWith("clicked"), r);
-    }
 
     /// <summary>The bottom player answers the first question wrong (no score), then right (scores); the bot
     /// plays the whole match; GameOver, the menu, and the bottom player's log of the challenge follow.</summary>
     static void Play(GameId id, GameObject[] wrong, GameObject[] right)
     {
-        try
-        {
-            foreach (var b in wrong) Clicked(b);
-            Assert.Equal(0, Score(PlayerPosition.BOTTOM));
-            Engine.Run(0.55f);
-            foreach (var b in right) Clicked(b);
-            Assert.True(Score(PlayerPosition.BOTTOM) > 0);
+        foreach (var b in wrong) Clicked(b);
+        Assert.Equal(0, Score(PlayerPosition.BOTTOM));
+        Engine.Run(0.55f);
+        foreach (var b in right) Clicked(b);
+        Assert.True(Score(PlayerPosition.BOTTOM) > 0);
 
-            int top = 0;
-            bool gameOver = false;
-            while (Engine.ActiveSceneName == "BrainVsBrain" && Time.realtimeSinceStartup < 60)
-            {
-                Engine.Step();
-                if (ScoreManager.Instance != null) top = Score(PlayerPosition.TOP);
-                gameOver |= GameData.Instance.StateGame == EnumStateGame.FINISH_GAME;
-            }
-            Assert.True(top > 0);
-            Assert.True(gameOver);
-            Assert.Equal("MainMenu", Engine.ActiveSceneName);
-
-            // The bottom player's log: the 50 sets played (SIAB's pool is not serialized) and the first
-            // question's taps, the wrong answer and the right one.
-            using (var doc = JsonDocument.Parse(PlayerPrefs.GetString(id + "Log")))
-            {
-                var challenge = doc.RootElement.GetProperty("Challenges").EnumerateArray().Single();
-                if (challenge.TryGetProperty("DataPool", out var pool)) Assert.Equal(50, pool.GetArrayLength());
-                var questions = challenge.GetProperty("LogQuestions").EnumerateArray().ToList();
-                Assert.Equal(wrong.Length + right.Length, questions[0].GetProperty("UserResponses").GetArrayLength());
-            }
-            Assert.Empty(Engine.Exceptions);
-        }
-        finally
-        {
-            GameData.IsOfflineMode = true;
-            GameData.PlayerType = PlayerType.OFFLINE_PLAYER;
-        }
+        PlayOut(60);
+        // The bottom player's log: the 50 sets played (SIAB's pool is not serialized) and the first
+        // question's taps, the wrong answer and the right one.
+        var challenge = LoggedChallenges(id.ToString()).Single();
+        if (challenge.TryGetProperty("DataPool", out var pool)) Assert.Equal(50, pool.GetArrayLength());
+        Assert.Equal(wrong.Length + right.Length, Taps(challenge.GetProperty("LogQuestions")[0]).Length);
     }
 
     static GameObject[] One(GameObject b) => new[] { b };

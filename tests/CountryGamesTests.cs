@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.Json;
 using Backend;
 using Frontend;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static MatchRun;
 
 /// <summary>
 /// The country, flag and capital mini-games, each played as a whole match from the start as the host
@@ -17,35 +17,16 @@ public class CountryGamesTests : World
 {
     // ---- the matches ----
 
-    static int Score(PlayerPosition p) => ScoreManager.Instance.GetScorePlayer(p);
-
-    static T Bottom<T>() where T : Tentacle => UnityEngine.Object.FindObjectsOfType<T>().Single(t => t.Player == PlayerPosition.BOTTOM);
-
     static TSet First<TSet>(Type factory) => ((IList<TSet>)factory.GetField("DataPool").GetValue(Engine.Asset(factory)))[0];
-
-    /// <summary>Starts the match as the host does and runs until the bottom player's first question is up.</summary>
-    static void StartMatch(string id)
-    {
-        HostRun.Start(HostRun.Parse(("BrainVsBrain --game " + id + " --level 5 --bot --seed 1").Split(' ')));
-        Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Tentacle>().Any(t => t.Player == PlayerPosition.BOTTOM && t.QuestionIsActive), 10));
-    }
-
-    /// <summary>Taps that button as the host's --tap does (by its name, the k-th of those so named).</summary>
-    static string Tap(GameObject button)
-    {
-        string name = HostRun.PathOf(button.transform);
-        var same = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => HostRun.PathOf(b.transform) == name).ToList();
-        return HostRun.Tap(name + "[" + same.IndexOf(button.GetComponent<Button>()) + "]");
-    }
 
     /// <summary>A wrong tap scores nothing; the right one, once the buttons are back, scores by the time taken.</summary>
     static void WrongThenRight(string id, GameObject wrong, GameObject right)
     {
         float shown = Time.realtimeSinceStartup;
-        Assert.StartsWith("clicked", Tap(wrong));
+        Clicked(wrong);
         Assert.Equal(0, Score(PlayerPosition.BOTTOM));
         Engine.Run(0.5f);
-        Assert.StartsWith("clicked", Tap(right));
+        Clicked(right);
         var config = (ScoreConfig)Engine.Asset(typeof(ScoreConfig));
         Assert.Equal(config.CalScore((GameId)Enum.Parse(typeof(GameId), id), Time.realtimeSinceStartup - shown, false), Score(PlayerPosition.BOTTOM));
     }
@@ -54,30 +35,8 @@ public class CountryGamesTests : World
     /// player's log holds the taps of the first question. Returns them.</summary>
     static int[] FinishMatch(string id)
     {
-        int top = 0;
-        float gameOver = -1;
-        while (Engine.ActiveSceneName == "BrainVsBrain" && Time.realtimeSinceStartup < 60)
-        {
-            Engine.Step();
-            if (ScoreManager.Instance != null && GameData.Instance.StateGame != EnumStateGame.FINISH_GAME) top = Score(PlayerPosition.TOP);
-            if (gameOver < 0 && GameData.Instance.StateGame == EnumStateGame.FINISH_GAME) gameOver = Time.timeSinceLevelLoad;
-        }
-        Assert.Empty(Engine.Exceptions);
-        Assert.InRange(gameOver, 45f, 45.5f);
-        Assert.Equal("MainMenu", Engine.ActiveSceneName);
-        Assert.True(top > 0, id + ": the bot never scored");
-        using (var log = JsonDocument.Parse(PlayerPrefs.GetString(id + "Log")))
-        {
-            var challenge = log.RootElement.GetProperty("Challenges").EnumerateArray().Single();
-            return challenge.GetProperty("LogQuestions")[0].GetProperty("UserResponses").EnumerateArray()
-                .Select(r => r.GetProperty("ButtonIndex").GetInt32()).ToArray();
-        }
-    }
-
-    protected static void Reset()
-    {
-        GameData.IsOfflineMode = true;
-        GameData.PlayerType = PlayerType.OFFLINE_PLAYER;
+        Assert.InRange(PlayOut(60), 45f, 45.5f);
+        return Taps(LoggedChallenges(id).Single().GetProperty("LogQuestions")[0]);
     }
 
     [Theory]
@@ -87,150 +46,110 @@ public class CountryGamesTests : World
     [InlineData("GTCP")]
     public void CountryQuizMatch(string id)
     {
-        try
-        {
-            StartMatch(id);
-            var set = First<CountrySet>(typeof(CountryDataFactory));
-            var buttons = Bottom<CountryTentacle>().ButtonContainer.Buttons;
-            int right = set.Answers.IndexOf(set.CountryName), wrong = right == 0 ? 1 : 0;
-            WrongThenRight(id, buttons[wrong], buttons[right]);
-            Assert.Equal(new[] { wrong, right }, FinishMatch(id));
-        }
-        finally { Reset(); }
+        StartMatch(id);
+        var set = First<CountrySet>(typeof(CountryDataFactory));
+        var buttons = Bottom<CountryTentacle>().ButtonContainer.Buttons;
+        int right = set.Answers.IndexOf(set.CountryName), wrong = right == 0 ? 1 : 0;
+        WrongThenRight(id, buttons[wrong], buttons[right]);
+        Assert.Equal(new[] { wrong, right }, FinishMatch(id));
     }
 
     [Fact]
     public void GDCMatch()
     {
-        try
-        {
-            StartMatch("GDC");
-            var set = First<GDCSet>(typeof(GDCDataFactory));
-            var buttons = Bottom<GDCTentacle>().ButtonContainer.Buttons;
-            int right = set.CorrectIndex, wrong = right == 0 ? 1 : 0;
-            WrongThenRight("GDC", buttons[wrong], buttons[right]);
-            Assert.Equal(new[] { wrong, right }, FinishMatch("GDC"));
-        }
-        finally { Reset(); }
+        StartMatch("GDC");
+        var set = First<GDCSet>(typeof(GDCDataFactory));
+        var buttons = Bottom<GDCTentacle>().ButtonContainer.Buttons;
+        int right = set.CorrectIndex, wrong = right == 0 ? 1 : 0;
+        WrongThenRight("GDC", buttons[wrong], buttons[right]);
+        Assert.Equal(new[] { wrong, right }, FinishMatch("GDC"));
     }
 
     [Fact]
     public void RWFMatch()
     {
-        try
-        {
-            StartMatch("RWF");
-            var claim = First<RWFSet>(typeof(RWFDataFactory)).SetValues[0];
-            var t = Bottom<RWFTentacle>();
-            Assert.Equal(claim.CountryName, t.CountryName.text);
-            Assert.Equal(claim.FlagName, t.FlagImage.sprite.name);
-            WrongThenRight("RWF", claim.IsCorrect ? t.FalseButton : t.TrueButton, claim.IsCorrect ? t.TrueButton : t.FalseButton);
-            Assert.Equal(claim.IsCorrect ? new[] { 0, 1 } : new[] { 1, 0 }, FinishMatch("RWF"));
-        }
-        finally { Reset(); }
+        StartMatch("RWF");
+        var claim = First<RWFSet>(typeof(RWFDataFactory)).SetValues[0];
+        var t = Bottom<RWFTentacle>();
+        Assert.Equal(claim.CountryName, t.CountryName.text);
+        Assert.Equal(claim.FlagName, t.FlagImage.sprite.name);
+        WrongThenRight("RWF", claim.IsCorrect ? t.FalseButton : t.TrueButton, claim.IsCorrect ? t.TrueButton : t.FalseButton);
+        Assert.Equal(claim.IsCorrect ? new[] { 0, 1 } : new[] { 1, 0 }, FinishMatch("RWF"));
     }
 
     [Fact]
     public void SICAMatch()
     {
-        try
-        {
-            StartMatch("SICA");
-            var set = First<SICASet>(typeof(SICADataFactory));
-            var package = (CountryPackage)Engine.Asset(typeof(CountryPackage));
-            int right = set.Continents.IndexOf(package.GetCountryByName(set.Countries[0]).Continent), wrong = right == 0 ? 1 : 0;
-            var buttons = Bottom<SICATentacle>().ButtonContainer.Buttons;
-            WrongThenRight("SICA", buttons[wrong], buttons[right]);
-            Assert.Equal(new[] { wrong, right }, FinishMatch("SICA"));
-        }
-        finally { Reset(); }
+        StartMatch("SICA");
+        var set = First<SICASet>(typeof(SICADataFactory));
+        var package = (CountryPackage)Engine.Asset(typeof(CountryPackage));
+        int right = set.Continents.IndexOf(package.GetCountryByName(set.Countries[0]).Continent), wrong = right == 0 ? 1 : 0;
+        var buttons = Bottom<SICATentacle>().ButtonContainer.Buttons;
+        WrongThenRight("SICA", buttons[wrong], buttons[right]);
+        Assert.Equal(new[] { wrong, right }, FinishMatch("SICA"));
     }
 
     [Fact]
     public void SICBMatch()
     {
-        try
-        {
-            StartMatch("SICB");
-            var set = First<SICBSet>(typeof(SICBDataFactory));
-            // Button 0 says "is a country", button 1 "is a city".
-            int right = set.IsCountry[0] ? 0 : 1;
-            var buttons = Bottom<SICBTentacle>().ButtonContainer.Buttons;
-            WrongThenRight("SICB", buttons[1 - right], buttons[right]);
-            Assert.Equal(new[] { 1 - right, right }, FinishMatch("SICB"));
-        }
-        finally { Reset(); }
+        StartMatch("SICB");
+        var set = First<SICBSet>(typeof(SICBDataFactory));
+        // Button 0 says "is a country", button 1 "is a city".
+        int right = set.IsCountry[0] ? 0 : 1;
+        var buttons = Bottom<SICBTentacle>().ButtonContainer.Buttons;
+        WrongThenRight("SICB", buttons[1 - right], buttons[right]);
+        Assert.Equal(new[] { 1 - right, right }, FinishMatch("SICB"));
     }
 
     [Fact]
     public void SACCMatch()
     {
-        try
-        {
-            StartMatch("SACC");
-            var subset = First<SACCSet>(typeof(SACCDataFactory)).SubSets[0];
-            int right = subset.IsAnswerCorrect.IndexOf(true), wrong = subset.IsAnswerCorrect.IndexOf(false);
-            var buttons = Bottom<SACCTentacle>().ButtonContainer.Buttons;
-            WrongThenRight("SACC", buttons[wrong], buttons[right]);
-            Assert.Equal(new[] { wrong, right }, FinishMatch("SACC"));
-        }
-        finally { Reset(); }
+        StartMatch("SACC");
+        var subset = First<SACCSet>(typeof(SACCDataFactory)).SubSets[0];
+        int right = subset.IsAnswerCorrect.IndexOf(true), wrong = subset.IsAnswerCorrect.IndexOf(false);
+        var buttons = Bottom<SACCTentacle>().ButtonContainer.Buttons;
+        WrongThenRight("SACC", buttons[wrong], buttons[right]);
+        Assert.Equal(new[] { wrong, right }, FinishMatch("SACC"));
     }
 
     [Fact]
     public void GWCMatch()
     {
-        try
-        {
-            StartMatch("GWC");
-            var set = First<GWCSet>(typeof(GWCDataFactory));
-            var t = Bottom<GWCTentacle>();
-            var buttons = t.ButtonContainer.Buttons.ToList();
-            float shown = Time.realtimeSinceStartup;
-            // Spelt backwards the name is wrong (it is no palindrome): nothing scores, and the letters come back.
-            for (int i = buttons.Count - 1; i >= 0; i--) Assert.StartsWith("clicked", Tap(buttons[i]));
-            Assert.Equal(0, Score(PlayerPosition.BOTTOM));
-            Engine.Run(0.5f);
-            // Spelt in order it is right, and scores by the time taken per letter.
-            for (int i = 0; i < buttons.Count; i++) Assert.StartsWith("clicked", Tap(buttons[i]));
-            var config = (ScoreConfig)Engine.Asset(typeof(ScoreConfig));
-            Assert.Equal(config.CalScore(GameId.GWC, (Time.realtimeSinceStartup - shown) / set.CellValues.Count, false), Score(PlayerPosition.BOTTOM));
-            var taps = Enumerable.Range(0, buttons.Count);
-            Assert.Equal(taps.Reverse().Concat(taps), FinishMatch("GWC"));
-        }
-        finally { Reset(); }
+        StartMatch("GWC");
+        var set = First<GWCSet>(typeof(GWCDataFactory));
+        var t = Bottom<GWCTentacle>();
+        var buttons = t.ButtonContainer.Buttons.ToList();
+        float shown = Time.realtimeSinceStartup;
+        // Spelt backwards the name is wrong (it is no palindrome): nothing scores, and the letters come back.
+        for (int i = buttons.Count - 1; i >= 0; i--) Clicked(buttons[i]);
+        Assert.Equal(0, Score(PlayerPosition.BOTTOM));
+        Engine.Run(0.5f);
+        // Spelt in order it is right, and scores by the time taken per letter.
+        for (int i = 0; i < buttons.Count; i++) Clicked(buttons[i]);
+        var config = (ScoreConfig)Engine.Asset(typeof(ScoreConfig));
+        Assert.Equal(config.CalScore(GameId.GWC, (Time.realtimeSinceStartup - shown) / set.CellValues.Count, false), Score(PlayerPosition.BOTTOM));
+        var taps = Enumerable.Range(0, buttons.Count);
+        Assert.Equal(taps.Reverse().Concat(taps), FinishMatch("GWC"));
     }
 
     [Fact]
     public void CTFMatch()
     {
-        try
-        {
-            StartMatch("CTF");
-            var t = Bottom<CTFTentacle>();
-            // A fuse is defused by a tap while its ball is inside the defuse zone.
-            Func<int, bool> inZone = i => t.Fuses[i].Ball.anchoredPosition.y >=
-                t.Fuses[i].DefuseZone.anchoredPosition.y - t.Fuses[i].DefuseZone.rect.height + t.Fuses[i].Ball.rect.height / 2f;
-            Assert.True(Engine.RunUntil(() => !inZone(0), 5));
-            Assert.StartsWith("clicked", Tap(t.Buttons[0]));
-            Assert.Equal(0, Score(PlayerPosition.BOTTOM));
-            Assert.True(Engine.RunUntil(() => inZone(0) && t.Buttons[0].GetComponent<CanvasGroup>().interactable, 5));
-            Assert.StartsWith("clicked", Tap(t.Buttons[0]));
-            Assert.True(Score(PlayerPosition.BOTTOM) > 0);
-            FinishMatch("CTF");
-        }
-        finally { Reset(); }
+        StartMatch("CTF");
+        var t = Bottom<CTFTentacle>();
+        // A fuse is defused by a tap while its ball is inside the defuse zone.
+        Func<int, bool> inZone = i => t.Fuses[i].Ball.anchoredPosition.y >=
+            t.Fuses[i].DefuseZone.anchoredPosition.y - t.Fuses[i].DefuseZone.rect.height + t.Fuses[i].Ball.rect.height / 2f;
+        Assert.True(Engine.RunUntil(() => !inZone(0), 5));
+        Clicked(t.Buttons[0]);
+        Assert.Equal(0, Score(PlayerPosition.BOTTOM));
+        Assert.True(Engine.RunUntil(() => inZone(0) && t.Buttons[0].GetComponent<CanvasGroup>().interactable, 5));
+        Clicked(t.Buttons[0]);
+        Assert.True(Score(PlayerPosition.BOTTOM) > 0);
+        FinishMatch("CTF");
     }
 
     // ---- the data factories ----
-
-    static T Pool<T>(int level) where T : DataFactory
-    {
-        GameData.Instance.Level = level;
-        var f = (T)Engine.Asset(typeof(T));
-        f.CreateDataPool();
-        return f;
-    }
 
     static CountryPackage Package => (CountryPackage)Engine.Asset(typeof(CountryPackage));
     static GeneralVariable General(int level) => ((GeneralConfig)Engine.Asset(typeof(GeneralConfig))).GeneralVariables[level];
@@ -341,36 +260,8 @@ public class CountryGamesTests : World
 
     // ---- the bots ----
 
-    /// <summary>Stands for the tentacle the bot plays on: keeps the buttons it clicks.</summary>
-    class Clicks : MonoBehaviour
-    {
-        public List<int> Buttons = new List<int>();
-        void OnButtonClick(int index) => Buttons.Add(index);
-        void OnMoveHandToButton(int index) { }
-    }
-
-    /// <summary>The buttons the bot clicks on the first question (and first sub-question) of the pool.</summary>
-    static List<int> BotClicks(Type bot, object pool, bool subQuestions)
-    {
-        var go = Engine.Build(bot.Name, bot, typeof(Clicks));
-        Engine.Step();
-        go.SendMessage("OnSetDataPool", pool);
-        go.SendMessage("OnStartAQuestion", 0);
-        if (subQuestions) go.SendMessage("OnStartASubQuestion", 0);
-        Engine.Run(20);
-        var clicks = go.GetComponent<Clicks>().Buttons;
-        UnityEngine.Object.Destroy(go);
-        Engine.Step();
-        return clicks;
-    }
-
     /// <summary>Wrong buttons first, each at most once, then the right one, and no more.</summary>
-    static void EndsOnTheRightButton(int right, List<int> clicks)
-    {
-        Assert.Equal(right, clicks.Last());
-        Assert.DoesNotContain(right, clicks.Take(clicks.Count - 1));
-        Assert.Equal(clicks.Count, clicks.Distinct().Count());
-    }
+    static void EndsOnTheRightButton(int right, List<int> clicks) => EndsRight(clicks, i => i == right);
 
     [Fact]
     public void BotsEndEachAnswerOnTheRightButtonByTheQuestionsOwnRule()
@@ -379,20 +270,20 @@ public class CountryGamesTests : World
         {
             UnityEngine.Random.InitState(seed);
             var country = Pool<CountryDataFactory>(5).DataPool;
-            EndsOnTheRightButton(country[0].Answers.IndexOf(country[0].CountryName), BotClicks(typeof(CountryBot), country, false));
+            EndsOnTheRightButton(country[0].Answers.IndexOf(country[0].CountryName), BotClicks<CountryBot>(country, false));
             var gdc = Pool<GDCDataFactory>(5).DataPool;
-            EndsOnTheRightButton(gdc[0].CorrectIndex, BotClicks(typeof(GDCBot), gdc, false));
+            EndsOnTheRightButton(gdc[0].CorrectIndex, BotClicks<GDCBot>(gdc, false));
             var rwf = Pool<RWFDataFactory>(5).DataPool;
-            EndsOnTheRightButton(rwf[0].SetValues[0].IsCorrect ? 1 : 0, BotClicks(typeof(RWFBot), rwf, true));
+            EndsOnTheRightButton(rwf[0].SetValues[0].IsCorrect ? 1 : 0, BotClicks<RWFBot>(rwf, true));
             var sica = Pool<SICADataFactory>(5).DataPool;
-            EndsOnTheRightButton(sica[0].Continents.IndexOf(Package.GetCountryByName(sica[0].Countries[0]).Continent), BotClicks(typeof(SICABot), sica, true));
+            EndsOnTheRightButton(sica[0].Continents.IndexOf(Package.GetCountryByName(sica[0].Countries[0]).Continent), BotClicks<SICABot>(sica, true));
             var sicb = Pool<SICBDataFactory>(5).DataPool;
-            EndsOnTheRightButton(sicb[0].IsCountry[0] ? 0 : 1, BotClicks(typeof(SICBBot), sicb, true));
+            EndsOnTheRightButton(sicb[0].IsCountry[0] ? 0 : 1, BotClicks<SICBBot>(sicb, true));
             var sacc = Pool<SACCDataFactory>(5).DataPool;
-            EndsOnTheRightButton(0, BotClicks(typeof(SACCBot), sacc, true));
+            EndsOnTheRightButton(0, BotClicks<SACCBot>(sacc, true));
             // The speller taps the letters in order.
             var gwc = Pool<GWCDataFactory>(5).DataPool;
-            Assert.Equal(Enumerable.Range(0, gwc[0].CellValues.Count), BotClicks(typeof(GWCBot), gwc, false));
+            Assert.Equal(Enumerable.Range(0, gwc[0].CellValues.Count), BotClicks<GWCBot>(gwc, false));
         }
         Assert.Empty(Engine.Exceptions);
     }

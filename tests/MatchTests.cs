@@ -6,81 +6,70 @@ using Frontend;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static MatchRun;
 
 /// <summary>One whole MN match against the bot, started as the host starts it, and the scene rules it rests on.</summary>
 public class MatchTests : World
 {
-    static HostOptions BotMatch() => HostRun.Parse("BrainVsBrain --game MN --level 5 --bot --seed 1".Split(' '));
-
-    static MNTentacle TentacleOf(PlayerPosition p) => UnityEngine.Object.FindObjectsOfType<MNTentacle>().Single(t => t.Player == p);
-
     [Fact]
     public void BotMatchScoresEachRightAnswerOnlyAndGoesBackToTheMenu()
     {
-        try
+        Launch("BrainVsBrain --game MN --level 5 --bot --seed 1");
+        var scoreConfig = (ScoreConfig)Engine.Asset(typeof(ScoreConfig));
+        var pool = ((MNDataFactory)Engine.Asset(typeof(MNDataFactory))).DataPool;
+        Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType<MNTentacle>().Count(t => t.Player == PlayerPosition.BOTTOM
+            && t.ButtonContainer.gameObject.activeSelf) == 1, 10));
+        Assert.Equal(50, pool.Count);
+
+        // The bottom player taps a wrong answer, at once the right one (the buttons are still
+        // disabled after the miss), and the right one again when they are back.
+        var bottom = TentacleOf<MNTentacle>(PlayerPosition.BOTTOM);
+        float answersShown = Time.realtimeSinceStartup;
+        var buttons = bottom.ButtonContainer.Buttons;
+        int right = pool[0].Answers.IndexOf(pool[0].CorrectAnswer);
+        Func<int, string> name = i => HostRun.PathOf(buttons[i].transform) + "[" + buttons[i].transform.GetSiblingIndex() + "]";
+        Clicked(name(right == 0 ? 1 : 0));
+        Assert.Equal("not interactable, nothing happens", HostRun.Tap(name(right)));
+        Assert.Equal(0, Score(PlayerPosition.BOTTOM));
+        Engine.Run(0.5f);
+        Clicked(name(right));
+        int bottomExpected = scoreConfig.CalScore(GameId.MN, Time.realtimeSinceStartup - answersShown, false);
+        Assert.Equal(bottomExpected, Score(PlayerPosition.BOTTOM));
+
+        // The bot answers every later question; each of its right answers scores by the time it
+        // took from the moment its answers were shown.
+        var top = TentacleOf<MNTentacle>(PlayerPosition.TOP);
+        int topExpected = 0, topScore = 0, bottomScore = 0, wins = 0;
+        bool shown = top.ButtonContainer.gameObject.activeInHierarchy;
+        float topShown = 0, gameOver = -1;
+        while (Engine.ActiveSceneName == "BrainVsBrain" && Time.realtimeSinceStartup < 60)
         {
-            HostRun.Start(BotMatch());
-            var scoreConfig = (ScoreConfig)Engine.Asset(typeof(ScoreConfig));
-            var pool = ((MNDataFactory)Engine.Asset(typeof(MNDataFactory))).DataPool;
-            Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType<MNTentacle>().Count(t => t.Player == PlayerPosition.BOTTOM
-                && t.ButtonContainer.gameObject.activeSelf) == 1, 10));
-            Assert.Equal(50, pool.Count);
-
-            // The bottom player taps a wrong answer, at once the right one (the buttons are still
-            // disabled after the miss), and the right one again when they are back.
-            var bottom = TentacleOf(PlayerPosition.BOTTOM);
-            float answersShown = Time.realtimeSinceStartup;
-            var buttons = bottom.ButtonContainer.Buttons;
-            int right = pool[0].Answers.IndexOf(pool[0].CorrectAnswer);
-            Func<int, string> name = i => HostRun.PathOf(buttons[i].transform) + "[" + buttons[i].transform.GetSiblingIndex() + "]";
-            Assert.StartsWith("clicked", HostRun.Tap(name(right == 0 ? 1 : 0)));
-            Assert.Equal("not interactable, nothing happens", HostRun.Tap(name(right)));
-            Assert.Equal(0, ScoreManager.Instance.GetScorePlayer(PlayerPosition.BOTTOM));
-            Engine.Run(0.5f);
-            Assert.StartsWith("clicked", HostRun.Tap(name(right)));
-            int bottomExpected = scoreConfig.CalScore(GameId.MN, Time.realtimeSinceStartup - answersShown, false);
-            Assert.Equal(bottomExpected, ScoreManager.Instance.GetScorePlayer(PlayerPosition.BOTTOM));
-
-            // The bot answers every later question; each of its right answers scores by the time it
-            // took from the moment its answers were shown.
-            var top = TentacleOf(PlayerPosition.TOP);
-            int topExpected = 0, topScore = 0, bottomScore = 0, wins = 0;
-            bool shown = top.ButtonContainer.gameObject.activeInHierarchy;
-            float topShown = 0, gameOver = -1;
-            while (Engine.ActiveSceneName == "BrainVsBrain" && Time.realtimeSinceStartup < 60)
-            {
-                Engine.Step();
-                if (ScoreManager.Instance == null) continue;
-                bool now = top.ButtonContainer.gameObject.activeInHierarchy;
-                if (now && !shown) topShown = Time.realtimeSinceStartup;
-                shown = now;
-                int score = ScoreManager.Instance.GetScorePlayer(PlayerPosition.TOP);
-                if (score != topScore)
-                {
-                    topExpected += scoreConfig.CalScore(GameId.MN, Time.realtimeSinceStartup - topShown, false);
-                    wins++;
-                }
-                topScore = score;
-                bottomScore = ScoreManager.Instance.GetScorePlayer(PlayerPosition.BOTTOM);
-                if (gameOver < 0 && GameData.Instance.StateGame == EnumStateGame.FINISH_GAME) gameOver = Time.timeSinceLevelLoad;
-            }
-
-            // GameOver 45 s after the start (the first frames set the match up), then the menu.
-            Assert.InRange(gameOver, 45f, 45.5f);
-            Assert.Equal(bottomExpected, bottomScore);
-            Assert.InRange(wins, 3, 20);
-            Assert.Equal(topExpected, topScore);
-            Assert.Equal("MainMenu", Engine.ActiveSceneName);
             Engine.Step();
-            // The menu of the mode just played (online, against the bot) has opened.
-            Assert.Equal(EnumStateGame.MENU_PLAY_ONLINE, GameData.Instance.StateGame);
-            Assert.Empty(Engine.Exceptions);
+            if (ScoreManager.Instance == null) continue;
+            bool now = top.ButtonContainer.gameObject.activeInHierarchy;
+            if (now && !shown) topShown = Time.realtimeSinceStartup;
+            shown = now;
+            int score = ScoreManager.Instance.GetScorePlayer(PlayerPosition.TOP);
+            if (score != topScore)
+            {
+                topExpected += scoreConfig.CalScore(GameId.MN, Time.realtimeSinceStartup - topShown, false);
+                wins++;
+            }
+            topScore = score;
+            bottomScore = ScoreManager.Instance.GetScorePlayer(PlayerPosition.BOTTOM);
+            if (gameOver < 0 && GameData.Instance.StateGame == EnumStateGame.FINISH_GAME) gameOver = Time.timeSinceLevelLoad;
         }
-        finally
-        {
-            GameData.IsOfflineMode = true;
-            GameData.PlayerType = PlayerType.OFFLINE_PLAYER;
-        }
+
+        // GameOver 45 s after the start (the first frames set the match up), then the menu.
+        Assert.InRange(gameOver, 45f, 45.5f);
+        Assert.Equal(bottomExpected, bottomScore);
+        Assert.InRange(wins, 3, 20);
+        Assert.Equal(topExpected, topScore);
+        Assert.Equal("MainMenu", Engine.ActiveSceneName);
+        Engine.Step();
+        // The menu of the mode just played (online, against the bot) has opened.
+        Assert.Equal(EnumStateGame.MENU_PLAY_ONLINE, GameData.Instance.StateGame);
+        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]

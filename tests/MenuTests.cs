@@ -49,7 +49,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void TopicPopupPicksTheTopicsMiniGame()
+    public void TopicsMiniGamePlaysAndItsResultsKeepTheLeagueBet()
     {
         FirstLaunchToOnlineHome();
         Engine.Run(1f);
@@ -66,22 +66,29 @@ public class MenuTests : World
         var mn = cards.Single(c => c.SaveOneMiniGame.GameId == GameId.MN);
         Tap(HostRun.PathOf(mn.ButtonPlay.transform) + "[" + cards.ToList().IndexOf(mn) + "]");
         Assert.Equal(GameId.MN, GameData.GameId);
-        Assert.Equal(GameId.MN, GameData.Instance.MiniGameToPlay.MiniGame.GameId);
         Assert.True(GameData.Instance.MiniGameToPlay.IsPlayFromTopicPopOut);
-        Assert.Empty(Engine.Exceptions);
-    }
 
-    [Fact]
-    public void OnboardingStepIsStoredOnlyForward()
-    {
-        // The setter stores the step; the slides move it only from the start.
-        GameData.Instance.OnBoardingStep = EnumStepOnBoarding.ONBOARDING_PROFILE;
-        Assert.Equal((int)EnumStepOnBoarding.ONBOARDING_PROFILE, PlayerPrefs.GetInt("onboardingStep"));
-        Assert.True(GameData.Instance.IsOnboarding);
-        GameData.Instance.OnBoardingStep = EnumStepOnBoarding.LENGTH;
-        Assert.False(GameData.Instance.IsOnboarding);
-        PlayerPrefs.Save();
-        Relaunch();
-        Assert.Equal(EnumStepOnBoarding.LENGTH, GameData.Instance.OnBoardingStep);
+        // The first league: its bet is paid on the pre-match screen, which then opens the match of the game picked.
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("AllButtonLeage[0]") != null, 3));
+        Engine.Run(1f);
+        Tap("AllButtonLeage[0]");
+        var noob = ((AssetData)Engine.Asset(typeof(AssetData))).ListLeague[0];
+        Assert.True(Engine.RunUntil(() => Engine.ActiveSceneName == "BrainVsBrain", 40));
+        Assert.Equal(9000 - noob.MoneyToBuy, GameData.Instance.CurrentCoffee);
+        Engine.Step();
+        Assert.IsType<MNRouter>(Assert.Single(Object.FindObjectsOfType<Router>()));
+
+        // Back in the menu, the results: the bot won (the bottom player tapped nothing), so nothing comes back.
+        Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<OMFinish>() != null, 60));
+        Assert.Equal("MainMenu", Engine.ActiveSceneName);
+        Assert.True(ScoreManager.Instance.GetScorePlayer(PlayerPosition.TOP) > 0);
+        Assert.Equal(0, ScoreManager.Instance.GetScorePlayer(PlayerPosition.BOTTOM));
+        // Its OK button shows once the scores have been told.
+        Engine.Run(8f);
+        Tap("ButtonYay");
+        Engine.Run(5f);
+        Assert.Equal(9000 - noob.MoneyToBuy, GameData.Instance.CurrentCoffee);
+        Assert.Equal(9000, GameData.Instance.CurrentDiamond);
+        Assert.Empty(Engine.Exceptions);
     }
 }

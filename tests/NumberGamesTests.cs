@@ -2,22 +2,18 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.Json;
 using Backend;
 using Frontend;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static MatchRun;
 
 /// <summary>The number and sorting mini-games (AN, SN, MN, DTM, STB, MTN, SIMA, SIMB, SAMA, RWM) played from the
 /// start as the host starts them, then the rules of their data factories, per family.</summary>
 public class NumberGamesTests : World
 {
     // ---- one match a game ----
-
-    static Tentacle Bottom() => UnityEngine.Object.FindObjectsOfType<Tentacle>().FirstOrDefault(t => t.Player == PlayerPosition.BOTTOM);
-
-    static int Score(PlayerPosition p) => ScoreManager.Instance.GetScorePlayer(p);
 
     // The index of the bottom player's right answer to the first (sub)question, by the question's own rule.
     static int RightAnswer(GameId id, object pool)
@@ -41,14 +37,6 @@ public class NumberGamesTests : World
         return index < buttons.Count ? buttons[index] : null;
     }
 
-    // Taps the button by its name, as --tap NAME[k] does.
-    static string Tap(GameObject button)
-    {
-        string path = HostRun.PathOf(button.transform);
-        var same = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => HostRun.PathOf(b.transform) == path).ToList();
-        return HostRun.Tap(path + "[" + same.IndexOf(button.GetComponent<Button>()) + "]");
-    }
-
     /// <summary>The bottom player answers the first question wrong (no score), then right (scores); the bot plays
     /// the whole match; GameOver, the menu and the bottom player's log of its two clicks follow.</summary>
     [Theory]
@@ -56,37 +44,24 @@ public class NumberGamesTests : World
     [InlineData(GameId.MTN)] [InlineData(GameId.SIMA)] [InlineData(GameId.SIMB)] [InlineData(GameId.SAMA)] [InlineData(GameId.RWM)]
     public void BotMatchScoresRightAnswersOnlyAndLogsTheChallenge(GameId id)
     {
-        HostRun.Start(HostRun.Parse(("BrainVsBrain --game " + id + " --level 5 --bot --seed 1").Split(' ')));
-        Assert.True(Engine.RunUntil(() => Bottom() != null && Bottom().QuestionIsActive, 10));
+        StartMatch(id.ToString());
         var factory = UnityEngine.Object.FindObjectOfType<Brain>().DataFactory;
         var pool = factory.GetType().GetField("DataPool").GetValue(factory);
         Assert.Equal(50, ((IList)pool).Count);
         int right = RightAnswer(id, pool), wrong = right == 0 ? 1 : 0;
         // Math questions show their buttons once the numbers have flashed.
-        Assert.True(Engine.RunUntil(() => Button(Bottom(), right) != null && Button(Bottom(), right).activeInHierarchy, 10));
+        Assert.True(Engine.RunUntil(() => Button(Bottom<Tentacle>(), right) != null && Button(Bottom<Tentacle>(), right).activeInHierarchy, 10));
 
-        Assert.StartsWith("clicked", Tap(Button(Bottom(), wrong)));
+        Clicked(Button(Bottom<Tentacle>(), wrong));
         Assert.Equal(0, Score(PlayerPosition.BOTTOM));
         Engine.Run(0.55f);
-        Assert.StartsWith("clicked", Tap(Button(Bottom(), right)));
+        Clicked(Button(Bottom<Tentacle>(), right));
         Assert.True(Score(PlayerPosition.BOTTOM) > 0);
 
-        int top = 0;
-        bool gameOver = false;
-        while (Engine.ActiveSceneName == "BrainVsBrain" && Time.realtimeSinceStartup < 70)
-        {
-            Engine.Step();
-            if (ScoreManager.Instance != null) top = Score(PlayerPosition.TOP);
-            gameOver |= GameData.Instance.StateGame == EnumStateGame.FINISH_GAME;
-        }
-        Assert.True(gameOver);
-        Assert.Equal("MainMenu", Engine.ActiveSceneName);
-        Assert.Empty(Engine.Exceptions);
-        Assert.True(top > 0);
-        var challenges = JsonDocument.Parse(PlayerPrefs.GetString(id + "Log")).RootElement.GetProperty("Challenges");
-        var first = challenges[challenges.GetArrayLength() - 1].GetProperty("LogQuestions")[0];
+        PlayOut(70);
+        var first = LoggedChallenges(id.ToString()).Last().GetProperty("LogQuestions")[0];
         Assert.Equal(0, first.GetProperty("QuestionIndex").GetInt32());
-        Assert.Equal(new[] { wrong, right }, first.GetProperty("UserResponses").EnumerateArray().Select(r => r.GetProperty("ButtonIndex").GetInt32()));
+        Assert.Equal(new[] { wrong, right }, Taps(first));
     }
 
     // ---- the data factories ----

@@ -6,11 +6,12 @@ using Frontend;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static MatchRun;
 
 /// <summary>The config scene and the older challenge scene, started as the host starts them, and the rules of their brains.</summary>
 public class OlderSceneTests : World
 {
-    static void StartGame(string type) => HostRun.Start(HostRun.Parse(("GameScene --challenge " + type + " --seed 1").Split(' ')));
+    static void StartGame(string type) => Launch("GameScene --challenge " + type + " --seed 1");
 
     static T View<T>(PlayerPosition p) where T : OlderScene.Tentacle =>
         UnityEngine.Object.FindObjectsOfType<T>().Single(t => t.Player == p);
@@ -22,14 +23,6 @@ public class OlderSceneTests : World
 
     static bool Shown(PlayerPosition p, ResultState state) => UnityEngine.Object.FindObjectsOfType<PlayerController>()
         .Single(c => c.Player == p).Result.TextObjects[(int)state].activeSelf;
-
-    // The player's tap on that button, by its path (k-th of the buttons of the same path), as the host taps.
-    static string Tap(GameObject button)
-    {
-        string path = HostRun.PathOf(button.transform);
-        var same = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => HostRun.PathOf(b.transform) == path).ToList();
-        return HostRun.Tap(path + "[" + same.IndexOf(button.GetComponent<Button>()) + "]");
-    }
 
     static List<GameObject> Buttons(Component view) =>
         view.GetComponentsInChildren<Button>().Where(b => b.tag == "BUTTON" && b.interactable).Select(b => b.gameObject).ToList();
@@ -88,12 +81,12 @@ public class OlderSceneTests : World
         if (type != "DTB" && type != "ATW" && type != "MATH")
         {
             var wrong = Buttons(right.transform.parent.GetComponentInParent<OlderScene.Tentacle>()).First(b => b != right);
-            Assert.StartsWith("clicked", Tap(wrong));
+            Clicked(wrong);
             Assert.Equal(0, Score(PlayerPosition.BOTTOM));
             Assert.True(Shown(PlayerPosition.BOTTOM, ResultState.INCORRECT));
             Engine.Run(1.1f);
         }
-        Assert.StartsWith("clicked", Tap(right));
+        Clicked(right);
         Assert.Equal(points, Score(PlayerPosition.BOTTOM));
         Assert.Equal(0, Score(PlayerPosition.TOP));
         // The point sends a ball into the ball world.
@@ -112,29 +105,21 @@ public class OlderSceneTests : World
     [Fact]
     public void ConfigScenePickAndLevelThenItsButtonPlayThatMiniGame()
     {
-        try
-        {
-            HostRun.Start(HostRun.Parse("ConfigScene --bot --seed 1".Split(' ')));
-            Engine.Step();
-            // The player picks MN in the dropdown, types a level over the top, and presses the scene's button.
-            int mn = Array.IndexOf(Enum.GetValues(typeof(GameId)), GameId.MN);
-            Assert.StartsWith("called", HostRun.Tap("ConfigSceneBehaviours.ChallgengeSelect.value:" + mn));
-            Assert.StartsWith("called", HostRun.Tap("ConfigSceneBehaviours.Level.text:30"));
-            Assert.Equal("called ConfigSceneBehaviours.OnClick()", HostRun.Tap("ConfigSceneBehaviours.OnClick"));
-            Assert.Equal("BrainVsBrain", Engine.ActiveSceneName);
-            Assert.Equal(24, GameData.Instance.Level);
+        Launch("ConfigScene --bot --seed 1");
+        Engine.Step();
+        // The player picks MN in the dropdown, types a level over the top, and presses the scene's button.
+        int mn = Array.IndexOf(Enum.GetValues(typeof(GameId)), GameId.MN);
+        Assert.StartsWith("called", HostRun.Tap("ConfigSceneBehaviours.ChallgengeSelect.value:" + mn));
+        Assert.StartsWith("called", HostRun.Tap("ConfigSceneBehaviours.Level.text:30"));
+        Assert.Equal("called ConfigSceneBehaviours.OnClick()", HostRun.Tap("ConfigSceneBehaviours.OnClick"));
+        Assert.Equal("BrainVsBrain", Engine.ActiveSceneName);
+        Assert.Equal(24, GameData.Instance.Level);
 
-            // BrainVsBrain copies the MN router and plays MN: its questions come, and the bot answers them.
-            Assert.True(Engine.RunUntil(() => { try { return ScoreManager.Instance.GetScorePlayer(PlayerPosition.TOP) > 0; } catch (Exception) { return false; } }, 20));
-            Assert.IsType<Backend.MNBrain>(Assert.Single(UnityEngine.Object.FindObjectsOfType<Backend.Brain>()));
-            Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<MNTentacle>().Length);
-            Assert.Empty(Engine.Exceptions);
-        }
-        finally
-        {
-            GameData.IsOfflineMode = true;
-            GameData.PlayerType = PlayerType.OFFLINE_PLAYER;
-        }
+        // BrainVsBrain copies the MN router and plays MN: its questions come, and the bot answers them.
+        Assert.True(Engine.RunUntil(() => { try { return ScoreManager.Instance.GetScorePlayer(PlayerPosition.TOP) > 0; } catch (Exception) { return false; } }, 20));
+        Assert.IsType<Backend.MNBrain>(Assert.Single(UnityEngine.Object.FindObjectsOfType<Backend.Brain>()));
+        Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<MNTentacle>().Length);
+        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
@@ -144,7 +129,7 @@ public class OlderSceneTests : World
         for (int answered = 0; answered < 5; answered++)
         {
             Assert.True(Engine.RunUntil(() => { try { return RightAnswer("ROW") != null; } catch (Exception) { return false; } }, 4));
-            Assert.StartsWith("clicked", Tap(RightAnswer("ROW")));
+            Clicked(RightAnswer("ROW"));
         }
         // Five right answers win the set, 5 x 5, and 0.8 s later the set's 20; the loser's buttons take no more taps.
         Assert.Equal(25, Score(PlayerPosition.BOTTOM));
@@ -186,7 +171,7 @@ public class OlderSceneTests : World
         for (int hand = 0; hand < 3; hand++)
         {
             Assert.True(Engine.RunUntil(() => { try { return RightAnswer("SEP") != null; } catch (Exception) { return false; } }, 4));
-            Assert.StartsWith("clicked", Tap(RightAnswer("SEP")));
+            Clicked(RightAnswer("SEP"));
             // The next hand shows 0.8 s later (the buttons take taps meanwhile: see the report).
             Engine.Run(0.85f);
         }

@@ -6,6 +6,7 @@ using Power;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static MatchRun;
 
 /// <summary>
 /// Powers in a match started as the host starts it (the characters' powers and the power package from data/),
@@ -44,7 +45,7 @@ public class PowerMatchTests : World
     [Fact]
     public void ATappedPowerReachesTheTopPlayerAndTheBotsPowerTheBottomPlayer()
     {
-        HostRun.Start(HostRun.Parse("BrainVsBrain --game MN --bot --seed 3".Split(' ')));
+        Launch("BrainVsBrain --game MN --bot --seed 3");
         // Both sides bring character 0's powers (data/LoadCharacter.json): Cubism, which shuffles answers, first.
         Assert.Equal(new[] { PowerID.Cubism, PowerID.Protect, PowerID.Pie }, GameData.SelectedPowerBottom);
         Func<Button> powerButton = () => HostRun.FindButton("BOTTOM/PowerBar/PowerButton");
@@ -60,6 +61,25 @@ public class PowerMatchTests : World
         Assert.Equal(PowerID.Cubism, PowerManager.Instance.GetCurrentPowerId(PlayerPosition.TOP));
         Assert.True(Engine.RunUntil(() => MovedOn(PlayerPosition.BOTTOM) >= 2, 16));
         Assert.Equal(PowerID.Protect, PowerManager.Instance.GetCurrentPowerId(PlayerPosition.TOP));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void ATappedDrillCracksTheTopPlayersEffectAreaForThePowersTime()
+    {
+        // Character 0 brings the drill (a block action) first here.
+        ((AssetData)Engine.Asset(typeof(AssetData))).ListCharacters[0].ListIDPower[0] = PowerID.DRILL;
+        Launch("BrainVsBrain --game MN --bot --seed 1");
+        var areas = UnityEngine.Object.FindObjectsOfType<PowerEffectArea>();
+        Func<bool, int> cracks = onTop => areas.Single(a => a.transform.position.y > 0 == onTop).transform
+            .Cast<Transform>().Count(t => t.name == "Block(Clone)");   // the handler's Block
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("BOTTOM/PowerBar/PowerButton") != null, 5));
+        Clicked("BOTTOM/PowerBar/PowerButton");
+        Engine.Run(1.1f);
+        Assert.Equal(1, cracks(true));
+        Assert.Equal(0, cracks(false));
+        Engine.Run(4f);   // Duration 4 s
+        Assert.Equal(0, cracks(true));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -203,11 +223,11 @@ public class PowerMatchTests : World
         Assert.Equal(3, match.Blocks(PlayerPosition.TOP));
         var wall = match.Areas[PlayerPosition.TOP].GetComponentsInChildren<BreakableWall>()[0];
         string name = HostRun.PathOf(wall.transform) + "[0]";
-        Assert.StartsWith("clicked", HostRun.Tap(name));
-        Assert.StartsWith("clicked", HostRun.Tap(name));
+        Clicked(name);
+        Clicked(name);
         Engine.Run(0.3f);
         Assert.True(wall);
-        Assert.StartsWith("clicked", HostRun.Tap(name));   // Toughness 3
+        Clicked(name);   // Toughness 3
         Engine.Run(0.3f);
         Assert.False(wall);
         Assert.Equal(2, match.Blocks(PlayerPosition.TOP));
@@ -239,14 +259,14 @@ public class PowerMatchTests : World
     {
         Start(new List<PowerID>(), new List<PowerID> { PowerID.Pie, PowerID.Protect });
         Func<Button> button = () => HostRun.FindButton("BOTTOMBar/PowerButton");
-        Assert.StartsWith("clicked", HostRun.Tap("BOTTOMBar/PowerButton"));
+        Clicked("BOTTOMBar/PowerButton");
         Assert.Null(button());
         // Pie lands after 1 s and lasts 4 s; the next button shows 1 s after that.
         Engine.Run(5.8f);
         Assert.Null(button());
         Engine.Run(0.4f);
         Assert.NotNull(button());
-        Assert.StartsWith("clicked", HostRun.Tap("BOTTOMBar/PowerButton"));
+        Clicked("BOTTOMBar/PowerButton");
         Assert.Equal(PowerID.NULL, PowerManager.Instance.GetCurrentPowerId(PlayerPosition.BOTTOM));
         Engine.Run(8.5f);
         Assert.Null(button());

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.Json;
 using Backend;
 using Frontend;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static MatchRun;
 
 /// <summary>The shape, colour, hand and code mini-games: a match of each from the start, then the
 /// rules of their data factories and bots.</summary>
@@ -91,59 +91,26 @@ public class ShapeGamesTests : World
     void Match<T, F>(GameId id, Func<T, int, GameObject> button, Func<F, Tuple<int[], int[]>> answers)
         where T : Tentacle where F : DataFactory
     {
-        HostRun.Start(HostRun.Parse($"BrainVsBrain --game {id} --level 5 --bot --seed 1".Split(' ')));
-        Func<T> bottom = () => UnityEngine.Object.FindObjectsOfType<T>().SingleOrDefault(t => t.Player == PlayerPosition.BOTTOM);
-        Assert.True(Engine.RunUntil(() => bottom() != null && bottom().QuestionIsActive, 10));
+        StartMatch(id.ToString());
         var factory = (F)Engine.Asset(typeof(F));
         var taps = answers(factory);
-        Func<PlayerPosition, int> score = p => ScoreManager.Instance.GetScorePlayer(p);
 
-        foreach (int i in taps.Item1) Assert.StartsWith("clicked", Tap(button(bottom(), i)));
+        foreach (int i in taps.Item1) Clicked(button(Bottom<T>(), i));
         // Long enough for the answer to be judged (a route is walked first) and the buttons to be back.
         Engine.Run(2.5f);
-        Assert.Equal(0, score(PlayerPosition.BOTTOM));
-        foreach (int i in taps.Item2) Assert.StartsWith("clicked", Tap(button(bottom(), i)));
+        Assert.Equal(0, Score(PlayerPosition.BOTTOM));
+        foreach (int i in taps.Item2) Clicked(button(Bottom<T>(), i));
         Engine.Run(2f);
-        Assert.True(score(PlayerPosition.BOTTOM) > 0);
+        Assert.True(Score(PlayerPosition.BOTTOM) > 0);
 
-        int top = 0;
-        bool gameOver = false;
-        while (Engine.ActiveSceneName == "BrainVsBrain" && Time.realtimeSinceStartup < 70)
-        {
-            Engine.Step();
-            if (ScoreManager.Instance != null) top = score(PlayerPosition.TOP);
-            gameOver |= GameData.Instance.StateGame == EnumStateGame.FINISH_GAME;
-        }
-        Assert.True(top > 0);
-        Assert.True(gameOver);
-        Assert.Equal("MainMenu", Engine.ActiveSceneName);
-        Assert.Empty(Engine.Exceptions);
-
-        string json = PlayerPrefs.GetString(id + "Log");
+        PlayOut(70);
         // One challenge, whose first question holds the bottom player's taps, wrong then right.
-        var challenge = Assert.Single(JsonDocument.Parse(json).RootElement.GetProperty("Challenges").EnumerateArray());
-        var first = challenge.GetProperty("LogQuestions")[0];
+        var first = Assert.Single(LoggedChallenges(id.ToString())).GetProperty("LogQuestions")[0];
         Assert.Equal(0, first.GetProperty("QuestionIndex").GetInt32());
-        Assert.Equal(taps.Item1.Concat(taps.Item2), first.GetProperty("UserResponses").EnumerateArray().Select(r => r.GetProperty("ButtonIndex").GetInt32()));
-    }
-
-    /// <summary>Taps the button as the host's --tap NAME[k] does.</summary>
-    static string Tap(GameObject button)
-    {
-        string path = HostRun.PathOf(button.transform);
-        var same = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => HostRun.PathOf(b.transform) == path).ToList();
-        return HostRun.Tap(path + "[" + same.IndexOf(button.GetComponent<Button>()) + "]");
+        Assert.Equal(taps.Item1.Concat(taps.Item2), Taps(first));
     }
 
     // ---- the data factories ----
-
-    static F Pool<F>(int level) where F : DataFactory
-    {
-        GameData.Instance.Level = level;
-        var f = (F)Engine.Asset(typeof(F));
-        f.CreateDataPool();
-        return f;
-    }
 
     static GeneralVariable Config(int level) => ((GeneralConfig)Engine.Asset(typeof(GeneralConfig))).GeneralVariables[level];
 
@@ -278,34 +245,6 @@ public class ShapeGamesTests : World
     }
 
     // ---- the bots ----
-
-    /// <summary>Takes the bot's clicks as its tentacle would.</summary>
-    class Clicks : MonoBehaviour
-    {
-        public List<int> Got = new List<int>();
-        void OnButtonClick(int i) => Got.Add(i);
-        void OnMoveHandToButton(int i) { }
-    }
-
-    static List<int> BotClicks<B>(object pool, bool subQuestion) where B : Bot
-    {
-        var go = new GameObject("bot");
-        go.AddComponent<B>();
-        var clicks = go.AddComponent<Clicks>();
-        go.SendMessage("OnSetDataPool", pool);
-        go.SendMessage("OnStartAQuestion", 0);
-        if (subQuestion) go.SendMessage("OnStartASubQuestion", 0);
-        Engine.Run(20);
-        return clicks.Got;
-    }
-
-    /// <summary>The one-tap bots may miss with distinct wrong buttons, then always end on the right one.</summary>
-    static void EndsRight(List<int> clicks, Func<int, bool> isRight)
-    {
-        Assert.True(isRight(clicks.Last()));
-        Assert.All(clicks.Take(clicks.Count - 1), c => Assert.False(isRight(c)));
-        Assert.Equal(clicks.Count, clicks.Distinct().Count());
-    }
 
     [Fact]
     public void BotsAimAtTheRightAnswer()

@@ -26,7 +26,8 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static bool isEditor => false;
         // Reachable: the network stand-ins answer no ad and fail requests, so the game's own "no video" paths run.
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
+        // Stand-in only: a test may set NotReachable, as a device that loses its network.
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static void OpenURL(string url) { LastOpenedURL = url; Debug.Log("OpenURL: " + url); }
     }
 
