@@ -201,10 +201,17 @@ public static class HostRun
             type = target.GetType();
             method = method.Substring(dot + 1);
         }
-        var m = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
-            .FirstOrDefault(x => (x.Name == method || (arg != null && x.Name == "set_" + method)) && x.GetParameters().Length == (arg == null ? 0 : 1));
-        if (m == null) return $"{path} has no public {method} taking {(arg == null ? "nothing" : "one value")}";
-        object[] args = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
+        var methods = type.GetMethods(BindingFlags.Public | BindingFlags.Instance);
+        var m = methods.FirstOrDefault(x => (x.Name == method || (arg != null && x.Name == "set_" + method)) && x.GetParameters().Length == (arg == null ? 0 : 1));
+        // A method of more values takes ARG split at its commas; the optional ones left out keep their defaults.
+        string[] values = arg == null ? new string[0] : new[] { arg };
+        if (m == null && arg != null)
+        {
+            values = arg.Split(',');
+            m = methods.FirstOrDefault(x => x.Name == method && x.GetParameters().Count(p => !p.IsOptional) <= values.Length && values.Length <= x.GetParameters().Length);
+        }
+        if (m == null) return $"{path} has no public {method} taking {(arg == null ? "nothing" : "those values")}";
+        object[] args = m.GetParameters().Select((p, i) => i < values.Length ? Convert(values[i], p.ParameterType) : p.DefaultValue).ToArray();
         try { m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null); }
         catch (Exception e) { Engine.Report(e); }
         return $"called {path}.{method}({arg})";
@@ -214,6 +221,9 @@ public static class HostRun
     {
         if (t.IsEnum) return int.TryParse(arg, out int e) ? Enum.ToObject(t, e) : Enum.Parse(t, arg);
         if (t == typeof(string)) return arg;
+        // A popup prefab that no object of the code holds, by name (Scenes.UnheldPopups); a colour in hex.
+        if (t == typeof(GameObject)) return Scenes.UnheldPopups.TryGetValue(arg, out GameObject prefab) ? prefab : null;
+        if (t == typeof(Color32)) return Ulti.HexToColor32(arg, 255);
         return System.Convert.ChangeType(arg, t, CultureInfo.InvariantCulture);
     }
 

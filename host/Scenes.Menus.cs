@@ -28,12 +28,12 @@ public static partial class Scenes
 
         // The menus' prefabs (tabs, their rows, popups) go deeper than a match's parts.
         Engine.FillDepth = 10;
+        // The store's manager, which keeps itself for the rest of the run (DontDestroyOnLoad), started before the menu reads its products.
+        if (UnityEngine.Object.FindObjectOfType<IAPManager>() == null) Engine.Build("IAPManager", typeof(IAPManager));
         var mainMenu = Engine.Build("MainMenu", typeof(MainMenu)).GetComponent<MainMenu>();
         // The shop's power demos run on the menu's own PowerManager, which reads the powers from the AssetContainer.
         foreach (var t in new[] { typeof(OMManagerMain), typeof(SoundManager), typeof(TopBarAvatar), typeof(ColorManager), typeof(AssetContainer), typeof(PowerManager) })
             Engine.Build(t.Name, t);
-        // The store's manager, which keeps itself for the rest of the run (DontDestroyOnLoad).
-        if (UnityEngine.Object.FindObjectOfType<IAPManager>() == null) Engine.Build("IAPManager", typeof(IAPManager));
 
         // Each menu holds its own component; only the one that MainMenu shows is active.
         for (int i = 0; i < mainMenu.Menus.Length; i++)

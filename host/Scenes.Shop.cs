@@ -1,4 +1,5 @@
-// Stands in for the absent scene files' shop parts of the main menu: the power tab's character shop, the store and the gacha (see Scenes.Menus.cs).
+// Stands in for the absent scene files' shop parts of the main menu: the power tab's character shop, the store, the gacha, the power browser and the character pack popup (see Scenes.Menus.cs).
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,8 +10,8 @@ public static partial class Scenes
     static void ShopScreens(MenuOnlineMode online, MenuRowdyRumble local)
     {
         // The power tab of each menu (the local menu's is its second tab); the local menu's store button shows the price.
-        CharacterShop(online.ContainerTabObj.GetContainer((int)TypeButtonMenu.POWER).GetComponent<OnlineMenuPower>());
-        CharacterShop(local.ContainerTabObj.GetContainer(1).GetComponent<OnlineMenuPower>());
+        CharacterShop(ref online.ContainerTabObj.GetContainer((int)TypeButtonMenu.POWER).GetComponent<OnlineMenuPower>().PrefabOMPopOutShop);
+        CharacterShop(ref local.ContainerTabObj.GetContainer(1).GetComponent<OnlineMenuPower>().PrefabOMPopOutShop);
         Named<Text>(local.ButtonBuyAllTopic.gameObject, "Price");
 
         // The store: the top bar's purchase popup, one row prefab for its packs; its message has the text beside the icon.
@@ -28,12 +29,48 @@ public static partial class Scenes
         Prefab<SupriseMePage>(ref gacha.PrefabSupriseMe);
         var power = online.ContainerTabObj.GetContainer((int)TypeButtonMenu.POWER).GetComponent<OnlineMenuPower>();
         Prefab<SupriseMePage>(ref power.PrefabSupriseMe);
+
+        // The power browser, which nothing in the code holds or opens; each sample answer of its demo has a label, and
+        // its flash canvas is the effect area where the demo's power lands, as the shop's PowerEffectAreaObj is.
+        var browser = Engine.BuildPrefab("PopOutPower", typeof(PopOutPower));
+        Named<Text>(browser.GetComponent<PopOutPower>().PrefabButtonDemoPower, "Text");
+        browser.GetComponent<PopOutPower>().canVasTopForFlash.GetComponent<PowerEffectArea>();
+        UnheldPopups["PopOutPower"] = browser;
     }
 
-    // The character shop that a power tab opens, with its character cards and the parts of its power demo.
-    static void CharacterShop(OnlineMenuPower power)
+    /// <summary>Popups that no object of the code holds, by name: the absent scene's button hands one to
+    /// OMManagerMain.ShowAPopOut (a --tap's ARG names it).</summary>
+    public static readonly System.Collections.Generic.Dictionary<string, GameObject> UnheldPopups = new System.Collections.Generic.Dictionary<string, GameObject>();
+
+    // The character pack popup (the notice MANY_OBITAN_CHARACTER): one intro figure per character of the biggest pack,
+    // in one row; the strip's five slots; the big card with its three power buttons, which opens the character shop.
+    static void PackReveal(PopOutObitanCharacter pack)
     {
-        var shop = Prefab<OMPopOutShop>(ref power.PrefabOMPopOutShop);
+        var row = new GameObject("Characters", typeof(RectTransform));
+        row.transform.SetParent(pack.transform, false);
+        int most = ((AssetData)Engine.Asset(typeof(AssetData))).ListCharacters.GroupBy(c => c.PackNameId).Max(g => g.Count());
+        for (int i = 0; i < most; i++)
+            pack.ListCharacterObj.Add(Child<PopOutObitanOneCharacter>(row, "ListCharacterObj[" + i + "]"));
+        var strip = Prefab<PopOutObitanAllCharacterSmall>(ref pack.PrefabAllCharacterSmall);
+        for (int i = 0; i < 5; i++)
+            strip.ListCharacter.Add(Child<PopOutObitanOneCharacter>(strip.gameObject, "ListCharacter[" + i + "]"));
+        var big = Prefab<ObitanCharacterBig>(ref pack.PrefabCharacterBig);
+        for (int i = 0; i < 3; i++)
+            big.ArrPowerCharacterBigObj.Add(Child<ButtonIconPower>(big.gameObject, "ArrPowerCharacterBigObj[" + i + "]"));
+        CharacterShop(ref big.PrefabOMPopOutShop);
+    }
+
+    static T Child<T>(GameObject parent, string name) where T : Component
+    {
+        var child = Engine.BuildPrefab(name, typeof(T));
+        child.transform.SetParent(parent.transform, false);
+        return child.GetComponent<T>();
+    }
+
+    // The character shop that a power tab or a pack's card opens, with its character cards and the parts of its power demo.
+    static void CharacterShop(ref GameObject field)
+    {
+        var shop = Prefab<OMPopOutShop>(ref field);
         Named<Text>(shop.PowerDesObj, "DesPower");
         Named<Text>(shop.ButtonCover, "NamePower");
         foreach (var demo in shop.AllButtonDemo) Named<Image>(demo, "Bg");

@@ -147,12 +147,12 @@ public static class OMCommon
 
 	/// <summary>
 	/// Shows the name, at maxSize when it is short and at minSize when it is longer than ten
-	/// characters.
+	/// characters. A player with no profile yet (no name) shows an empty name.
 	/// </summary>
 	public static void CheckName(string name, Text text, int maxSize, int minSize)
 	{
 		text.text = name;
-		text.fontSize = name.Length > 10 ? minSize : maxSize;
+		text.fontSize = name != null && name.Length > 10 ? minSize : maxSize;
 	}
 
 	public static OneTopic GetCurrentTopic()

@@ -120,6 +120,7 @@ public class PopOutPower : MonoBehaviour
     /// </summary>
     IEnumerator startPowerAndWaitToReturn()
     {
+        PowerManager.Instance.IsPreviewPower = true;
         PowerManager.Instance.ActivePower(PlayerPosition.BOTTOM, currentPower.Id_Correct);
         yield return new WaitForSeconds(currentPower.Duration);
         OnClickButtonOffClose();

@@ -53,6 +53,8 @@ public static class MatchRun
             if (ScoreManager.Instance != null && GameData.Instance.StateGame != EnumStateGame.FINISH_GAME) top = Score(PlayerPosition.TOP);
             if (gameOver < 0 && GameData.Instance.StateGame == EnumStateGame.FINISH_GAME) gameOver = Time.timeSinceLevelLoad;
         }
+        // The menu the game goes on to shows the match's results.
+        Engine.Run(1f);
         Assert.Empty(Engine.Exceptions);
         Assert.True(gameOver >= 0, "no GameOver");
         Assert.Equal("MainMenu", Engine.ActiveSceneName);

@@ -89,6 +89,54 @@ public class MenuTests : World
         Engine.Run(5f);
         Assert.Equal(9000 - noob.MoneyToBuy, GameData.Instance.CurrentCoffee);
         Assert.Equal(9000, GameData.Instance.CurrentDiamond);
+        // What the code saves of a match: the mini-game's play count and its high scores (none above 0 here).
+        Assert.Equal(1, PlayerPrefs.GetInt("MNCount"));
+        Assert.Equal("0+0+0+0+0+0+0+0", PlayerPrefs.GetString("MN"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void TwoPlayersPathEndsInItsOwnResults()
+    {
+        Launch();
+        Assert.True(Engine.RunUntil(Onboarding, 5));
+        Tap("ButtonSkip");
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("ButtonPlayLocal") != null, 3));
+        Tap("ButtonPlayLocal");
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("ButtonBrainIton") != null, 3));
+        Tap("ButtonBrainIton");
+        Assert.True(Engine.RunUntil(() => GameData.Instance.StateGame == EnumStateGame.MENU_OFFLINE_MODE, 3));
+        Assert.True(GameData.IsOfflineMode);
+        Assert.Equal(PlayerType.OFFLINE_PLAYER, GameData.PlayerType);
+
+        // The first topic is open in the local menu: its play button picks one of its mini-games.
+        Engine.Run(2f);
+        Tap("Menus[2]/ContainerTabObj/AllContainer[0]/Container/PrefabOneButtonTopic(Clone)[0]");
+        Engine.Run(0.5f);
+        Tap("PrefabTopicPopOutOnline(Clone)/ButtonPlay");
+        var topic = GameData.Instance.ListTopicTemp[0];
+        Assert.Contains(topic.ListDataMiniGame, g => g.GameId == GameData.GameId);
+
+        // Each player takes a character, then the match of the game picked, then the two-player results.
+        Engine.Run(3f);
+        Tap("ButtonDone");
+        Tap("ButtonDoneTop");
+        Assert.True(Engine.RunUntil(() => Engine.ActiveSceneName == "BrainVsBrain", 30));
+        Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<OMFinish>() != null, 70));
+        Engine.Run(1f);
+        var finish = Object.FindObjectOfType<OMFinish>();
+        Assert.False(finish.FinishSideObj.gameObject.activeSelf);
+        // Nobody tapped: a draw on both sides, told by each side's own local results.
+        Assert.Equal("DRAW!", finish.PlayerTop.LocalModeObj.TextWin.text);
+        Assert.Equal("DRAW!", finish.PlayerBottom.LocalModeObj.TextWin.text);
+
+        // Back to the local menu; no bet was paid.
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("ButtonBackToHome") != null, 15));
+        Tap("ButtonBackToHome");
+        Engine.Run(1f);
+        Assert.Null(Object.FindObjectOfType<OMFinish>());
+        Assert.True(MenuRowdyRumble.Instance.gameObject.activeInHierarchy);
+        Assert.Equal(9000, GameData.Instance.CurrentCoffee);
         Assert.Empty(Engine.Exceptions);
     }
 }
