@@ -632,7 +632,7 @@ public class GameData
 
     public EnumStepOnBoarding OnBoardingStep{
         set{
-            onBoardingStep =value;
+            onBoardingStep = value;
             PlayerPrefs.SetInt("onboardingStep", (int)value);
         }
         get{
