@@ -38,6 +38,18 @@ public class ShopTests : World
         Engine.Run(1f);
     }
 
+    // From the first launch, past the slides, into the two-player home.
+    static void LocalHome()
+    {
+        HostRun.Start(HostRun.Parse(new string[0]));
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("ButtonSkip") != null, 5));
+        Tap("ButtonSkip");
+        Engine.Run(2f);
+        Tap("ButtonPlayLocal");
+        Tap("ButtonBrainIton");
+        Engine.Run(2f);
+    }
+
     // The power tab's button of that character (the tab lists every character but the first).
     static string CharacterButton(int index) => "Container/PrefabGroupButtonCharacter(Clone)[" + (index - 1) + "]";
 
@@ -85,13 +97,7 @@ public class ShopTests : World
     [Fact]
     public void ABuddyBoughtInTheLocalShopEndsUnpaidAndStaysLocked()
     {
-        HostRun.Start(HostRun.Parse(new string[0]));
-        Assert.True(Engine.RunUntil(() => HostRun.FindButton("ButtonSkip") != null, 5));
-        Tap("ButtonSkip");
-        Engine.Run(2f);
-        Tap("ButtonPlayLocal");
-        Tap("ButtonBrainIton");
-        Engine.Run(2f);
+        LocalHome();
         Assert.True(GameData.IsOfflineMode);
         Tap("Menus[2]/ButtonTabObj/AllButton[1]");
         int elf = Asset.ListCharacters.FindIndex(c => c.Name == "Elf");
@@ -186,13 +192,7 @@ public class ShopTests : World
     {
         // Local shop: the list puts the default characters first, so its order is not the asset's; paging on from
         // the Elf skips the characters not used locally and lands on the Lion, which the paid purchase unlocks.
-        HostRun.Start(HostRun.Parse(new string[0]));
-        Assert.True(Engine.RunUntil(() => HostRun.FindButton("ButtonSkip") != null, 5));
-        Tap("ButtonSkip");
-        Engine.Run(2f);
-        Tap("ButtonPlayLocal");
-        Tap("ButtonBrainIton");
-        Engine.Run(2f);
+        LocalHome();
         Tap("Menus[2]/ButtonTabObj/AllButton[1]");
         int elf = Asset.ListCharacters.FindIndex(c => c.Name == "Elf"), lion = Asset.ListCharacters.FindIndex(c => c.Name == "Lion");
         Tap(CharacterButton(elf));
