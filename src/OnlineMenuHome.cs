@@ -79,6 +79,7 @@ public class OnlineMenuHome : MonoBehaviour
                 temp.Level += 1;
                 GameData.Instance.UserPlayerBottom = temp;
                 updateLevelPlayer(temp.Level);
+                ShowLevelUpEffect();
                 if (savePopoutCharacter != null && savePopoutCharacter.GetComponent<BrainMetricPopOut>() != null)
                 {
                     savePopoutCharacter.GetComponent<BrainMetricPopOut>().updateLevelPlayer(temp.Level);

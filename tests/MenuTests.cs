@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -48,8 +49,8 @@ public class MenuTests : World
         Assert.Empty(Engine.Exceptions);
     }
 
-    [Fact]
-    public void TopicsMiniGamePlaysAndItsResultsKeepTheLeagueBet()
+    // From the topic tab: the numbers topic's MN card, the first league, into its match; the league's bet.
+    static int TopicsMNMatch()
     {
         FirstLaunchToOnlineHome();
         Engine.Run(1f);
@@ -77,6 +78,13 @@ public class MenuTests : World
         Assert.Equal(9000 - noob.MoneyToBuy, GameData.Instance.CurrentCoffee);
         Engine.Step();
         Assert.IsType<MNRouter>(Assert.Single(Object.FindObjectsOfType<Router>()));
+        return noob.MoneyToBuy;
+    }
+
+    [Fact]
+    public void TopicsMiniGamePlaysAndItsResultsKeepTheLeagueBet()
+    {
+        int bet = TopicsMNMatch();
 
         // Back in the menu, the results: the bot won (the bottom player tapped nothing), so nothing comes back.
         Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<OMFinish>() != null, 60));
@@ -87,11 +95,36 @@ public class MenuTests : World
         Engine.Run(8f);
         Tap("ButtonYay");
         Engine.Run(5f);
-        Assert.Equal(9000 - noob.MoneyToBuy, GameData.Instance.CurrentCoffee);
+        Assert.Equal(9000 - bet, GameData.Instance.CurrentCoffee);
         Assert.Equal(9000, GameData.Instance.CurrentDiamond);
         // What the code saves of a match: the mini-game's play count and its high scores (none above 0 here).
         Assert.Equal(1, PlayerPrefs.GetInt("MNCount"));
         Assert.Equal("0+0+0+0+0+0+0+0", PlayerPrefs.GetString("MN"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void AWonMatchBringsBothBetsBackToTheWinnersCoffee()
+    {
+        int bet = TopicsMNMatch();
+        // The bottom player taps each question's right answer once its buttons are up.
+        var set = typeof(Frontend.MathTentacle).GetField("currentSet", BindingFlags.NonPublic | BindingFlags.Instance);
+        while (Engine.ActiveSceneName == "BrainVsBrain")
+        {
+            Engine.Step();
+            var me = Object.FindObjectsOfType<Frontend.MNTentacle>().FirstOrDefault(t => t.Player == PlayerPosition.BOTTOM);
+            if (me == null || !me.ButtonContainer.gameObject.activeInHierarchy) continue;
+            Engine.Run(0.1f);
+            var question = (MathSet)set.GetValue(me);
+            var right = me.ButtonContainer.Buttons[question.Answers.IndexOf(question.CorrectAnswer)].GetComponent<UnityEngine.UI.Button>();
+            if (right.IsActive() && right.interactable) MatchRun.Clicked(right.gameObject);
+        }
+        // The results tell the scores first; then their OK button.
+        Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<OMFinish>() != null, 15));
+        Engine.Run(8f);
+        Tap("ButtonYay");
+        Engine.Run(5f);
+        Assert.Equal(9000 - bet + 2 * bet, GameData.Instance.CurrentCoffee);
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -175,6 +175,33 @@ public class RewardsProfileTests : World
     }
 
     [Fact]
+    public void HomeLevelsUpWhenItsBrainFillsAndTheLevelUpPopupPaysThenCloses()
+    {
+        OnlineHome(3);
+        // A hundredth of the fill each 2 s: a level within 200 s, told by the level-up popup.
+        Assert.True(Engine.RunUntil(() => Live<PopOutLevelUp>() != null, 205));
+        var popup = Live<PopOutLevelUp>();
+        Assert.Equal(4, GameData.Instance.UserPlayerBottom.Level);
+        Engine.Run(5f);
+        Assert.Equal("4", popup.Level2.text);
+        Assert.Equal(9000 + int.Parse(popup.GoldObj.TextA.text), GameData.Instance.CurrentCoffee);
+        Assert.Equal(9000 + int.Parse(popup.DiamondObj.TextA.text), GameData.Instance.CurrentDiamond);
+
+        // While it is open the fill waits; Next then Yay close it and the fill goes on.
+        var home = Live<OnlineMenuHome>();
+        Engine.Run(4f);
+        Assert.Equal(0, home.AllBrainObj.GetFillAmount(0));
+        Tap("PrefabPopOutLevelUp(Clone)/ButtonNext");
+        Engine.Run(1f);
+        Tap("PrefabPopOutLevelUp(Clone)/ButtonYay");
+        Engine.Run(6f);
+        Assert.Null(Live<PopOutLevelUp>());
+        Assert.True(home.AllBrainObj.GetFillAmount(0) > 0);
+        Assert.Equal(4, GameData.Instance.UserPlayerBottom.Level);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void ProfileSavesAndShowsANewNameCountryAndPictureButRefusesAnEmptyName()
     {
         OnlineHome(6);
