@@ -36,6 +36,13 @@ public static partial class Scenes
         Named<Text>(browser.GetComponent<PopOutPower>().PrefabButtonDemoPower, "Text");
         browser.GetComponent<PopOutPower>().canVasTopForFlash.GetComponent<PowerEffectArea>();
         UnheldPopups["PopOutPower"] = browser;
+        // The older topic popup, which nothing in the code holds or opens either: its ad's countdown and wait prefabs;
+        // the buttons that its set-up shows for an open or a locked topic wait hidden.
+        var topic = Engine.BuildPrefab("PopOutCategory", typeof(PopOutCategory)).GetComponent<PopOutCategory>();
+        foreach (var hidden in new[] { topic.ButtonPlay, topic.ButtonBuy, topic.ButtonUp, topic.ButtonDown }) hidden.gameObject.SetActive(false);
+        Prefab<TimeCount>(ref topic.PrefabTextGameLoad);
+        topic.TextTryGame.GetComponent<StopWatch>();
+        UnheldPopups["PopOutCategory"] = topic.gameObject;
     }
 
     /// <summary>Popups that no object of the code holds, by name: the absent scene's button hands one to

@@ -383,12 +383,8 @@ public class PopOutCategory : MonoBehaviour
 
     void showAds(int currentTime)
     {
-        // If no ad is ready, nothing happens and the buttons stay hidden.
-        if (Advertisement.IsReady("rewardedVideo"))
-        {
-            var options = new ShowOptions {resultCallback = HandleShowResult};
-            Advertisement.Show("rewardedVideo", options);
-        }
+        // With no network or no ad ready, the game's notice shows in place of the popup.
+        OMManagerMain.Instance.ShowVideoAds(HandleShowResult);
     }
 
     private void HandleShowResult(ShowResult result)

@@ -74,6 +74,34 @@ public class RewardsProfileTests : World
     }
 
     // As the results screen's machine calls it when it hands back to the home; the popup shows 5.5 s later.
+    [Fact]
+    public void ALockedTopicsVideoWithNoAdShowsTheNoVideoNoticeAndARecentAdMakesItWait()
+    {
+        Launch();
+        Call("OMManagerMain.ShowAPopOut:PopOutCategory");
+        Call("PopOutCategory.SetUpPopOut:NUMBERS,1,false,ffffff");
+        var topic = Live<PopOutCategory>();
+        Assert.False(topic.ButtonPlay.gameObject.activeSelf);
+        Assert.True(topic.ButtonBuy.gameObject.activeSelf);
+        Engine.Run(0.5f);
+        // The first views count 3 s down before the ad; with none ready, the game's notice takes the popup's place.
+        Tap("ButtonViewAds");
+        Engine.Run(2f);
+        Assert.Null(Live<PopOutError>());
+        Engine.Run(2f);
+        Assert.Equal(OMManagerMain.StrNoVideoToShow, Live<PopOutError>().TextInformation.text);
+        Assert.Null(Live<PopOutCategory>());
+
+        // An ad watched 120 s ago: the popup counts the rest of its 300 s down in place of the video.
+        GameData.Instance.SaveStartTimeWaitForNextAds = DateTime.Now.AddSeconds(-120).Ticks;
+        Call("OMManagerMain.ShowAPopOut:PopOutCategory");
+        Call("PopOutCategory.SetUpPopOut:NUMBERS,1,false,ffffff");
+        topic = Live<PopOutCategory>();
+        Assert.False(topic.ButtonViewAds.gameObject.activeSelf);
+        Assert.Equal(180, topic.TextTryGame.GetComponent<StopWatch>().CurrentTime);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     static DailyRewards OpenDailyReward()
     {
         OnlineHome();
