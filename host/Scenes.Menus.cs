@@ -21,6 +21,8 @@ public static partial class Scenes
         // Five onboarding slides, one dot each.
         Engine.ArrayCounts["OnboardingManager.PrefabIntro"] = 5;
         Engine.ArrayCounts["OnboardingManager.DotObj"] = 5;
+        // The fourth slide brings in its five characters.
+        Engine.ArrayCounts["OnBoardingIntro4.AllCharacter"] = 5;
         // A league row has six encouragement messages.
         Engine.ArrayCounts["OneItemLeader.ArrEncouragemenMsg"] = 6;
         // One league button per league that can be bought into (Noob to Emperor).
@@ -57,13 +59,15 @@ public static partial class Scenes
         RewardScreens(online);
 
         var start = mainMenu.Menus[(int)EnumStateGame.MENU_START].GetComponent<MenuStartLogin>();
-        // Onboarding waits, hidden, for a first launch; each of its dots is a frame with an image inside.
+        // Onboarding waits, hidden, for a first launch; each of its dots is a frame with an image inside, in a row of
+        // their own, which the last slide hides.
         start.OnboardingManagerObj.gameObject.SetActive(false);
         foreach (var dot in start.OnboardingManagerObj.DotObj)
         {
             dot.gameObject.AddComponent<Image>();
             new GameObject("Dot", typeof(Image)).transform.SetParent(dot.transform, false);
         }
+        Group("Dots", start.OnboardingManagerObj.DotObj);
     }
 
     /// <summary>The pre-match and results screens that the online and the local menu open, one prefab each.</summary>

@@ -61,11 +61,12 @@ public class OnboardingManager : MonoBehaviour
 			{
 				// Uses the second Image found under each dot, which GetComponentsInChildren
 				// returns after the dot's own Image; each dot needs at least two Image components.
-				this.DotObj[i].GetComponentsInChildren<Image>()[1].color = OMManagerMain.Instance.ColorOffWhite;
+				// Inactive ones count too: the last slide hides the dots before they are coloured.
+				this.DotObj[i].GetComponentsInChildren<Image>(true)[1].color = OMManagerMain.Instance.ColorOffWhite;
 			}
 			else
 			{
-				this.DotObj[i].GetComponentsInChildren<Image>()[1].color = OMManagerMain.Instance.ColorBlueDarkDack;
+				this.DotObj[i].GetComponentsInChildren<Image>(true)[1].color = OMManagerMain.Instance.ColorBlueDarkDack;
 			}
 			this.addListennerButtonDot(i);
 		}

@@ -49,6 +49,32 @@ public class MenuTests : World
         Assert.Empty(Engine.Exceptions);
     }
 
+    [Fact]
+    public void OnboardingSlidesGoOneDotAtATimeAndTheLastEndsByItself()
+    {
+        Launch();
+        Assert.True(Engine.RunUntil(Onboarding, 5));
+        Engine.Run(1f);
+        System.Func<MonoBehaviour> slide = () => Object.FindObjectsOfType<MonoBehaviour>().LastOrDefault(m => m.GetType().Name.StartsWith("OnBoardingIntro"));
+        Assert.IsType<OnBoardingIntro1>(slide());
+        // A dot moves one slide toward itself, however far it is.
+        Tap("DotObj[4]");
+        Engine.Run(1f);
+        Assert.IsType<OnBoardingIntro2>(slide());
+        Tap("DotObj[0]");
+        Engine.Run(1f);
+        Assert.IsType<OnBoardingIntro1>(slide());
+        for (int i = 1; i <= 4; i++) { Tap("DotObj[" + i + "]"); Engine.Run(1f); }
+        // The last slide hides skip and the dots, and ends the onboarding when its title has shown.
+        Assert.IsType<OnBoardingIntro5>(slide());
+        Assert.Null(HostRun.FindButton("ButtonSkip"));
+        Assert.Null(HostRun.FindButton("DotObj[0]"));
+        Assert.True(Engine.RunUntil(() => !Onboarding(), 5));
+        Assert.Equal(EnumStepOnBoarding.ONBOARDING_SHOW_INTRO, GameData.Instance.OnBoardingStep);
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("ButtonPlayOnline") != null, 3));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // From the topic tab: the numbers topic's MN card, the first league, into its match; the league's bet.
     static int TopicsMNMatch()
     {
