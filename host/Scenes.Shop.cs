@@ -29,6 +29,11 @@ public static partial class Scenes
         Prefab<SupriseMePage>(ref gacha.PrefabSupriseMe);
         var power = online.ContainerTabObj.GetContainer((int)TypeButtonMenu.POWER).GetComponent<OnlineMenuPower>();
         Prefab<SupriseMePage>(ref power.PrefabSupriseMe);
+        // The results' offer of a character: the draw page (free during the onboarding) or the same gacha.
+        var side = online.PrefabFinish.GetComponent<OMFinish>().FinishSideObj;
+        Prefab<SupriseMePage>(ref side.PrefabSupriseMe);
+        UnityEngine.Object.DestroyImmediate(side.PrefabPopOutGacha);
+        side.PrefabPopOutGacha = online.PrefabPopOutGacha;
 
         // The power browser, which nothing in the code holds or opens; each sample answer of its demo has a label, and
         // its flash canvas is the effect area where the demo's power lands, as the shop's PowerEffectAreaObj is.

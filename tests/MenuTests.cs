@@ -126,6 +126,14 @@ public class MenuTests : World
         // What the code saves of a match: the mini-game's play count and its high scores (none above 0 here).
         Assert.Equal(1, PlayerPrefs.GetInt("MNCount"));
         Assert.Equal("0+0+0+0+0+0+0+0", PlayerPrefs.GetString("MN"));
+
+        // The onboarding's first results offer a free character: its draw page, which has no way out but the curtain.
+        Tap("ButtonBuyCharacter");
+        Engine.Run(2f);
+        var draw = Object.FindObjectOfType<SupriseMePage>();
+        Assert.True(draw.TextTopBottomOnboarding.gameObject.activeSelf);
+        Assert.False(draw.ButtonClose.gameObject.activeSelf);
+        Assert.Equal(EnumStepOnBoarding.ONBOARDING_PLAY_GAME, GameData.Instance.OnBoardingStep);
         Assert.Empty(Engine.Exceptions);
     }
 
