@@ -119,14 +119,24 @@ public static partial class Scenes
         UnityEngine.Object.DestroyImmediate(local.PrefabFinish);
         local.PrefabFinish = online.PrefabFinish;
         finish.PlayerBottom.Player = PlayerPosition.BOTTOM;
+        // The brain machine, which takes the earned metrics home, waits hidden in the results that own it.
+        finish.MachineBrainObj.OMFinishObj = finish;
+        finish.MachineBrainObj.gameObject.SetActive(false);
         // The replay button's label, icon and price; each player's score carries a two-player label.
         new GameObject("Text", typeof(Text)).transform.SetParent(finish.ButtonReplay.transform, false);
         new GameObject("Icon", typeof(Image)).transform.SetParent(finish.ButtonReplay.transform, false);
         Engine.Build("Money", typeof(AlignTextIcon)).transform.SetParent(finish.ButtonReplay.transform, false);
-        // A loser's sticker draws its booms among three places and three pictures.
+        // A loser's sticker draws its booms among three places and three pictures; a player's bubble has a hidden slot
+        // per brain metric for what the match earned.
         foreach (var player in new[] { finish.PlayerTop, finish.PlayerBottom })
         {
             new GameObject("YourScore", typeof(Text)).transform.SetParent(player.TextScore.transform, false);
+            for (int i = 0; i < asset.ListMetrics.Count; i++)
+            {
+                var slot = Child<OneEarnMetric>(player.BubbleObj.EarnMetric, "listEarnMetricObj[" + i + "]");
+                slot.gameObject.SetActive(false);
+                player.BubbleObj.listEarnMetricObj.Add(slot);
+            }
             var lose = player.AnimationResultsObj.AnimationLoseObj;
             for (int i = 0; i < 3; i++)
             {

@@ -76,9 +76,19 @@ public class MenuTests : World
     }
 
     // From the topic tab: the numbers topic's MN card, the first league, into its match; the league's bet.
-    static int TopicsMNMatch()
+    static int TopicsMNMatch(bool afterOnboarding = false)
     {
-        FirstLaunchToOnlineHome();
+        if (!afterOnboarding) FirstLaunchToOnlineHome();
+        else
+        {
+            // A launch after the onboarding (the step an earlier launch saved) goes to the start screen's buttons.
+            GameData.Instance.OnBoardingStep = EnumStepOnBoarding.LENGTH;
+            Launch();
+            Assert.True(Engine.RunUntil(() => HostRun.FindButton("ButtonPlayOnline")?.enabled == true, 5));
+            Engine.Run(0.5f);
+            Tap("ButtonPlayOnline");
+            Assert.True(Engine.RunUntil(() => GameData.Instance.StateGame == EnumStateGame.MENU_PLAY_ONLINE, 3));
+        }
         Engine.Run(1f);
         Tap("ButtonTabObj/AllButton[2]");
         Engine.Run(0.5f);
@@ -138,9 +148,9 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void AWonMatchBringsBothBetsBackToTheWinnersCoffee()
+    public void AWonMatchBringsBothBetsBackAndItsResultsGoHomeThroughTheBrainMachine()
     {
-        int bet = TopicsMNMatch();
+        int bet = TopicsMNMatch(afterOnboarding: true);
         // The bottom player taps each question's right answer once its buttons are up.
         var set = typeof(Frontend.MathTentacle).GetField("currentSet", BindingFlags.NonPublic | BindingFlags.Instance);
         while (Engine.ActiveSceneName == "BrainVsBrain")
@@ -159,6 +169,16 @@ public class MenuTests : World
         Tap("ButtonYay");
         Engine.Run(5f);
         Assert.Equal(9000 - bet + 2 * bet, GameData.Instance.CurrentCoffee);
+
+        // With no ad for the video offer, the brain metrics the match earned; home takes them through the machine.
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("ButtonBackToHome")?.IsActive() == true, 20));
+        Assert.Contains(Object.FindObjectOfType<OMFinish>().PlayerBottom.BubbleObj.GetListMetrics(), m => m.MoneyEarn > 0);
+        Engine.Run(1f);
+        Tap("ButtonBackToHome");
+        Assert.NotNull(Object.FindObjectOfType<MachineBrain>());
+        Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<OMFinish>() == null, 15));
+        Assert.True(Object.FindObjectOfType<OnlineMenuHome>().isActiveAndEnabled);
+        Assert.Equal(9000 + bet, GameData.Instance.CurrentCoffee);
         Assert.Empty(Engine.Exceptions);
     }
 
