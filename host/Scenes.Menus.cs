@@ -122,6 +122,10 @@ public static partial class Scenes
         // The brain machine, which takes the earned metrics home, waits hidden in the results that own it.
         finish.MachineBrainObj.OMFinishObj = finish;
         finish.MachineBrainObj.gameObject.SetActive(false);
+        // It and the home's brain start empty (an Image is full until the scene says otherwise): the machine fills with
+        // a match's earned balls, the home from the machine and with time.
+        var home = online.ContainerTabObj.AllContainer[(int)TypeButtonMenu.HOME].GetComponent<OnlineMenuHome>();
+        foreach (var brain in home.AllBrainObj.FullBrain.Concat(finish.MachineBrainObj.AllPipeLineObj.FullBrain)) brain.fillAmount = 0;
         // The replay button's label, icon and price; each player's score carries a two-player label.
         new GameObject("Text", typeof(Text)).transform.SetParent(finish.ButtonReplay.transform, false);
         new GameObject("Icon", typeof(Image)).transform.SetParent(finish.ButtonReplay.transform, false);

@@ -1,6 +1,5 @@
 // Stands in for the absent prefabs of the menu's notices, rewards, leagues and profile popups (see Scenes.cs).
 using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -59,11 +58,6 @@ public static partial class Scenes
 
         // A title per brain metric of the asset data.
         Engine.ArrayCounts["BrainMetricPopOut.TextTitleMetric"] = ((AssetData)Engine.Asset(typeof(AssetData))).ListMetrics.Count;
-        // The home's brain and the results' machine start empty (an Image is full until the scene says otherwise):
-        // the machine fills with a match's earned balls, the home from the machine and with time.
-        var home = online.ContainerTabObj.AllContainer[(int)TypeButtonMenu.HOME].GetComponent<OnlineMenuHome>();
-        var machine = online.PrefabFinish.GetComponent<OMFinish>().MachineBrainObj.AllPipeLineObj;
-        foreach (var brain in home.AllBrainObj.FullBrain.Concat(machine.FullBrain)) brain.fillAmount = 0;
 
         // The leader tab's league popup, its rows, and the profile popup that a row's avatar opens, with its
         // five pages in PlayerStatsPopOutTypeOfTab order.

@@ -98,17 +98,8 @@ public class MenuTests : World
     // From the topic tab: the numbers topic's MN card, the first league, into its match; the league's bet.
     static int TopicsMNMatch(bool afterOnboarding = false)
     {
-        if (!afterOnboarding) FirstLaunchToOnlineHome();
-        else
-        {
-            // A launch after the onboarding (the step an earlier launch saved) goes to the start screen's buttons.
-            GameData.Instance.OnBoardingStep = EnumStepOnBoarding.LENGTH;
-            Launch();
-            Assert.True(Engine.RunUntil(() => HostRun.FindButton("ButtonPlayOnline")?.enabled == true, 5));
-            Engine.Run(0.5f);
-            Tap("ButtonPlayOnline");
-            Assert.True(Engine.RunUntil(() => GameData.Instance.StateGame == EnumStateGame.MENU_PLAY_ONLINE, 3));
-        }
+        if (afterOnboarding) RewardsProfileTests.OnlineHome();
+        else FirstLaunchToOnlineHome();
         Engine.Run(1f);
         Tap("ButtonTabObj/AllButton[2]");
         Engine.Run(0.5f);

@@ -16,7 +16,8 @@ public class RewardsProfileTests : World
         Engine.Run(0.5f);
     }
 
-    static void OnlineHome(int level = 0)
+    // A launch after the onboarding, into the online home, the player at that level.
+    internal static void OnlineHome(int level = 0)
     {
         var me = GameData.Instance.UserPlayerBottom;
         me.Level = level;
