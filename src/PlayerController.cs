@@ -71,7 +71,7 @@ public class PlayerController : MonoBehaviour
 
     /// <summary>
     /// The current mini-game stops: it is hidden, which also stops its bot's and its own
-    /// coroutines.
+    /// coroutines, and the match's brain asks no more questions.
     /// </summary>
     public void StopChallenge()
     {
@@ -79,6 +79,11 @@ public class PlayerController : MonoBehaviour
         {
             SetEnableClickButton(false);
             challengeObject.SetActive(false);
+        }
+        foreach (Backend.Brain brain in FindObjectsOfType<Backend.Brain>())
+        {
+            brain.StopAllCoroutines();
+            brain.CancelInvoke();
         }
     }
 

@@ -41,20 +41,34 @@ public static class MatchRun
 
     public static void Clicked(GameObject button) => Clicked(NameOf(button));
 
+    /// <summary>Runs the action and returns what the game logged meanwhile.</summary>
+    public static string Logged(System.Action run)
+    {
+        var shown = System.Console.Out;
+        var log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
+        try { run(); } finally { System.Console.SetOut(shown); }
+        return log.ToString();
+    }
+
     /// <summary>Plays the match out: the bot scored before GameOver, GameOver came, then the menu, with
-    /// nothing thrown. Returns when GameOver came (time since the match scene loaded).</summary>
+    /// nothing thrown or logged as an error. Returns when GameOver came (time since the match scene loaded).</summary>
     public static float PlayOut(float until)
     {
         int top = 0;
         float gameOver = -1;
-        while (Engine.ActiveSceneName == "BrainVsBrain" && Time.realtimeSinceStartup < until)
+        string log = Logged(() =>
         {
-            Engine.Step();
-            if (ScoreManager.Instance != null && GameData.Instance.StateGame != EnumStateGame.FINISH_GAME) top = Score(PlayerPosition.TOP);
-            if (gameOver < 0 && GameData.Instance.StateGame == EnumStateGame.FINISH_GAME) gameOver = Time.timeSinceLevelLoad;
-        }
-        // The menu the game goes on to shows the match's results.
-        Engine.Run(1f);
+            while (Engine.ActiveSceneName == "BrainVsBrain" && Time.realtimeSinceStartup < until)
+            {
+                Engine.Step();
+                if (ScoreManager.Instance != null && GameData.Instance.StateGame != EnumStateGame.FINISH_GAME) top = Score(PlayerPosition.TOP);
+                if (gameOver < 0 && GameData.Instance.StateGame == EnumStateGame.FINISH_GAME) gameOver = Time.timeSinceLevelLoad;
+            }
+            // The menu the game goes on to shows the match's results.
+            Engine.Run(1f);
+        });
+        Assert.DoesNotContain("Error", log);
         Assert.Empty(Engine.Exceptions);
         Assert.True(gameOver >= 0, "no GameOver");
         Assert.Equal("MainMenu", Engine.ActiveSceneName);

@@ -42,23 +42,28 @@ public class MatchTests : World
         int topExpected = 0, topScore = 0, bottomScore = 0, wins = 0;
         bool shown = top.ButtonContainer.gameObject.activeInHierarchy;
         float topShown = 0, gameOver = -1;
-        while (Engine.ActiveSceneName == "BrainVsBrain" && Time.realtimeSinceStartup < 60)
+        string log = Logged(() =>
         {
-            Engine.Step();
-            if (ScoreManager.Instance == null) continue;
-            bool now = top.ButtonContainer.gameObject.activeInHierarchy;
-            if (now && !shown) topShown = Time.realtimeSinceStartup;
-            shown = now;
-            int score = ScoreManager.Instance.GetScorePlayer(PlayerPosition.TOP);
-            if (score != topScore)
+            while (Engine.ActiveSceneName == "BrainVsBrain" && Time.realtimeSinceStartup < 60)
             {
-                topExpected += scoreConfig.CalScore(GameId.MN, Time.realtimeSinceStartup - topShown, false);
-                wins++;
+                Engine.Step();
+                if (ScoreManager.Instance == null) continue;
+                bool now = top.ButtonContainer.gameObject.activeInHierarchy;
+                if (now && !shown) topShown = Time.realtimeSinceStartup;
+                shown = now;
+                int score = ScoreManager.Instance.GetScorePlayer(PlayerPosition.TOP);
+                if (score != topScore)
+                {
+                    topExpected += scoreConfig.CalScore(GameId.MN, Time.realtimeSinceStartup - topShown, false);
+                    wins++;
+                }
+                topScore = score;
+                bottomScore = ScoreManager.Instance.GetScorePlayer(PlayerPosition.BOTTOM);
+                if (gameOver < 0 && GameData.Instance.StateGame == EnumStateGame.FINISH_GAME) gameOver = Time.timeSinceLevelLoad;
             }
-            topScore = score;
-            bottomScore = ScoreManager.Instance.GetScorePlayer(PlayerPosition.BOTTOM);
-            if (gameOver < 0 && GameData.Instance.StateGame == EnumStateGame.FINISH_GAME) gameOver = Time.timeSinceLevelLoad;
-        }
+        });
+        // No question starts on the hidden mini-game after GameOver.
+        Assert.DoesNotContain("Error", log);
 
         // GameOver 45 s after the start (the first frames set the match up), then the menu.
         Assert.InRange(gameOver, 45f, 45.5f);

@@ -87,7 +87,8 @@ namespace UnityEngine
         internal static void SendMessage(GameObject[] targets, string name, object value, SendMessageOptions options)
         {
             bool received = false;
-            foreach (var g in targets)
+            // As the engine does, an inactive object gets no message.
+            foreach (var g in targets.Where(t => t.activeInHierarchy))
                 foreach (var c in g.components.ToArray())
                 {
                     if (c.destroyed || !(c is MonoBehaviour)) continue;
