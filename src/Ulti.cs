@@ -175,18 +175,18 @@ public static class Ulti
     }
 
     /// <summary>
-    /// The smallest grid that holds count buttons, as square as possible: columns first.
-    /// For example 2 gives 1 x 2, 4 gives 2 x 2, 6 gives 2 x 3.
+    /// A grid of exactly count cells (the DTB panels build one button per cell), as square as
+    /// possible, no more rows than columns. For example 2 gives 1 x 2, 4 gives 2 x 2, 5 gives
+    /// 1 x 5, 6 gives 2 x 3.
     /// </summary>
     public static RowColumn CalculateRowColumn(int count)
     {
-        int column = Mathf.CeilToInt(Mathf.Sqrt(count));
-        if (column < 1)
+        int row = Mathf.Max(1, Mathf.FloorToInt(Mathf.Sqrt(count)));
+        while (count % row != 0)
         {
-            column = 1;
+            row--;
         }
-        int row = Mathf.CeilToInt((float)count / column);
-        return new RowColumn(row, column);
+        return new RowColumn(row, count / row);
     }
 
     /// <summary>

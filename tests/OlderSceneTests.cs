@@ -11,7 +11,7 @@ using static MatchRun;
 /// <summary>The config scene and the older challenge scene, started as the host starts them, and the rules of their brains.</summary>
 public class OlderSceneTests : World
 {
-    static void StartGame(string type) => Launch("GameScene --challenge " + type + " --seed 1");
+    static void StartGame(string type, int seed) => Launch("GameScene --challenge " + type + " --seed " + seed);
 
     static T View<T>(PlayerPosition p) where T : OlderScene.Tentacle =>
         UnityEngine.Object.FindObjectsOfType<T>().Single(t => t.Player == p);
@@ -44,6 +44,14 @@ public class OlderSceneTests : World
             case "ROW":
                 bool right = ((Dictionary<PlayerPosition, bool>)Private(ROWBrain.Instance, "PlayerCorrect"))[PlayerPosition.BOTTOM];
                 return Buttons(View<ROWTentacle>(PlayerPosition.BOTTOM)).Single(b => b.name == (right ? "CorrectButton(Clone)" : "WrongButton(Clone)"));
+            case "DTB" when DTBBrain.Instance.DataFactory.Topic == DTBTopic.Code:
+                // A code round of five values: one button each; the right one types the code's next digit.
+                var keys = View<DTBTentacle>(PlayerPosition.BOTTOM).UserInteractiveArea.TopicObjects[(int)DTBTopic.Code].GetComponent<DTBCodeType>();
+                var digits = (DTBNumberData)Private(keys, "dataValue");
+                Assert.Equal(5, digits.Values.Count);
+                Assert.Equal(5, keys.ButtonContainer.Buttons.Count);
+                int typed = (int)Private(View<DTBTentacle>(PlayerPosition.BOTTOM), "BombIndex");
+                return keys.ButtonContainer.Buttons[digits.Values.IndexOf(digits.Codes[typed])];
             case "DTB":
                 var bombs = View<DTBTentacle>(PlayerPosition.BOTTOM);
                 Assert.Equal(DTBTopic.ColorShape, DTBBrain.Instance.DataFactory.Topic);
@@ -63,14 +71,15 @@ public class OlderSceneTests : World
     }
 
     [Theory]
-    [InlineData("ATW", 15)]
-    [InlineData("MATH", 15)]
-    [InlineData("ROW", 5)]
-    [InlineData("DTB", 5)]
-    [InlineData("SEP", 5)]
-    public void EachChallengePlaysAgainstThePlayersTapsUntilGameTimeoutThenGoesBackToTheMenu(string type, int points)
+    [InlineData("ATW", 15, 1)]
+    [InlineData("MATH", 15, 1)]
+    [InlineData("ROW", 5, 1)]
+    [InlineData("DTB", 5, 1)]
+    [InlineData("DTB", 50, 2)]
+    [InlineData("SEP", 5, 1)]
+    public void EachChallengePlaysAgainstThePlayersTapsUntilGameTimeoutThenGoesBackToTheMenu(string type, int points, int seed)
     {
-        StartGame(type);
+        StartGame(type, seed);
         Assert.Equal("GameScene", Engine.ActiveSceneName);
         // Both players' views start from the brain's instruction screen (2 s), then the first question.
         Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType<OlderScene.Tentacle>().Count(v => !(v is SEPTentacle)) == 2, 1));
@@ -87,6 +96,12 @@ public class OlderSceneTests : World
             Engine.Run(1.1f);
         }
         Clicked(right);
+        // A code round scores once its four digits are typed.
+        for (int digit = 1; type == "DTB" && DTBBrain.Instance.DataFactory.Topic == DTBTopic.Code && digit < 4; digit++)
+        {
+            Assert.Equal(0, Score(PlayerPosition.BOTTOM));
+            Clicked(RightAnswer(type));
+        }
         Assert.Equal(points, Score(PlayerPosition.BOTTOM));
         Assert.Equal(0, Score(PlayerPosition.TOP));
         // The point sends a ball into the ball world.
@@ -125,7 +140,7 @@ public class OlderSceneTests : World
     [Fact]
     public void TheFirstToAnswerTheWholeSetWinsItAndTheOtherIsLockedOut()
     {
-        StartGame("ROW");
+        StartGame("ROW", 1);
         for (int answered = 0; answered < 5; answered++)
         {
             Assert.True(Engine.RunUntil(() => { try { return RightAnswer("ROW") != null; } catch (Exception) { return false; } }, 4));
@@ -151,7 +166,7 @@ public class OlderSceneTests : World
     public void TheTopicChangesAtTheFirstBreakAfterThirtySeconds()
     {
         // ATW: the rounds time out unanswered; the break after 30 s shows the next topic's instructions.
-        StartGame("ATW");
+        StartGame("ATW", 1);
         Engine.Run(1f);
         var topic = ATWBrain.Instance.DataFactory.Topic;
         Engine.Run(28.9f);
@@ -161,7 +176,7 @@ public class OlderSceneTests : World
         Assert.Empty(Engine.Exceptions);
 
         // SEP: the mini-game switches when the set running at 30 s is won.
-        StartGame("SEP");
+        StartGame("SEP", 1);
         Engine.Run(29.9f);
         var first = SEPBrain.Instance.MiniGameID;
         Assert.Equal(MiniGameID.BTH, first);
