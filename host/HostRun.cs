@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,7 +23,7 @@ public class HostOptions
 
 public static class HostRun
 {
-    public const string Usage = "usage: [SCENE] [--game ID] [--challenge TYPE] [--level N] [--bot] [--seed N] [--seconds N] [--tap T:NAME | --tap T:Type[.Field].Method[:ARG]]... [--dump]";
+    public const string Usage = "usage: [SCENE] [--game ID] [--challenge TYPE] [--level N] [--bot] [--seed N] [--seconds N] [--tap T:NAME | --tap T:Type.Method[:ARG] | --tap T:Type.Field.value:ARG]... [--dump]";
 
     public static HostOptions Parse(string[] args)
     {
@@ -187,7 +188,7 @@ public static class HostRun
         return null;
     }
 
-    // method may go through public fields first (Type.Field.Method) and may be a property to set (Type.Field.value:ARG).
+    // method may go through public fields to a control whose value or text the player sets (Type.Field.value:ARG).
     static string CallMethod(Type type, string method, string arg)
     {
         object target = UnityEngine.Object.FindObjectOfType(type);
@@ -201,17 +202,25 @@ public static class HostRun
             type = target.GetType();
             method = method.Substring(dot + 1);
         }
-        var methods = type.GetMethods(BindingFlags.Public | BindingFlags.Instance);
-        var m = methods.FirstOrDefault(x => (x.Name == method || (arg != null && x.Name == "set_" + method)) && x.GetParameters().Length == (arg == null ? 0 : 1));
-        // A method of more values takes ARG split at its commas; the optional ones left out keep their defaults.
-        string[] values = arg == null ? new string[0] : new[] { arg };
-        if (m == null && arg != null)
+        MethodInfo m;
+        if (path != type.Name || target is Selectable)
         {
-            values = arg.Split(',');
-            m = methods.FirstOrDefault(x => x.Name == method && x.GetParameters().Count(p => !p.IsOptional) <= values.Length && values.Length <= x.GetParameters().Length);
+            // What the player picks or types in: the value or the text of a control.
+            if (!(target is Selectable) || (method != "value" && method != "text") || arg == null)
+                return $"refused: {path}.{method} is not the value or text of a control that the player sets";
+            m = type.GetProperty(method).GetSetMethod();
         }
-        if (m == null) return $"{path} has no public {method} taking {(arg == null ? "nothing" : "those values")}";
-        object[] args = m.GetParameters().Select((p, i) => i < values.Length ? Convert(values[i], p.ParameterType) : p.DefaultValue).ToArray();
+        else
+        {
+            var methods = type.GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(x => x.Name == method).ToList();
+            m = methods.FirstOrDefault(x => x.GetParameters().Length == (arg == null ? 0 : 1));
+            if (m == null && methods.Any(x => x.GetParameters().Length > 1))
+                return $"refused: {path}.{method} takes more than one value, which no button of a scene hands on";
+            if (m == null) return $"{path} has no public {method} taking {(arg == null ? "nothing" : "one value")}";
+            // The absent scene wires a button to what the game's code leaves to it: a method that the code calls, the code reaches itself.
+            if (CalledByGame(m)) return $"refused: the game's own code calls {path}.{method}";
+        }
+        object[] args = arg == null ? new object[0] : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
         try { m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null); }
         catch (Exception e) { Engine.Report(e); }
         return $"called {path}.{method}({arg})";
@@ -221,10 +230,54 @@ public static class HostRun
     {
         if (t.IsEnum) return int.TryParse(arg, out int e) ? Enum.ToObject(t, e) : Enum.Parse(t, arg);
         if (t == typeof(string)) return arg;
-        // A popup prefab that no object of the code holds, by name (Scenes.UnheldPopups); a colour in hex.
-        if (t == typeof(GameObject)) return Scenes.UnheldPopups.TryGetValue(arg, out GameObject prefab) ? prefab : null;
-        if (t == typeof(Color32)) return Ulti.HexToColor32(arg, 255);
         return System.Convert.ChangeType(arg, t, CultureInfo.InvariantCulture);
+    }
+
+    static HashSet<int> calledByGame;
+
+    /// <summary>Whether the game's code calls the method (or what it overrides), hands it on as a delegate, or names it
+    /// in a string (Invoke, SendMessage, StartCoroutine): read from the instructions of the game's assembly.</summary>
+    static bool CalledByGame(MethodInfo m)
+    {
+        var module = typeof(GameData).Module;
+        if (calledByGame == null)
+        {
+            calledByGame = new HashSet<int>();
+            var names = new HashSet<string>();
+            var codes = typeof(OpCodes).GetFields().Select(f => (OpCode)f.GetValue(null)).ToDictionary(c => (ushort)c.Value);
+            const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
+            foreach (var type in module.GetTypes())
+                foreach (var method in type.GetMethods(all).Cast<MethodBase>().Concat(type.GetConstructors(all)))
+                {
+                    byte[] il = method.GetMethodBody()?.GetILAsByteArray();
+                    for (int i = 0; il != null && i < il.Length;)
+                    {
+                        OpCode op = codes[il[i] == 0xFE ? (ushort)(0xFE00 | il[++i]) : il[i]];
+                        i++;
+                        if (op.OperandType == OperandType.InlineMethod)
+                        {
+                            var called = module.ResolveMethod(BitConverter.ToInt32(il, i), type.IsGenericType ? type.GetGenericArguments() : null,
+                                method.IsGenericMethod ? method.GetGenericArguments() : null);
+                            if (called.Module == module) calledByGame.Add(called.MetadataToken);
+                        }
+                        if (op.OperandType == OperandType.InlineString) names.Add(module.ResolveString(BitConverter.ToInt32(il, i)));
+                        i += op.OperandType switch
+                        {
+                            OperandType.InlineNone => 0,
+                            OperandType.ShortInlineBrTarget or OperandType.ShortInlineI or OperandType.ShortInlineVar => 1,
+                            OperandType.InlineVar => 2,
+                            OperandType.InlineI8 or OperandType.InlineR => 8,
+                            OperandType.InlineSwitch => 4 + 4 * BitConverter.ToInt32(il, i),
+                            _ => 4,
+                        };
+                    }
+                }
+            foreach (var type in module.GetTypes())
+                foreach (var method in type.GetMethods(all))
+                    if (names.Contains(method.Name)) calledByGame.Add(method.MetadataToken);
+        }
+        var first = m.GetBaseDefinition();
+        return calledByGame.Contains(m.MetadataToken) || (first.Module == module && calledByGame.Contains(first.MetadataToken));
     }
 
     /// <summary>The active, non-empty texts, as "path: text", in scene order.</summary>

@@ -23,7 +23,6 @@ public static partial class Scenes
         main.PrefabPopOutError = new GameObject[NoticeTypes.Length];
         for (int i = 0; i < NoticeTypes.Length; i++)
             main.PrefabPopOutError[i] = Engine.BuildPrefab("PrefabPopOutError[" + i + "]", NoticeTypes[i]);
-        PackReveal(main.PrefabPopOutError[(int)EnumTypeError.MANY_OBITAN_CHARACTER].GetComponent<PopOutObitanCharacter>());
 
         // The start screen's "no internet" notice sits in a banner of its own, which the screen's poll shows and hides.
         var start = UnityEngine.Object.FindObjectOfType<MainMenu>().Menus[(int)EnumStateGame.MENU_START].GetComponent<MenuStartLogin>();

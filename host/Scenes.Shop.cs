@@ -1,5 +1,4 @@
-// Stands in for the absent scene files' shop parts of the main menu: the power tab's character shop, the store, the gacha, the power browser and the character pack popup (see Scenes.Menus.cs).
-using System.Linq;
+// Stands in for the absent scene files' shop parts of the main menu: the power tab's character shop, the store and the gacha (see Scenes.Menus.cs).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -34,42 +33,6 @@ public static partial class Scenes
         Prefab<SupriseMePage>(ref side.PrefabSupriseMe);
         UnityEngine.Object.DestroyImmediate(side.PrefabPopOutGacha);
         side.PrefabPopOutGacha = online.PrefabPopOutGacha;
-
-        // The power browser, which nothing in the code holds or opens; each sample answer of its demo has a label, and
-        // its flash canvas is the effect area where the demo's power lands, as the shop's PowerEffectAreaObj is.
-        var browser = Engine.BuildPrefab("PopOutPower", typeof(PopOutPower));
-        Named<Text>(browser.GetComponent<PopOutPower>().PrefabButtonDemoPower, "Text");
-        browser.GetComponent<PopOutPower>().canVasTopForFlash.GetComponent<PowerEffectArea>();
-        UnheldPopups["PopOutPower"] = browser;
-        // The older topic popup, which nothing in the code holds or opens either: its ad's countdown and wait prefabs;
-        // the buttons that its set-up shows for an open or a locked topic wait hidden.
-        var topic = Engine.BuildPrefab("PopOutCategory", typeof(PopOutCategory)).GetComponent<PopOutCategory>();
-        foreach (var hidden in new[] { topic.ButtonPlay, topic.ButtonBuy, topic.ButtonUp, topic.ButtonDown }) hidden.gameObject.SetActive(false);
-        Prefab<TimeCount>(ref topic.PrefabTextGameLoad);
-        topic.TextTryGame.GetComponent<StopWatch>();
-        UnheldPopups["PopOutCategory"] = topic.gameObject;
-    }
-
-    /// <summary>Popups that no object of the code holds, by name: the absent scene's button hands one to
-    /// OMManagerMain.ShowAPopOut (a --tap's ARG names it).</summary>
-    public static readonly System.Collections.Generic.Dictionary<string, GameObject> UnheldPopups = new System.Collections.Generic.Dictionary<string, GameObject>();
-
-    // The character pack popup (the notice MANY_OBITAN_CHARACTER): one intro figure per character of the biggest pack,
-    // in one row; the strip's five slots; the big card with its three power buttons, which opens the character shop.
-    static void PackReveal(PopOutObitanCharacter pack)
-    {
-        var row = new GameObject("Characters", typeof(RectTransform));
-        row.transform.SetParent(pack.transform, false);
-        int most = ((AssetData)Engine.Asset(typeof(AssetData))).ListCharacters.GroupBy(c => c.PackNameId).Max(g => g.Count());
-        for (int i = 0; i < most; i++)
-            pack.ListCharacterObj.Add(Child<PopOutObitanOneCharacter>(row, "ListCharacterObj[" + i + "]"));
-        var strip = Prefab<PopOutObitanAllCharacterSmall>(ref pack.PrefabAllCharacterSmall);
-        for (int i = 0; i < 5; i++)
-            strip.ListCharacter.Add(Child<PopOutObitanOneCharacter>(strip.gameObject, "ListCharacter[" + i + "]"));
-        var big = Prefab<ObitanCharacterBig>(ref pack.PrefabCharacterBig);
-        for (int i = 0; i < 3; i++)
-            big.ArrPowerCharacterBigObj.Add(Child<ButtonIconPower>(big.gameObject, "ArrPowerCharacterBigObj[" + i + "]"));
-        CharacterShop(ref big.PrefabOMPopOutShop);
     }
 
     static T Child<T>(GameObject parent, string name) where T : Component
@@ -79,7 +42,7 @@ public static partial class Scenes
         return child.GetComponent<T>();
     }
 
-    // The character shop that a power tab or a pack's card opens, with its character cards and the parts of its power demo.
+    // The character shop that a power tab opens, with its character cards and the parts of its power demo.
     static void CharacterShop(ref GameObject field)
     {
         var shop = Prefab<OMPopOutShop>(ref field);

@@ -383,8 +383,12 @@ public class PopOutCategory : MonoBehaviour
 
     void showAds(int currentTime)
     {
-        // With no network or no ad ready, the game's notice shows in place of the popup.
-        OMManagerMain.Instance.ShowVideoAds(HandleShowResult);
+        // If no ad is ready, nothing happens and the buttons stay hidden.
+        if (Advertisement.IsReady("rewardedVideo"))
+        {
+            var options = new ShowOptions {resultCallback = HandleShowResult};
+            Advertisement.Show("rewardedVideo", options);
+        }
     }
 
     private void HandleShowResult(ShowResult result)

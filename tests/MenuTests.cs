@@ -79,16 +79,17 @@ public class MenuTests : World
     public void TheCreateProfilePopupEndsTheOnboardingOnlyFromItsProfileStep()
     {
         FirstLaunchToOnlineHome();
-        // Nothing in the code shows it: it is the notice PROFILE_CREATE, as the absent scene's wiring would show it.
-        Assert.StartsWith("called", HostRun.Tap("OMManagerMain.ShowError:PROFILE_CREATE,"));
+        // Nothing in the code shows it: the test shows the notice PROFILE_CREATE.
+        OMManagerMain.Instance.ShowError(EnumTypeError.PROFILE_CREATE, "");
         Engine.Step();
         Assert.Equal(EnumStepOnBoarding.ONBOARDING_PLAY_GAME, GameData.Instance.OnBoardingStep);
         Tap("Ok");
 
         // The step that the free character's draw moves to (after the curtain's swipe).
         GameData.Instance.OnBoardingStep = EnumStepOnBoarding.ONBOARDING_PROFILE;
-        Assert.StartsWith("called", HostRun.Tap("OMManagerMain.ShowError:PROFILE_CREATE,"));
-        Assert.StartsWith("called", HostRun.Tap("BrainDudePopOutCreateProfile.UpdateAvatarAndFlag"));
+        OMManagerMain.Instance.ShowError(EnumTypeError.PROFILE_CREATE, "");
+        Engine.Step();
+        Object.FindObjectOfType<BrainDudePopOutCreateProfile>().UpdateAvatarAndFlag();
         Assert.Equal(GameData.Instance.UserPlayerBottom.Name, Object.FindObjectOfType<BrainDudePopOutCreateProfile>().NameT.text);
         Assert.Equal((int)EnumStepOnBoarding.LENGTH, PlayerPrefs.GetInt("onboardingStep"));
         Assert.False(GameData.Instance.IsOnboarding);

@@ -28,16 +28,33 @@ public class RewardsProfileTests : World
         Engine.Run(1f);
     }
 
+    /// <summary>The home shows one of its three offers (free gifts, draw, deal), drawn at random: launches into the
+    /// home with the first seed that draws that one.</summary>
+    internal static void Offering(string button, Action home)
+    {
+        for (int seed = 1; HostRun.FindButton(button) == null; seed++)
+        {
+            Relaunch();
+            UnityEngine.Random.InitState(seed);
+            home();
+        }
+    }
+
     static void Tap(string name) => Assert.StartsWith("clicked", HostRun.Tap(name));
     static void Call(string call) => Assert.StartsWith("called", HostRun.Tap(call));
     static T Live<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
 
     // ---- rewards ----
 
-    static FreeBiePopOut OpenFreebie()
+    // The free coffee last claimed at that time (0: never).
+    static FreeBiePopOut OpenFreebie(long claimed = 0)
     {
-        OnlineHome();
-        Call("MenuOnlineMode.onButtonFreeBiesClick");
+        Offering("ButtonFreeBies", () =>
+        {
+            GameData.Instance.SaveStartTimeToFreeBiesCoffee = claimed;
+            OnlineHome();
+        });
+        Tap("ButtonFreeBies");
         Engine.Run(1f);
         return Live<FreeBiePopOut>();
     }
@@ -67,46 +84,18 @@ public class RewardsProfileTests : World
     [InlineData(25, true)]
     public void FreeCoffeeIsReadyOnlyOnceItsTimeHasPassedSinceTheLastClaim(int secondsAgo, bool ready)
     {
-        GameData.Instance.SaveStartTimeToFreeBiesCoffee = DateTime.Now.AddSeconds(-secondsAgo).Ticks;
-        var popup = OpenFreebie();
+        var popup = OpenFreebie(DateTime.Now.AddSeconds(-secondsAgo).Ticks);
         Assert.Equal(ready, popup.ButtonCoffee.gameObject.activeSelf);
         Assert.Equal(ready, popup.TimerObj.TextTime.text == "READY");
         Assert.Empty(Engine.Exceptions);
     }
 
-    // As the results screen's machine calls it when it hands back to the home; the popup shows 5.5 s later.
-    [Fact]
-    public void ALockedTopicsVideoWithNoAdShowsTheNoVideoNoticeAndARecentAdMakesItWait()
-    {
-        Launch();
-        Call("OMManagerMain.ShowAPopOut:PopOutCategory");
-        Call("PopOutCategory.SetUpPopOut:NUMBERS,1,false,ffffff");
-        var topic = Live<PopOutCategory>();
-        Assert.False(topic.ButtonPlay.gameObject.activeSelf);
-        Assert.True(topic.ButtonBuy.gameObject.activeSelf);
-        Engine.Run(0.5f);
-        // The first views count 3 s down before the ad; with none ready, the game's notice takes the popup's place.
-        Tap("ButtonViewAds");
-        Engine.Run(2f);
-        Assert.Null(Live<PopOutError>());
-        Engine.Run(2f);
-        Assert.Equal(OMManagerMain.StrNoVideoToShow, Live<PopOutError>().TextInformation.text);
-        Assert.Null(Live<PopOutCategory>());
-
-        // An ad watched 120 s ago: the popup counts the rest of its 300 s down in place of the video.
-        GameData.Instance.SaveStartTimeWaitForNextAds = DateTime.Now.AddSeconds(-120).Ticks;
-        Call("OMManagerMain.ShowAPopOut:PopOutCategory");
-        Call("PopOutCategory.SetUpPopOut:NUMBERS,1,false,ffffff");
-        topic = Live<PopOutCategory>();
-        Assert.False(topic.ButtonViewAds.gameObject.activeSelf);
-        Assert.Equal(180, topic.TextTryGame.GetComponent<StopWatch>().CurrentTime);
-        Assert.Empty(Engine.Exceptions);
-    }
-
+    // The popup shows 5.5 s after the results' machine hands back to the home.
     static DailyRewards OpenDailyReward()
     {
         OnlineHome();
-        Call("MenuOnlineMode.OnlyTestFinishOnline:true");
+        // As the results' machine hands back to the home at the onboarding's end.
+        MenuOnlineMode.Instance.OnlyTestFinishOnline(true);
         Engine.Run(6f);
         return Live<DailyRewards>();
     }
@@ -148,8 +137,8 @@ public class RewardsProfileTests : World
     [Fact]
     public void SpecialOfferOpensFromTheDealButtonAndCloses()
     {
-        OnlineHome();
-        Call("MenuOnlineMode.onButtonDealClick");
+        Offering("ButtonDeal", () => OnlineHome());
+        Tap("ButtonDeal");
         Engine.Run(1f);
         Assert.NotNull(Live<PopOutSpecialOffer>());
         Tap("PopOutSpecialOffer(Clone)/Close");
@@ -244,7 +233,7 @@ public class RewardsProfileTests : World
         Assert.True(stats.AllTab[0].activeSelf);
         Assert.NotEmpty(stats.AllTab[0].GetComponentsInChildren<OneGroupTrophy>());
         // Nothing in the code opens the popup for editing: the absent opener of the player's own profile would allow it.
-        Call("PlayerStatsPopOut.AllowEdit:true");
+        stats.AllowEdit(true);
         Tap("ButtonEdit");
         Engine.Run(1f);
 

@@ -49,6 +49,20 @@ public class ServicesTests : World
     }
 
     [Fact]
+    public void TheHostRefusesCallsThatNoButtonOfAScenePlacesSoNoStartUnlocksWhatAPurchasePaysFor()
+    {
+        HostRun.Start(HostRun.Parse(new[] { "--seed", "1" }));
+        Engine.Run(3f);
+        // What the store's purchase calls, what takes more than one value, and a method through a field.
+        Assert.StartsWith("refused", HostRun.Tap("OMManagerMain.UnlockFullTopicAndCharacterLocal"));
+        Assert.StartsWith("refused", HostRun.Tap("TopBarAvatar.UpdateGoldAndDiamond:99999,DIAMOND"));
+        Assert.StartsWith("refused", HostRun.Tap("TopBarAvatar.ButtonTopBar.interactable:false"));
+        Assert.DoesNotContain(((AssetData)Engine.Asset(typeof(AssetData))).ListCharacters.Skip(2), c => c.IsActive);
+        Assert.Equal(9000, GameData.Instance.CurrentDiamond);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void TheFreebieVideoWithNoAdShowsTheNoVideoError()
     {
         Engine.Build("Menu", typeof(MainMenu));

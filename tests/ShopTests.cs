@@ -123,11 +123,11 @@ public class ShopTests : World
     [Fact]
     public void TheGachaChargesItsPriceForADrawOrShowsTheStoreWhenTooPoor()
     {
-        OnlineHome();
+        RewardsProfileTests.Offering("ButtonGacha", OnlineHome);
         OMOneUserData user = GameData.Instance.UserPlayerBottom;
         user.Level = 20;
         GameData.Instance.UserPlayerBottom = user;
-        HostRun.Tap("MenuOnlineMode.onButtonGachaClick");
+        Tap("ButtonGacha");
         Engine.Run(1f);
 
         // Nothing owned of the gold kind but the first two characters' first powers: the first price band.
@@ -146,8 +146,6 @@ public class ShopTests : World
         // Too poor for a diamond draw: the store opens instead.
         GameData.Instance.CurrentDiamond = 1;
         Object.Destroy(draw.gameObject);
-        HostRun.Tap("MenuOnlineMode.onButtonGachaClick");
-        Engine.Run(1f);
         Tap("PopOutGacha(Clone)/ButtonSockMe");
         Assert.Empty(Object.FindObjectsOfType<SupriseMePage>());
         Assert.StartsWith("Not Enough", Object.FindObjectOfType<PurchasePopOutOnline>().Message.transform.Find("TextGold").GetComponent<Text>().text);
@@ -219,66 +217,6 @@ public class ShopTests : World
         Assert.Equal(0, GameData.Instance.CurrentDiamond);
         Assert.True(Asset.ListCharacters[warrior].IsActive);
         Assert.Null(Object.FindObjectOfType<PurchasePopOutOnline>());
-        Assert.Empty(Engine.Exceptions);
-    }
-
-    [Fact]
-    public void ThePackPopupRevealsARandomPackUnlocksItsCharactersAndItsCardOpensTheShop()
-    {
-        // Nothing in the code raises this notice: the tap opens it as the absent scene's wiring would.
-        OnlineHome();
-        Assert.StartsWith("called", HostRun.Tap("OMManagerMain.ShowError:MANY_OBITAN_CHARACTER,"));
-        Engine.Run(12f);
-        var pack = Object.FindObjectOfType<PopOutObitanCharacter>();
-        var shown = Asset.ListCharacters.Where(c => c.TypeName == pack.TextTittle.text).ToList();
-        Assert.NotEmpty(shown);
-        Assert.NotEqual(PackNameIdCharacter.None, shown[0].PackNameId);
-
-        // Every character of the pack is unlocked with all its powers, the last one becomes the player's,
-        // and the others stay as they were (only the first two are free).
-        Assert.All(shown, c => { Assert.True(c.IsActive); Assert.All(c.ListPowerActive, Assert.True); });
-        Assert.Equal(Asset.ListCharacters.FindLastIndex(c => c.PackNameId == shown[0].PackNameId), GameData.Instance.UserPlayerBottom.CurrentIndexCharacter);
-        Assert.All(Asset.ListCharacters.Skip(2).Where(c => c.PackNameId != shown[0].PackNameId), c => Assert.False(c.IsActive));
-        Assert.Equal(shown.Last().Name, Object.FindObjectOfType<ObitanCharacterBig>().NameCharacterBigObj.text);
-
-        // The big card's name opens the character shop on that character; OK closes the popup.
-        Tap("ObitanCharacterBig(Clone)/ButtonName");
-        Assert.Equal(shown.Last().Name, Object.FindObjectOfType<OMPopOutShop>().CurrentCharacter.TextNameCharacter.text);
-        Tap("PrefabPopOutError[15](Clone)/Ok");
-        Assert.Null(Object.FindObjectOfType<PopOutObitanCharacter>());
-        Assert.Empty(Engine.Exceptions);
-    }
-
-    [Fact]
-    public void ThePowerBrowserPagesEveryPowerAndItsDemoRunsThePowerOnItsOwnCanvas()
-    {
-        // Nothing in the code holds or opens it: the taps open and set it up as the absent scene's wiring would.
-        OnlineHome();
-        Assert.StartsWith("called", HostRun.Tap("OMManagerMain.ShowAPopOut:PopOutPower"));
-        Assert.StartsWith("called", HostRun.Tap("PopOutPower.SetUpListPower:0,Powers,true,ffffff"));
-        Engine.Run(1f);
-        var browser = Object.FindObjectOfType<PopOutPower>();
-        var powers = AssetContainer.Instance.PowerPackage.PowerInstances.Select(p => p.InfoData.Name).ToList();
-        Assert.Equal(powers[0], browser.NamePower.text);
-        Tap("PopOutPower(Clone)/ButtonNext");
-        Assert.Equal(powers[1], browser.NamePower.text);
-        Tap("PopOutPower(Clone)/ButtonPre");
-        Tap("PopOutPower(Clone)/ButtonPre");
-        Assert.Equal(powers.Last(), browser.NamePower.text);
-        Tap("PopOutPower(Clone)/ButtonNext");
-
-        // The first power's demo: three sample answers, and its crack lands on the popup's flash canvas until its time is up.
-        Assert.StartsWith("clicked", HostRun.Tap("PopOutPower(Clone)/ButtonPreview"));
-        Engine.Run(1f);
-        Assert.Same(browser.canVasTopForFlash, PowerManager.Instance.BottomBlockCanvas);
-        Assert.Equal(3, browser.ObjButtonFake.transform.childCount);
-        Assert.True(browser.canVasTopForFlash.transform.childCount > 0);
-        Engine.Run(AssetContainer.Instance.PowerPackage.PowerInstances[0].InfoData.Duration);
-        Assert.Equal(0, browser.ObjButtonFake.transform.childCount);
-        Assert.Equal(0, browser.canVasTopForFlash.transform.childCount);
-        Assert.True(browser.ButtonPreview.gameObject.activeSelf);
-        Tap("PopOutPower(Clone)/ButtonClose");
-        Assert.Null(Object.FindObjectOfType<PopOutPower>());
         Assert.Empty(Engine.Exceptions);
     }
 
