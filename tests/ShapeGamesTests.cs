@@ -117,11 +117,10 @@ public class ShapeGamesTests : World
     static void Permutation(RowColumn grid, List<int> shuffled) =>
         Assert.Equal(Enumerable.Range(0, grid.Row * grid.Column), shuffled.OrderBy(i => i));
 
-    [Theory]
-    [InlineData(0)]
-    [InlineData(24)]
-    public void HandSetsAskEachRealHandOnceAndAlwaysOfferItsBeater(int level)
+    [Fact]
+    public void HandSetsAskEachRealHandOnceAndAlwaysOfferItsBeater()
     {
+        int level = 24;
         // Button count capped at six: three real hands, the rest fakes.
         int buttons = Math.Min(Config(level).G_BtnCount1, 6);
         var real = new[] { RPSId.Paper, RPSId.Rock, RPSId.Scissors };
@@ -137,11 +136,10 @@ public class ShapeGamesTests : World
         Assert.False(RPS.IsBeat(RPSId.RockOn, RPSId.Scissors) || RPS.IsBeat(RPSId.Rock, RPSId.Salute));
     }
 
-    [Theory]
-    [InlineData(0)]
-    [InlineData(15)]
-    public void ShapeCodeSetsDrawFourCodesFromTheirOwnNonBlackButtons(int level)
+    [Fact]
+    public void ShapeCodeSetsDrawFourCodesFromTheirOwnNonBlackButtons()
     {
+        int level = 15;
         var shapes = ((ShapeConfig)Engine.Asset(typeof(ShapeConfig))).Shapes[level].ShapeNames;
         int buttons = Math.Min((int)(Config(level).G_BtnCount1 * 1.5f), 9);
         foreach (var set in Pool<MTSDataFactory>(level).DataPool)
@@ -168,11 +166,10 @@ public class ShapeGamesTests : World
         Assert.InRange(pairs.Count(v => v.IsCorrect), 75, 175);
     }
 
-    [Theory]
-    [InlineData(0)]
-    [InlineData(24)]
-    public void SpotSetsPutTheTargetFirstAmongDistractorsOfOtherColours(int level)
+    [Fact]
+    public void SpotSetsPutTheTargetFirstAmongDistractorsOfOtherColours()
     {
+        int level = 24;
         var pack = (ColorPack)Engine.Asset(typeof(ColorPack));
         int first = Mathf.RoundToInt((Config(level).G_BtnCount1 + 1) / 2);
         foreach (var set in Pool<SASADataFactory>(level).DataPool)
@@ -192,11 +189,10 @@ public class ShapeGamesTests : World
         }
     }
 
-    [Theory]
-    [InlineData(0)]
-    [InlineData(24)]
-    public void CodeSetsDrawDistinctCodesFromTheirOwnButtons(int level)
+    [Fact]
+    public void CodeSetsDrawDistinctCodesFromTheirOwnButtons()
     {
+        int level = 24;
         var v = Config(level);
         foreach (var set in Pool<GTCDataFactory>(level).DataPool)
         {

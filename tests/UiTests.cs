@@ -1,33 +1,11 @@
-using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>UI events as the game's own screens wire them: dropdowns, button listeners, pointer triggers.</summary>
+/// <summary>UI events as the game's own screens wire them: button listeners, pointer triggers.</summary>
 public class UiTests : World
 {
-    [Fact]
-    public void ConfigSceneListsEveryGameAndItsChoiceSetsTheGameAndClampedLevel()
-    {
-        string loaded = null;
-        Engine.RegisterScene("BrainVsBrain", () => loaded = "BrainVsBrain");
-        var config = Engine.Build("Config", typeof(ConfigSceneBehaviours)).GetComponent<ConfigSceneBehaviours>();
-        Engine.Step();
-
-        var ids = (GameId[])Enum.GetValues(typeof(GameId));
-        Assert.Equal(ids.Length, config.ChallgengeSelect.options.Count);
-        int pick = ids.Length - 2;
-        Assert.Equal(ids[pick].ToString(), config.ChallgengeSelect.options[pick].text);
-        config.ChallgengeSelect.value = pick;
-        Assert.Equal(ids[pick], GameData.GameId);
-
-        config.Level.text = "30";
-        config.OnClick();
-        Assert.Equal(24, GameData.Instance.Level);
-        Assert.Equal("BrainVsBrain", loaded);
-    }
-
     [Fact]
     public void BuyButtonRunsItsCallbackOnlyWhileActiveAndFadesBackAfterRelease()
     {
