@@ -17,12 +17,14 @@ public class HostOptions
     public int? Seed;
     public float Seconds = 60f;
     public List<KeyValuePair<float, string>> Taps = new List<KeyValuePair<float, string>>();
+    /// <summary>At each time, the screen points where a swipe is pressed and released.</summary>
+    public List<KeyValuePair<float, Vector3[]>> Swipes = new List<KeyValuePair<float, Vector3[]>>();
     public bool Dump;
 }
 
 public static class HostRun
 {
-    public const string Usage = "usage: [SCENE] [--game ID] [--challenge TYPE] [--level N] [--bot] [--seed N] [--seconds N] [--tap T:NAME | --tap T:Type[.Field].Method[:ARG]]... [--dump]";
+    public const string Usage = "usage: [SCENE] [--game ID] [--challenge TYPE] [--level N] [--bot] [--seed N] [--seconds N] [--tap T:NAME | --tap T:Type[.Field].Method[:ARG]]... [--swipe T:X1,Y1:X2,Y2]... [--dump]";
 
     public static HostOptions Parse(string[] args)
     {
@@ -54,6 +56,11 @@ public static class HostRun
                     if (colon <= 0 || colon == tap.Length - 1) throw new ArgumentException("--tap needs T:NAME or T:Type.Method[:ARG]");
                     o.Taps.Add(new KeyValuePair<float, string>(Float(tap.Substring(0, colon)), tap.Substring(colon + 1)));
                     break;
+                case "--swipe":
+                    string[] swipe = value().Split(':');
+                    if (swipe.Length != 3) throw new ArgumentException("--swipe needs T:X1,Y1:X2,Y2");
+                    o.Swipes.Add(new KeyValuePair<float, Vector3[]>(Float(swipe[0]), new[] { Point(swipe[1]), Point(swipe[2]) }));
+                    break;
                 default:
                     if (a.StartsWith("-")) throw new ArgumentException("unknown option " + a);
                     o.Scene = a;
@@ -65,8 +72,14 @@ public static class HostRun
 
     static int Int(string s) => int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : throw new ArgumentException("not a number: " + s);
     static float Float(string s) => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : throw new ArgumentException("not a number: " + s);
+    static Vector3 Point(string s)
+    {
+        string[] xy = s.Split(',');
+        if (xy.Length != 2) throw new ArgumentException("not a screen point X,Y: " + s);
+        return new Vector3(Float(xy[0]), Float(xy[1]), 0);
+    }
 
-    /// <summary>Starts, then runs the player loop for the given time, tapping on the way.</summary>
+    /// <summary>Starts, then runs the player loop for the given time, tapping and swiping on the way.</summary>
     public static void Run(HostOptions o)
     {
         float start = Time.unscaledTime;
@@ -81,10 +94,12 @@ public static class HostRun
         try
         {
             Start(o);
-            foreach (var tap in o.Taps.OrderBy(t => t.Key))
+            var inputs = o.Taps.Select(t => new KeyValuePair<float, Func<string>>(t.Key, () => $"tap {t.Value}: {Tap(t.Value)}"))
+                .Concat(o.Swipes.Select(w => new KeyValuePair<float, Func<string>>(w.Key, () => Swipe(w.Value[0], w.Value[1]))));
+            foreach (var input in inputs.OrderBy(t => t.Key))
             {
-                Engine.Run(start + tap.Key - Time.unscaledTime);
-                Console.WriteLine($"[host] {Time.unscaledTime - start:0.00}s tap {tap.Value}: {Tap(tap.Value)}");
+                Engine.Run(start + input.Key - Time.unscaledTime);
+                Console.WriteLine($"[host] {Time.unscaledTime - start:0.00}s {input.Value()}");
             }
             Engine.Run(start + o.Seconds - Time.unscaledTime);
         }
@@ -130,6 +145,19 @@ public static class HostRun
         try { Engine.Step(); }
         finally { Engine.InputTick -= input; }
         return result;
+    }
+
+    const int SwipeFrames = 5;
+
+    /// <summary>Presses the pointer at one screen point and, moving it along, releases it at the other a few frames later.</summary>
+    public static string Swipe(Vector3 from, Vector3 to)
+    {
+        for (int i = 0; i <= SwipeFrames; i++)
+        {
+            Engine.Pointer(i < SwipeFrames, Vector3.Lerp(from, to, (float)i / SwipeFrames));
+            Engine.Step();
+        }
+        return $"swipe {from.x},{from.y} to {to.x},{to.y}";
     }
 
     static string TapNow(string target)

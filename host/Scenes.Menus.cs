@@ -33,6 +33,8 @@ public static partial class Scenes
         // The store's manager, which keeps itself for the rest of the run (DontDestroyOnLoad), started before the menu reads its products.
         if (UnityEngine.Object.FindObjectOfType<IAPManager>() == null) Engine.Build("IAPManager", typeof(IAPManager));
         var mainMenu = Engine.Build("MainMenu", typeof(MainMenu)).GetComponent<MainMenu>();
+        // The scene's camera, through which the swipes' screen points become world points (Camera.main).
+        new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
         // The shop's power demos run on the menu's own PowerManager, which reads the powers from the AssetContainer.
         foreach (var t in new[] { typeof(OMManagerMain), typeof(SoundManager), typeof(TopBarAvatar), typeof(ColorManager), typeof(AssetContainer), typeof(PowerManager) })
             Engine.Build(t.Name, t);
@@ -122,6 +124,10 @@ public static partial class Scenes
         // The brain machine, which takes the earned metrics home, waits hidden in the results that own it.
         finish.MachineBrainObj.OMFinishObj = finish;
         finish.MachineBrainObj.gameObject.SetActive(false);
+        // The onboarding's end over the machine: its login page waits hidden, with the close button that ends it.
+        var login = finish.MachineBrainObj.OnboardingObj;
+        login.ButtonClose.transform.SetParent(login.LoginPage.transform, false);
+        login.LoginPage.SetActive(false);
         // It and the home's brain start empty (an Image is full until the scene says otherwise): the machine fills with
         // a match's earned balls, the home from the machine and with time.
         var home = online.ContainerTabObj.AllContainer[(int)TypeButtonMenu.HOME].GetComponent<OnlineMenuHome>();

@@ -26,12 +26,12 @@ public static partial class Scenes
         UnityEngine.Object.DestroyImmediate(gacha.ButtonSockMeDiamond.gameObject);
         gacha.ButtonAmazeMeGold = gacha.ButtonAmazeMe.GetComponent<ButtonFlashingGacha>();
         gacha.ButtonSockMeDiamond = gacha.ButtonSockMe.GetComponent<ButtonFlashingGacha>();
-        Prefab<SupriseMePage>(ref gacha.PrefabSupriseMe);
+        DrawPage(ref gacha.PrefabSupriseMe);
         var power = online.ContainerTabObj.GetContainer((int)TypeButtonMenu.POWER).GetComponent<OnlineMenuPower>();
-        Prefab<SupriseMePage>(ref power.PrefabSupriseMe);
+        DrawPage(ref power.PrefabSupriseMe);
         // The results' offer of a character: the draw page (free during the onboarding) or the same gacha.
         var side = online.PrefabFinish.GetComponent<OMFinish>().FinishSideObj;
-        Prefab<SupriseMePage>(ref side.PrefabSupriseMe);
+        DrawPage(ref side.PrefabSupriseMe);
         UnityEngine.Object.DestroyImmediate(side.PrefabPopOutGacha);
         side.PrefabPopOutGacha = online.PrefabPopOutGacha;
 
@@ -48,6 +48,13 @@ public static partial class Scenes
         Prefab<TimeCount>(ref topic.PrefabTextGameLoad);
         topic.TextTryGame.GetComponent<StopWatch>();
         UnheldPopups["PopOutCategory"] = topic.gameObject;
+    }
+
+    // The draw page: its curtain, the fall and its sides, in a frame of their own, which the page shows, scales and hides.
+    static void DrawPage(ref GameObject field)
+    {
+        var page = Prefab<SupriseMePage>(ref field);
+        Group("Curtain", page.CurtainFall.transform, page.CurtainSide.transform);
     }
 
     /// <summary>Popups that no object of the code holds, by name: the absent scene's button hands one to

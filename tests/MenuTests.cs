@@ -50,7 +50,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void OnboardingSlidesGoOneDotAtATimeAndTheLastEndsByItself()
+    public void OnboardingSlidesGoOneAtATimeByDotOrSwipeAndTheLastEndsByItself()
     {
         Launch();
         Assert.True(Engine.RunUntil(Onboarding, 5));
@@ -64,7 +64,11 @@ public class MenuTests : World
         Tap("DotObj[0]");
         Engine.Run(1f);
         Assert.IsType<OnBoardingIntro1>(slide());
-        for (int i = 1; i <= 4; i++) { Tap("DotObj[" + i + "]"); Engine.Run(1f); }
+        // A swipe right to left goes on by one as well.
+        HostRun.Swipe(new Vector3(800, 960), new Vector3(300, 960));
+        Engine.Run(1f);
+        Assert.IsType<OnBoardingIntro2>(slide());
+        for (int i = 2; i <= 4; i++) { Tap("DotObj[" + i + "]"); Engine.Run(1f); }
         // The last slide hides skip and the dots, and ends the onboarding when its title has shown.
         Assert.IsType<OnBoardingIntro5>(slide());
         Assert.Null(HostRun.FindButton("ButtonSkip"));
@@ -147,14 +151,45 @@ public class MenuTests : World
         // What the code saves of a match: the mini-game's play count and its high scores (none above 0 here).
         Assert.Equal(1, PlayerPrefs.GetInt("MNCount"));
         Assert.Equal("0+0+0+0+0+0+0+0", PlayerPrefs.GetString("MN"));
+        Assert.Empty(Engine.Exceptions);
+    }
 
+    [Fact]
+    public void TheOnboardingsFreeCharacterIsRevealedBySwipingTheCurtainThenTheResultsGoHomeThroughTheBrainMachine()
+    {
+        TopicsMNMatch();
+        Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<OMFinish>() != null, 60));
+        Engine.Run(8f);
+        Tap("ButtonYay");
         // The onboarding's first results offer a free character: its draw page, which has no way out but the curtain.
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("ButtonBuyCharacter") != null, 10));
         Tap("ButtonBuyCharacter");
         Engine.Run(2f);
         var draw = Object.FindObjectOfType<SupriseMePage>();
         Assert.True(draw.TextTopBottomOnboarding.gameObject.activeSelf);
         Assert.False(draw.ButtonClose.gameObject.activeSelf);
         Assert.Equal(EnumStepOnBoarding.ONBOARDING_PLAY_GAME, GameData.Instance.OnBoardingStep);
+
+        // Swiped right to left, the curtain opens on the level's one gold character, which becomes the player's, for nothing.
+        int coffee = GameData.Instance.CurrentCoffee;
+        HostRun.Swipe(new Vector3(700, 960), new Vector3(200, 960));
+        Assert.Equal(coffee, GameData.Instance.CurrentCoffee);
+        var characters = ((AssetData)Engine.Asset(typeof(AssetData))).ListCharacters;
+        int elf = characters.FindIndex(c => c.Name == "Elf");
+        Assert.True(characters[elf].IsActive);
+        Assert.Equal(elf, GameData.Instance.UserPlayerBottom.CurrentIndexCharacter);
+        Assert.Equal(EnumStepOnBoarding.ONBOARDING_PROFILE, GameData.Instance.OnBoardingStep);
+
+        // Its OK, then the results' way home: the brain machine, its login page, closed, and the home.
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("SupriseMePage(Clone)/ButtonYay") != null, 10));
+        Tap("SupriseMePage(Clone)/ButtonYay");
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("ButtonBackToHome") != null, 10));
+        Tap("ButtonBackToHome");
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("LoginPage/ButtonClose") != null, 15));
+        Tap("LoginPage/ButtonClose");
+        Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<OMFinish>() == null, 5));
+        Assert.True(Object.FindObjectOfType<OnlineMenuHome>().isActiveAndEnabled);
+        Assert.Equal((int)EnumStepOnBoarding.ONBOARDING_PROFILE, PlayerPrefs.GetInt("onboardingStep"));
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -123,12 +123,13 @@ public class ShopTests : World
     [Fact]
     public void TheGachaChargesItsPriceForADrawOrShowsTheStoreWhenTooPoor()
     {
+        // So seeded, the home shows the draw among its three offers.
+        UnityEngine.Random.InitState(3);
         OnlineHome();
         OMOneUserData user = GameData.Instance.UserPlayerBottom;
         user.Level = 20;
         GameData.Instance.UserPlayerBottom = user;
-        HostRun.Tap("MenuOnlineMode.onButtonGachaClick");
-        Engine.Run(1f);
+        Tap("ButtonGacha");
 
         // Nothing owned of the gold kind but the first two characters' first powers: the first price band.
         var gacha = Object.FindObjectOfType<PopOutGacha>();
@@ -143,9 +144,18 @@ public class ShopTests : World
         Assert.False(drawn.IsActive);
         Assert.Equal(9000, GameData.Instance.CurrentCoffee);
 
+        // Swiped left to right, the curtain reveals it: it is paid for, unlocked and the player's; its OK closes the gacha.
+        HostRun.Swipe(new Vector3(300, 960), new Vector3(800, 960));
+        Assert.Equal(9000 - OMManagerMain.ListCostToBuyGacharNormal[0], GameData.Instance.CurrentCoffee);
+        int index = Asset.ListCharacters.FindIndex(c => c.Name == drawn.Name);
+        Assert.True(Asset.ListCharacters[index].IsActive);
+        Assert.Equal(index, GameData.Instance.UserPlayerBottom.CurrentIndexCharacter);
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("SupriseMePage(Clone)/ButtonYay") != null, 10));
+        Tap("SupriseMePage(Clone)/ButtonYay");
+        Assert.Null(Object.FindObjectOfType<PopOutGacha>());
+
         // Too poor for a diamond draw: the store opens instead.
         GameData.Instance.CurrentDiamond = 1;
-        Object.Destroy(draw.gameObject);
         HostRun.Tap("MenuOnlineMode.onButtonGachaClick");
         Engine.Run(1f);
         Tap("PopOutGacha(Clone)/ButtonSockMe");

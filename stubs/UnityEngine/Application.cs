@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Application, Screen, Input and SystemInfo: fixed answers, no real device.
+// Stands in for UnityEngine.Application, Screen, Input and SystemInfo: fixed answers, no real device; the host's pointer.
 using System;
 using System.IO;
 
@@ -39,15 +39,24 @@ namespace UnityEngine
 
     public enum KeyCode { None = 0, Escape = 27 }
 
-    // No real input: no touches, no buttons, no keys.
+    // No real device: the one pointer (mouse button 0) is pressed and released by the host (Engine.Pointer),
+    // read as the engine reads it each frame; no touches, no keys.
     public static class Input
     {
-        public static Vector3 mousePosition => Vector3.zero;
+        static bool pressed, held, wasHeld;
+        static Vector3 position, framePosition;
+
+        public static Vector3 mousePosition => framePosition;
         public static int touchCount => 0;
-        public static bool GetMouseButton(int button) => false;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
+        public static bool GetMouseButton(int button) => button == 0 && held;
+        public static bool GetMouseButtonDown(int button) => button == 0 && held && !wasHeld;
+        public static bool GetMouseButtonUp(int button) => button == 0 && !held && wasHeld;
         public static bool GetKeyDown(KeyCode key) => false;
+
+        internal static void Set(bool press, Vector3 screenPosition) { pressed = press; position = screenPosition; }
+        // At the start of each frame: the pointer's state as it is now, and as it was in the last frame.
+        internal static void NewFrame() { wasHeld = held; held = pressed; framePosition = position; }
+        internal static void Reset() { pressed = held = wasHeld = false; position = framePosition = Vector3.zero; }
     }
 
     public static class SystemInfo

@@ -15,6 +15,9 @@ namespace UnityEngine
         public static event Action FrameTick;
         /// <summary>Raised once per frame after Start and before Update, where the event system takes input (the host's taps).</summary>
         public static event Action InputTick;
+        /// <summary>The pointer (mouse button 0, or a finger) is pressed or released at that screen position (pixels from the
+        /// bottom left) from the next frame on, as Input reads it.</summary>
+        public static void Pointer(bool pressed, Vector3 screenPosition) => Input.Set(pressed, screenPosition);
         /// <summary>Raised by Reset after the world is cleared (libraries clear their state).</summary>
         public static event Action WorldReset;
         public const float FrameSeconds = 1f / 30f;
@@ -307,6 +310,7 @@ namespace UnityEngine
         {
             inFrame = true;
             Time.Advance();
+            Input.NewFrame();
             foreach (var c in LiveComponents())
                 if (!c.started) { c.started = true; CallMessage(c, "Start"); }
             try { InputTick?.Invoke(); } catch (Exception e) { Report(e); }
@@ -360,7 +364,7 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Destroys every object (DontDestroyOnLoad ones too), clears coroutines, invokes and ArrayCounts (FillDepth back to 5), time back to 0,
+        /// <summary>Destroys every object (DontDestroyOnLoad ones too), clears coroutines, invokes and ArrayCounts (FillDepth back to 5), time back to 0, the pointer up,
         /// PlayerPrefs re-read on next use, Exceptions cleared; then raises WorldReset. Random is not reseeded.</summary>
         public static void Reset()
         {
@@ -374,6 +378,7 @@ namespace UnityEngine
             FillDepth = 5;
             ResetScenes();
             Time.ResetClock();
+            Input.Reset();
             inFrame = inEndOfFrame = false;
             PlayerPrefs.Reload();
             Exceptions.Clear();
