@@ -98,11 +98,7 @@ public class ShopTests : World
     public void TheGachaChargesItsPriceForADrawOrShowsTheStoreWhenTooPoor()
     {
         RewardsProfileTests.Offering("ButtonGacha", OnlineHome);
-        OMOneUserData user = GameData.Instance.UserPlayerBottom;
-        user.Level = 20;
-        GameData.Instance.UserPlayerBottom = user;
         Tap("ButtonGacha");
-        Engine.Run(1f);
 
         // Nothing owned of the gold kind but the first two characters' first powers: the first price band.
         var gacha = Object.FindObjectOfType<PopOutGacha>();
@@ -117,9 +113,23 @@ public class ShopTests : World
         Assert.False(drawn.IsActive);
         Assert.Equal(9000, GameData.Instance.CurrentCoffee);
 
-        // Too poor for a diamond draw: the store opens instead.
+        // Swiped left to right, the curtain reveals it: it is paid for, unlocked and the player's; its OK closes the gacha.
+        HostRun.Swipe(new Vector3(300, 960), new Vector3(800, 960));
+        Assert.Equal(9000 - OMManagerMain.ListCostToBuyGacharNormal[0], GameData.Instance.CurrentCoffee);
+        int index = Asset.ListCharacters.FindIndex(c => c.Name == drawn.Name);
+        Assert.True(Asset.ListCharacters[index].IsActive);
+        Assert.Equal(index, GameData.Instance.UserPlayerBottom.CurrentIndexCharacter);
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("SupriseMePage(Clone)/ButtonYay") != null, 10));
+        Tap("SupriseMePage(Clone)/ButtonYay");
+        Assert.Null(Object.FindObjectOfType<PopOutGacha>());
+
+        // A player of level 20, too poor for a diamond draw: the store opens instead.
+        RewardsProfileTests.Offering("ButtonGacha", OnlineHome);
+        OMOneUserData user = GameData.Instance.UserPlayerBottom;
+        user.Level = 20;
+        GameData.Instance.UserPlayerBottom = user;
         GameData.Instance.CurrentDiamond = 1;
-        Object.Destroy(draw.gameObject);
+        Tap("ButtonGacha");
         Tap("PopOutGacha(Clone)/ButtonSockMe");
         Assert.Empty(Object.FindObjectsOfType<SupriseMePage>());
         Assert.StartsWith("Not Enough", Object.FindObjectOfType<PurchasePopOutOnline>().Message.transform.Find("TextGold").GetComponent<Text>().text);
