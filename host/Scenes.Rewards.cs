@@ -63,6 +63,8 @@ public static partial class Scenes
         // five pages in PlayerStatsPopOutTypeOfTab order.
         var leader = online.ContainerTabObj.AllContainer[(int)TypeButtonMenu.LEADER].GetComponent<OnlineMenuLeader>();
         var board = Prefab<LeaderBoardPopOut>(ref leader.PrefabLeaderBoardPopOut);
+        // The popup is a canvas that the menu's camera shows, pointed at it by the game's SetCameraCanvas.
+        board.gameObject.AddComponent<SetCameraCanvas>().MyCanvas = new[] { board.gameObject.AddComponent<Canvas>() };
         var row = Prefab<OneItemLeaderPopOut>(ref board.PrefabOneItemLeaderBoard);
         var stats = Prefab<PlayerStatsPopOut>(ref row.PrefabPlayerStatsPopOut);
         foreach (var page in new[] { typeof(PlayerStatsPage), typeof(EditPage), typeof(ChangeNamePage), typeof(ChangeCountryPage), typeof(ChangePicturePage) })
@@ -71,11 +73,18 @@ public static partial class Scenes
             tab.transform.SetParent(stats.transform, false);
             stats.AllTab.Add(tab);
         }
-        // The row pinned below the list for a player ranked past it, which opens the same profile popup.
+        // The row pinned below the list for a player ranked past it, and the top bar (the player's own), open the same profile popup.
         var pinned = Engine.BuildPrefab("Item", typeof(OneItemLeaderPopOut));
         pinned.transform.SetParent(board.MyOwnPlayerPosition.transform, false);
-        UnityEngine.Object.DestroyImmediate(pinned.GetComponent<OneItemLeaderPopOut>().PrefabPlayerStatsPopOut);
-        pinned.GetComponent<OneItemLeaderPopOut>().PrefabPlayerStatsPopOut = row.PrefabPlayerStatsPopOut;
+        Share(ref pinned.GetComponent<OneItemLeaderPopOut>().PrefabPlayerStatsPopOut, row.PrefabPlayerStatsPopOut);
+        Share(ref TopBarAvatar.Instance.PrefabPlayerStatsPopOut, row.PrefabPlayerStatsPopOut);
+    }
+
+    // A prefab field that holds another field's prefab: its filled child gives way to that prefab.
+    static void Share(ref GameObject field, GameObject prefab)
+    {
+        UnityEngine.Object.DestroyImmediate(field);
+        field = prefab;
     }
 
     static JackpotMoveCol Reel(JackpotAnimation jackpot)

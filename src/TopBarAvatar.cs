@@ -22,6 +22,7 @@ public class TopBarAvatar : MonoBehaviour
     public Button ButtonBuyDiamond;
     public Button ButtonTopBar;
     public GameObject PrefabPurchasePopOut;
+    public GameObject PrefabPlayerStatsPopOut;
     public Color32 ColorMoneyNormal = new Color32(255, 255, 255, 255);
     public Color32 ColorMoneyOnPopOut = new Color32(254, 205, 108, 255);
 
@@ -50,19 +51,34 @@ public class TopBarAvatar : MonoBehaviour
     {
         LoadAvatar();
         showMoney();
+        ButtonTopBar.onClick.AddListener(showProfile);
     }
 
+    /// <summary>
+    /// The player's profile picture, which the profile's picture page and the create-profile popup change.
+    /// </summary>
     public void LoadAvatar()
     {
-        var characters = OMManagerMain.Instance.assetData.ListCharacters;
-        for (int i = 0; i < characters.Count; i++)
+        Avatar.sprite = GameData.Instance.UserPlayerBottom.Avatar;
+    }
+
+    /// <summary>
+    /// A tap on the bar: at the onboarding's profile step the create-profile popup (which ends the
+    /// onboarding), otherwise the player's own profile, open to editing.
+    /// </summary>
+    void showProfile()
+    {
+        SoundManager.Instance.PlaySoundWithId(SoundMenuId.general_btn_popout);
+        if (GameData.Instance.OnBoardingStep == EnumStepOnBoarding.ONBOARDING_PROFILE)
         {
-            if (characters[i].IsSelected)
-            {
-                Avatar.sprite = characters[i].SpriteCharacter;
-                return;
-            }
+            OMManagerMain.Instance.ShowError(EnumTypeError.PROFILE_CREATE, string.Empty).GetComponent<BrainDudePopOutCreateProfile>().UpdateAvatarAndFlag();
+            return;
         }
+        OMOneUserData me = GameData.Instance.UserPlayerBottom;
+        PlayerStatsPopOut stats = OMManagerMain.Instance.ShowAPopOut(PrefabPlayerStatsPopOut).GetComponent<PlayerStatsPopOut>();
+        stats.SetUpData(me.Avatar, OMManagerMain.Instance.ATWdata.Country[me.IndexFlag].FlagImage, me.Name, me.Level);
+        stats.AllowEdit(true);
+        stats.StartPlayerStat();
     }
 
     void showMoney()

@@ -76,20 +76,18 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void TheCreateProfilePopupEndsTheOnboardingOnlyFromItsProfileStep()
+    public void AtTheProfileStepTheTopBarShowsTheCreateProfilePopupWhoseCloseEndsTheOnboarding()
     {
         FirstLaunchToOnlineHome();
-        // Nothing in the code shows it: it is the notice PROFILE_CREATE, as the absent scene's wiring would show it.
-        Assert.StartsWith("called", HostRun.Tap("OMManagerMain.ShowError:PROFILE_CREATE,"));
-        Engine.Step();
-        Assert.Equal(EnumStepOnBoarding.ONBOARDING_PLAY_GAME, GameData.Instance.OnBoardingStep);
-        Tap("Ok");
-
         // The step that the free character's draw moves to (after the curtain's swipe).
         GameData.Instance.OnBoardingStep = EnumStepOnBoarding.ONBOARDING_PROFILE;
-        Assert.StartsWith("called", HostRun.Tap("OMManagerMain.ShowError:PROFILE_CREATE,"));
-        Assert.StartsWith("called", HostRun.Tap("BrainDudePopOutCreateProfile.UpdateAvatarAndFlag"));
-        Assert.Equal(GameData.Instance.UserPlayerBottom.Name, Object.FindObjectOfType<BrainDudePopOutCreateProfile>().NameT.text);
+        Tap("ButtonTopBar");
+        Engine.Run(1f);
+        Assert.Null(Object.FindObjectOfType<PlayerStatsPopOut>());
+        Assert.Equal("Noob Brain", Object.FindObjectOfType<BrainDudePopOutCreateProfile>().NameT.text);
+        Tap("Close");
+        Engine.Run(1f);
+        Assert.Null(Object.FindObjectOfType<BrainDudePopOutCreateProfile>());
         Assert.Equal((int)EnumStepOnBoarding.LENGTH, PlayerPrefs.GetInt("onboardingStep"));
         Assert.False(GameData.Instance.IsOnboarding);
         Assert.Empty(Engine.Exceptions);

@@ -187,6 +187,16 @@ public class RewardsProfileTests : World
         var board = Live<LeaderBoardPopOut>();
         Assert.Equal("NOOB", board.TextNameLeague.text);
         Assert.NotEmpty(board.SaveListLeague);
+        // Its rows: the player's rank (the first here) is scrolled to the screen's centre, and the nine rows below it,
+        // 109 pixels apart, fill the screen's lower half; the far ones are hidden.
+        Assert.All(board.SaveListLeague.Take(9), r => Assert.True(r.gameObject.activeSelf));
+        Assert.False(board.SaveListLeague.Last().gameObject.activeSelf);
+        // A row's avatar opens that player's profile, read-only, once its loading is over.
+        Tap("ButtonAvatar");
+        Engine.Run(6f);
+        var stats = Live<PlayerStatsPopOut>();
+        Assert.True(stats.AllTab[0].activeSelf);
+        Assert.False(stats.ButtonEdit.gameObject.activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -231,20 +241,15 @@ public class RewardsProfileTests : World
     }
 
     [Fact]
-    public void ProfileSavesAndShowsANewNameCountryAndPictureButRefusesAnEmptyName()
+    public void TheTopBarOpensTheOwnProfileWhichSavesANewNameCountryAndPictureButRefusesAnEmptyName()
     {
         OnlineHome(6);
-        Tap("ButtonTabObj/AllButton[1]");
+        Tap("ButtonTopBar");
         Engine.Run(1f);
-        Tap("Container/PrefabOneItemLeader(Clone)[0]");
-        Engine.Run(5f);
-        Tap("ButtonAvatar");
-        Engine.Run(6f);
         var stats = Live<PlayerStatsPopOut>();
         Assert.True(stats.AllTab[0].activeSelf);
         Assert.NotEmpty(stats.AllTab[0].GetComponentsInChildren<OneGroupTrophy>());
-        // Nothing in the code opens the popup for editing: the absent opener of the player's own profile would allow it.
-        Call("PlayerStatsPopOut.AllowEdit:true");
+        Assert.Equal("LVL 6", stats.AvatarObj.Level.text);
         Tap("ButtonEdit");
         Engine.Run(1f);
 
@@ -273,11 +278,12 @@ public class RewardsProfileTests : World
 
         Tap("ButtonChangePicture");
         Engine.Run(1f);
-        Tap("PrefabOneAvatarPlayerStat(Clone)");
+        Tap("PrefabOneAvatarPlayerStat(Clone)[1]");
         Engine.Run(1f);
         var avatar = GameData.Instance.UserPlayerBottom.Avatar;
         Assert.NotNull(avatar);
         Assert.Same(avatar, stats.AvatarObj.AvatarImg.sprite);
+        Assert.Same(avatar, TopBarAvatar.Instance.Avatar.sprite);
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -1,9 +1,23 @@
-// Stands in for UnityEngine's Canvas, CanvasGroup and Camera: plain values; the camera maps screen to world by orthographic arithmetic.
+// Stands in for UnityEngine's Canvas, CanvasGroup and Camera: plain values; the camera maps screen (and a root canvas that it shows) to world by orthographic arithmetic.
 namespace UnityEngine
 {
     public sealed class Canvas : Behaviour
     {
-        public Camera worldCamera { get; set; }
+        Camera m_camera;
+
+        /// <summary>A root canvas that a camera shows (Screen Space - Camera) lies on the camera's plane, planeDistance (100)
+        /// ahead of it, and is scaled so that its pixels map to world units through that camera, as ScreenToWorldPoint does.</summary>
+        public Camera worldCamera
+        {
+            get => m_camera;
+            set
+            {
+                m_camera = value;
+                if (value == null || transform.parent != null) return;
+                transform.position = value.transform.position + value.transform.forward * 100f;
+                transform.localScale = Vector3.one * (2f * value.orthographicSize / Mathf.Max(1, Screen.height));
+            }
+        }
         public int sortingOrder { get; set; }
     }
 
