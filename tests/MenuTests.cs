@@ -80,21 +80,18 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void TheCreateProfilePopupEndsTheOnboardingOnlyFromItsProfileStep()
+    public void AtTheProfileStepTheTopBarShowsTheCreateProfilePopupWhoseCloseEndsTheOnboarding()
     {
         FirstLaunchToOnlineHome();
-        // Nothing in the code shows it: the test shows the notice PROFILE_CREATE.
-        OMManagerMain.Instance.ShowError(EnumTypeError.PROFILE_CREATE, "");
-        Engine.Step();
-        Assert.Equal(EnumStepOnBoarding.ONBOARDING_PLAY_GAME, GameData.Instance.OnBoardingStep);
-        Tap("Ok");
-
         // The step that the free character's draw moves to (after the curtain's swipe).
         GameData.Instance.OnBoardingStep = EnumStepOnBoarding.ONBOARDING_PROFILE;
-        OMManagerMain.Instance.ShowError(EnumTypeError.PROFILE_CREATE, "");
-        Engine.Step();
-        Object.FindObjectOfType<BrainDudePopOutCreateProfile>().UpdateAvatarAndFlag();
-        Assert.Equal(GameData.Instance.UserPlayerBottom.Name, Object.FindObjectOfType<BrainDudePopOutCreateProfile>().NameT.text);
+        Tap("ButtonTopBar");
+        Engine.Run(1f);
+        Assert.Null(Object.FindObjectOfType<PlayerStatsPopOut>());
+        Assert.Equal("Noob Brain", Object.FindObjectOfType<BrainDudePopOutCreateProfile>().NameT.text);
+        Tap("Close");
+        Engine.Run(1f);
+        Assert.Null(Object.FindObjectOfType<BrainDudePopOutCreateProfile>());
         Assert.Equal((int)EnumStepOnBoarding.LENGTH, PlayerPrefs.GetInt("onboardingStep"));
         Assert.False(GameData.Instance.IsOnboarding);
         Assert.Empty(Engine.Exceptions);
