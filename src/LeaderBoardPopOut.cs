@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using DG.Tweening;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Leaderboard popup for one league at a time; the arrow buttons cycle through the list passed to

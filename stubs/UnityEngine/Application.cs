@@ -24,7 +24,6 @@ namespace UnityEngine
             }
         }
         public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isEditor => false;
         // Reachable: the network stand-ins answer no ad and fail requests, so the game's own "no video" paths run.
         // Stand-in only: a test may set NotReachable, as a device that loses its network.
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -47,8 +46,6 @@ namespace UnityEngine
         static Vector3 position, framePosition;
 
         public static Vector3 mousePosition => framePosition;
-        public static int touchCount => 0;
-        public static bool GetMouseButton(int button) => button == 0 && held;
         public static bool GetMouseButtonDown(int button) => button == 0 && held && !wasHeld;
         public static bool GetMouseButtonUp(int button) => button == 0 && !held && wasHeld;
         public static bool GetKeyDown(KeyCode key) => false;

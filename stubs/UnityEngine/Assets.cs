@@ -27,7 +27,6 @@ namespace UnityEngine
             pixels = new Color[Math.Max(0, width * height)];
         }
         public TextureFormat format { get; private set; }
-        public Color GetPixel(int x, int y) => x >= 0 && y >= 0 && x < width && y < height ? pixels[y * width + x] : default(Color);
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
         public Color32[] GetPixels32() => Array.ConvertAll(pixels, c => (Color32)c);
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
@@ -46,7 +45,6 @@ namespace UnityEngine
             new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), pixelsPerUnit = pixelsPerUnit, name = texture?.name ?? "" };
     }
 
-    public class Font : Object { }
     public class Material : Object
     {
         public int renderQueue { get; set; } = 2000;

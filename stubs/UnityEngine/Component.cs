@@ -20,29 +20,16 @@ namespace UnityEngine
         public string tag { get => go.tag; set => go.tag = value; }
         public bool CompareTag(string t) => go.tag == t;
 
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component[] GetComponents(Type type) => go.GetComponents(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public Component GetComponentInChildren(Type t) => go.GetComponentInChildren(t);
-        public Component GetComponentInChildren(Type t, bool includeInactive) => go.GetComponentInChildren(t, includeInactive);
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-        public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
-        public Component[] GetComponentsInChildren(Type t) => go.GetComponentsInChildren(t);
         public Component[] GetComponentsInChildren(Type t, bool includeInactive) => go.GetComponentsInChildren(t, includeInactive);
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
-        public Component GetComponentInParent(Type t) => go.GetComponentInParent(t);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
         public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
-        public void BroadcastMessage(string methodName) => go.BroadcastMessage(methodName);
-        public void BroadcastMessage(string methodName, object parameter) => go.BroadcastMessage(methodName, parameter);
-        public void SendMessageUpwards(string methodName) => go.SendMessageUpwards(methodName);
-        public void SendMessageUpwards(string methodName, object value) => go.SendMessageUpwards(methodName, value);
     }
 
     public class Behaviour : Component
@@ -84,7 +71,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => Engine.CancelInvokes(this, null);
         public void CancelInvoke(string methodName) => Engine.CancelInvokes(this, methodName);
-        public bool IsInvoking() => Engine.IsInvoking(this, null);
         public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
 
         public static void print(object message) => Debug.Log(message);

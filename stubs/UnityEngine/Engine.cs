@@ -29,7 +29,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, double>> pendingDestroys = new List<KeyValuePair<Object, double>>();
         static readonly List<Component> deferred = new List<Component>();
         static int deferDepth;
-        static bool inFrame, inEndOfFrame;
+        static bool inFrame;
 
         class Invocation { public MonoBehaviour owner; public string name; public double at; public float repeat; }
 
@@ -236,12 +236,11 @@ namespace UnityEngine
             if (co.done) return;
             if (!more) { Finish(co); return; }
             var y = co.routine.Current;
-            co.endOfFrame = false; co.waitOp = null; co.resumeTime = double.NegativeInfinity;
+            co.waitOp = null; co.resumeTime = double.NegativeInfinity;
             co.resumeFrame = Time.frameCount + 1;
             switch (y)
             {
                 case WaitForSeconds w: co.resumeTime = Time.s_time + w.m_Seconds; break;
-                case WaitForEndOfFrame _: co.endOfFrame = true; co.resumeFrame = inEndOfFrame ? Time.frameCount + 1 : Time.frameCount; break;
                 case AsyncOperation op: co.waitOp = op; break;
                 case Coroutine child: WaitOn(co, child); break;
                 case IEnumerator nested:
@@ -318,7 +317,7 @@ namespace UnityEngine
             CallOnLive("Update", true);
 
             foreach (var co in coroutines.ToArray())
-                if (!co.endOfFrame && Ready(co)) Advance(co);
+                if (Ready(co)) Advance(co);
             foreach (var inv in invokes.ToArray())
             {
                 if (inv.at > Time.s_time + 1e-6 || !invokes.Contains(inv)) continue;
@@ -332,10 +331,6 @@ namespace UnityEngine
             CallOnLive("LateUpdate", true);
             try { FrameTick?.Invoke(); } catch (Exception e) { Report(e); }
 
-            inEndOfFrame = true;
-            foreach (var co in coroutines.ToArray())
-                if (co.endOfFrame && Ready(co)) Advance(co);
-            inEndOfFrame = false;
             foreach (var d in pendingDestroys.ToArray())
                 if (d.Value <= Time.s_time + 1e-6) { pendingDestroys.Remove(d); DestroyNow(d.Key); }
             SceneEndOfFrame();
@@ -379,7 +374,7 @@ namespace UnityEngine
             ResetScenes();
             Time.ResetClock();
             Input.Reset();
-            inFrame = inEndOfFrame = false;
+            inFrame = false;
             PlayerPrefs.Reload();
             Exceptions.Clear();
             WorldReset?.Invoke();

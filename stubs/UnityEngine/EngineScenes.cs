@@ -23,11 +23,6 @@ namespace UnityEngine
             if (i >= 0) scenes[i] = entry; else scenes.Add(entry);
         }
         internal static int SceneIndex(string name) => scenes.FindIndex(s => s.Key == name);
-        internal static string SceneName(int index)
-        {
-            if (index < 0 || index >= scenes.Count) throw new ArgumentException($"Scene with build index {index} couldn't be loaded");
-            return scenes[index].Key;
-        }
         static void CheckScene(string name)
         {
             if (SceneIndex(name) < 0)

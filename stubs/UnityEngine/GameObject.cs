@@ -35,7 +35,6 @@ namespace UnityEngine
         public bool activeSelf => m_active;
         public bool GetActive() => m_active;
         public bool activeInHierarchy => m_active && !destroyed && !prefab && (m_transform.m_parent == null || m_transform.m_parent.go.activeInHierarchy);
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -73,7 +72,6 @@ namespace UnityEngine
         }
         public T GetComponent<T>() => GetComponent(typeof(T)) is T t ? t : default(T);
 
-        public Component[] GetComponents(Type type) => components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
         internal IEnumerable<GameObject> SelfAndDescendants(bool includeInactive)
@@ -92,47 +90,19 @@ namespace UnityEngine
         IEnumerable<Component> InParent(Type type, bool includeInactive) =>
             SelfAndAncestors().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components.Where(c => !c.destroyed && type.IsInstanceOfType(c)));
 
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
         // On an open object a missing component is added to the object itself, as GetComponent does.
         public Component GetComponentInChildren(Type type, bool includeInactive) => InChildren(type, includeInactive).FirstOrDefault() ?? (open ? GetComponent(type) : null);
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => GetComponentInChildren(typeof(T), includeInactive) is T t ? t : default(T);
-        public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
         public Component[] GetComponentsInChildren(Type type, bool includeInactive) => InChildren(type, includeInactive).ToArray();
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => InChildren(typeof(T), includeInactive).OfType<T>().ToArray();
-        public Component GetComponentInParent(Type type) => InParent(type, false).FirstOrDefault();
         public T GetComponentInParent<T>() => InParent(typeof(T), false).OfType<T>().FirstOrDefault();
 
-        public static GameObject Find(string name)
-        {
-            if (name.Contains("/"))
-            {
-                string path = name.TrimStart('/');
-                int slash = path.IndexOf('/');
-                string first = slash < 0 ? path : path.Substring(0, slash);
-                foreach (var root in Engine.LiveObjects().Where(g => g.transform.parent == null && g.name == first))
-                {
-                    var t = slash < 0 ? root.transform : root.transform.Find(path.Substring(slash + 1));
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
-                return null;
-            }
-            return Engine.LiveObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        }
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.LiveObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => Engine.SendMessage(new[] { this }, methodName, value, options);
-        public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => Engine.SendMessage(SelfAndDescendants(true).ToArray(), methodName, parameter, options);
-        public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => Engine.SendMessage(SelfAndAncestors().ToArray(), methodName, value, options);
     }
 }

@@ -40,14 +40,11 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, false, null, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object => (T)Engine.Clone(original, parent, instantiateInWorldSpace, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, null, false, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Engine.Clone(original, parent, false, position, rotation);
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static Object FindObjectOfType(Type type) => Engine.FindObjects(type).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindObjects(typeof(T)).Cast<T>().ToArray();
-        public static Object[] FindObjectsOfType(Type type) => Engine.FindObjects(type).ToArray();
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

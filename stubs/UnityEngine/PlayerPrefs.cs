@@ -10,7 +10,6 @@ namespace UnityEngine
         class Store
         {
             public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
         }
         static Store store;
@@ -32,19 +31,14 @@ namespace UnityEngine
         public static void Reload() { store = null; }
 
         public static void SetInt(string key, int value) { Remove(key); S.ints[key] = value; }
-        public static void SetFloat(string key, float value) { Remove(key); S.floats[key] = value; }
         public static void SetString(string key, string value) { Remove(key); S.strings[key] = value ?? ""; }
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => S.ints.TryGetValue(key, out var v) ? v : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => S.floats.TryGetValue(key, out var v) ? v : defaultValue;
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => S.strings.TryGetValue(key, out var v) ? v : defaultValue;
-        public static bool HasKey(string key) => S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key);
-        public static void DeleteKey(string key) => Remove(key);
-        public static void DeleteAll() { S.ints.Clear(); S.floats.Clear(); S.strings.Clear(); }
+        public static bool HasKey(string key) => S.ints.ContainsKey(key) || S.strings.ContainsKey(key);
         public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(S, new JsonSerializerOptions { WriteIndented = true }));
 
-        static void Remove(string key) { S.ints.Remove(key); S.floats.Remove(key); S.strings.Remove(key); }
+        static void Remove(string key) { S.ints.Remove(key); S.strings.Remove(key); }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
 
         public static float timeScale { get => s_timeScale; set => s_timeScale = value < 0 ? 0 : value; }
         public static float deltaTime => Engine.FrameSeconds * s_timeScale;
-        public static float unscaledDeltaTime => Engine.FrameSeconds;
         public static float fixedDeltaTime { get; set; } = Engine.FrameSeconds;
         public static float time => (float)s_time;
         public static float unscaledTime => (float)s_unscaledTime;

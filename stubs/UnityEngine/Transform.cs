@@ -37,23 +37,12 @@ namespace UnityEngine
         }
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
-        public Transform root { get { var t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         // Live, by index, as Unity's: reparenting children while iterating skips some.
         public IEnumerator GetEnumerator() { for (int i = 0; i < children.Count; i++) yield return children[i]; }
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
         public int GetSiblingIndex() => m_parent == null ? 0 : m_parent.children.IndexOf(this);
-        public void SetSiblingIndex(int index)
-        {
-            if (m_parent == null) return;
-            var list = m_parent.children;
-            list.Remove(this);
-            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-        }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
         // Find("a") looks at direct children (inactive ones too); "a/b" walks a path.
         public Transform Find(string path)
@@ -90,8 +79,6 @@ namespace UnityEngine
             get => m_parent == null ? m_euler : rotation.eulerAngles;
             set { if (m_parent == null) localEulerAngles = value; else rotation = Quaternion.Euler(value); }
         }
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
         public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
@@ -105,16 +92,11 @@ namespace UnityEngine
 
     public sealed class RectTransform : Transform
     {
-        public enum Axis { Horizontal, Vertical }
-
         Vector2 m_sizeDelta = new Vector2(100, 100);
         Vector2 m_anchorMin = new Vector2(0.5f, 0.5f), m_anchorMax = new Vector2(0.5f, 0.5f), m_pivot = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition { get => new Vector2(m_pos.x, m_pos.y); set => m_pos = new Vector3(value.x, value.y, m_pos.z); }
-        public Vector3 anchoredPosition3D { get => m_pos; set => m_pos = value; }
         public Vector2 sizeDelta { get => m_sizeDelta; set => m_sizeDelta = value; }
-        public Vector2 anchorMin { get => m_anchorMin; set => m_anchorMin = value; }
-        public Vector2 anchorMax { get => m_anchorMax; set => m_anchorMax = value; }
         public Vector2 pivot { get => m_pivot; set => m_pivot = value; }
         public Rect rect => new Rect(-m_pivot.x * m_sizeDelta.x, -m_pivot.y * m_sizeDelta.y, m_sizeDelta.x, m_sizeDelta.y);
         public Vector2 offsetMin
@@ -131,10 +113,6 @@ namespace UnityEngine
         {
             m_sizeDelta = max - min;
             anchoredPosition = min + Vector2.Scale(m_sizeDelta, m_pivot);
-        }
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal) m_sizeDelta.x = size; else m_sizeDelta.y = size;
         }
     }
 }

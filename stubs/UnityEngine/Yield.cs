@@ -13,7 +13,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     // Yielded like a nested IEnumerator: the coroutine waits while keepWaiting is true.
@@ -25,29 +24,12 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        public float waitTime { get; set; }
-        float until = -1;
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (until < 0) until = Time.realtimeSinceStartup + waitTime;
-                if (Time.realtimeSinceStartup < until - 1e-5f) return true;
-                until = -1;
-                return false;
-            }
-        }
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal string methodName;
-        internal bool done, endOfFrame, implicitChild;
+        internal bool done, implicitChild;
         internal int resumeFrame;
         internal double resumeTime = double.NegativeInfinity;
         internal AsyncOperation waitOp;

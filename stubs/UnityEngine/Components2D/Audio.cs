@@ -9,10 +9,8 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
         /// <summary>True from Play (or UnPause) until Stop or Pause.</summary>
-        public bool isPlaying { get { return playing; } }
 
         public void Play() { playing = true; }
-        public void Stop() { playing = false; }
         public void Pause() { playing = false; }
         public void UnPause() { playing = true; }
     }

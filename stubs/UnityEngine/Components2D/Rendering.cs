@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         Material[] m_Materials = new Material[0];
 
-        public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public Material[] materials { get { return m_Materials; } set { m_Materials = value ?? new Material[0]; } }

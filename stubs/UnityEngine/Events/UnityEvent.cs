@@ -35,6 +35,5 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0, T1> : UnityEventBase<UnityAction<T0, T1>>
     {
-        public void Invoke(T0 arg0, T1 arg1) { foreach (var call in Calls()) call(arg0, arg1); }
     }
 }

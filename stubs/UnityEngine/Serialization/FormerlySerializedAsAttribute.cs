@@ -6,7 +6,6 @@ namespace UnityEngine.Serialization
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class FormerlySerializedAsAttribute : Attribute
     {
-        public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
-        public string oldName { get; }
+        public FormerlySerializedAsAttribute(string oldName) { }
     }
 }

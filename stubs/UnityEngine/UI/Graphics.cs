@@ -21,12 +21,10 @@ namespace UnityEngine.UI
         string m_Text = "";
 
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-        public Font font { get; set; }
         public int fontSize { get; set; } = 14;
         public FontStyle fontStyle { get; set; }
         public TextAnchor alignment { get; set; }
         public bool supportRichText { get; set; } = true;
-        public float lineSpacing { get; set; } = 1f;
 
         /// <summary>No glyphs here: the longest line's character count times half the font size (tags skipped when rich text is on).</summary>
         public virtual float preferredWidth
@@ -45,15 +43,12 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 
         Sprite m_OverrideSprite;
         float m_FillAmount = 1f;
 
         public Sprite sprite { get; set; }
         public Sprite overrideSprite { get { return m_OverrideSprite ?? sprite; } set { m_OverrideSprite = value; } }
-        public Type type { get; set; }
-        public FillMethod fillMethod { get; set; }
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
         public bool preserveAspect { get; set; }
 
