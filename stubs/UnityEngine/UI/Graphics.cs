@@ -24,14 +24,13 @@ namespace UnityEngine.UI
         public int fontSize { get; set; } = 14;
         public FontStyle fontStyle { get; set; }
         public TextAnchor alignment { get; set; }
-        public bool supportRichText { get; set; } = true;
 
-        /// <summary>No glyphs here: the longest line's character count times half the font size (tags skipped when rich text is on).</summary>
+        /// <summary>No glyphs here: the longest line's character count times half the font size (rich-text tags skipped, as the engine's default).</summary>
         public virtual float preferredWidth
         {
             get
             {
-                var shown = supportRichText ? RichTag.Replace(m_Text, "") : m_Text;
+                var shown = RichTag.Replace(m_Text, "");
                 int longest = 0;
                 foreach (var line in shown.Split('\n'))
                     if (line.Length > longest) longest = line.Length;
