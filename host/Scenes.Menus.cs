@@ -53,8 +53,7 @@ public static partial class Scenes
         var online = mainMenu.Menus[(int)EnumStateGame.MENU_PLAY_ONLINE].GetComponent<MenuOnlineMode>();
         // The free-gift button holds its Button only: its blink is added by the code when the gift is ready.
         UnityEngine.Object.DestroyImmediate(online.ButtonFreeBies.gameObject);
-        online.ButtonFreeBies = new GameObject("ButtonFreeBies", typeof(RectTransform), typeof(Button)).GetComponent<Button>();
-        online.ButtonFreeBies.transform.SetParent(online.ButtonGacha.transform.parent, false);
+        online.ButtonFreeBies = Named<Button>(online.ButtonGacha.transform.parent.gameObject, "ButtonFreeBies");
         Group("ButtonsOfferObj", online.ButtonFreeBies, online.ButtonGacha, online.ButtonDeal);
 
         var local = mainMenu.Menus[(int)EnumStateGame.MENU_OFFLINE_MODE].GetComponent<MenuRowdyRumble>();
