@@ -52,6 +52,14 @@ public class TopBarAvatar : MonoBehaviour
         LoadAvatar();
         showMoney();
         ButtonTopBar.onClick.AddListener(showProfile);
+        ButtonBuyCoffee.onClick.AddListener(() => showStore(false));
+        ButtonBuyDiamond.onClick.AddListener(() => showStore(true));
+    }
+
+    // A buy button: the store on its own money's page, with no "not enough" notice.
+    void showStore(bool isDiamond)
+    {
+        OMManagerMain.Instance.ShowAPopOut(PrefabPurchasePopOut).GetComponent<PurchasePopOutOnline>().SetUp(isDiamond);
     }
 
     /// <summary>

@@ -95,6 +95,24 @@ public class ShopTests : World
     }
 
     [Fact]
+    public void TheTopBarsBuyButtonOpensTheStoreOnItsOwnPageAndItsCloseShowsBothAgain()
+    {
+        OnlineHome();
+        Tap("TopBarAvatar/ButtonBuyDiamond");
+        var store = Object.FindObjectOfType<PurchasePopOutOnline>();
+        Assert.Equal("DIAMOND", store.TextTitle.text);
+        Assert.False(TopBarAvatar.Instance.ButtonBuyCoffee.gameObject.activeSelf);
+
+        // The stand-in store is unpaid: a pack's buy button gives nothing.
+        Tap(HostRun.PathOf(Object.FindObjectsOfType<OnePurchaseRow>()[0].ButtonBuy.transform));
+        Assert.Equal(9000, GameData.Instance.CurrentDiamond);
+        Tap("PurchasePopOutOnline(Clone)/ButtonClose");
+        Assert.Null(Object.FindObjectOfType<PurchasePopOutOnline>());
+        Assert.True(TopBarAvatar.Instance.ButtonBuyCoffee.gameObject.activeSelf && TopBarAvatar.Instance.ButtonBuyDiamond.gameObject.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void TheGachaChargesItsPriceForADrawOrShowsTheStoreWhenTooPoor()
     {
         RewardsProfileTests.Offering("ButtonGacha", OnlineHome);
