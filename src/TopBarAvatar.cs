@@ -56,10 +56,12 @@ public class TopBarAvatar : MonoBehaviour
         ButtonBuyDiamond.onClick.AddListener(() => showStore(true));
     }
 
-    // A buy button: the store on its own money's page, with no "not enough" notice.
-    void showStore(bool isDiamond)
+    // The store on one money's page: as the buy buttons open it; CheckHaveMoney adds its "not enough" notice.
+    PurchasePopOutOnline showStore(bool isDiamond)
     {
-        OMManagerMain.Instance.ShowAPopOut(PrefabPurchasePopOut).GetComponent<PurchasePopOutOnline>().SetUp(isDiamond);
+        PurchasePopOutOnline purchase = OMManagerMain.Instance.ShowAPopOut(PrefabPurchasePopOut).GetComponent<PurchasePopOutOnline>();
+        purchase.SetUp(isDiamond);
+        return purchase;
     }
 
     /// <summary>
@@ -136,9 +138,7 @@ public class TopBarAvatar : MonoBehaviour
         if (wallet >= money)
             return true;
 
-        GameObject popOut = OMManagerMain.Instance.ShowAPopOut(PrefabPurchasePopOut);
-        PurchasePopOutOnline purchase = popOut.GetComponent<PurchasePopOutOnline>();
-        purchase.SetUp(typeMoney == TypeMoney.DIAMOND);
+        PurchasePopOutOnline purchase = showStore(typeMoney == TypeMoney.DIAMOND);
         purchase.ShowtextMessage(typeMoney, typeNotEnough);
         purchase.CloseButtonClick = closeCallBack;
         return false;
