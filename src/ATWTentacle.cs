@@ -134,6 +134,7 @@ public class ATWTentacle : Tentacle
     {
         currentPower = power;
         // Started by name, so StopCoroutine with the same string can stop it.
+        StopCoroutine("StopSaboDelay");
         StartCoroutine("StopSaboDelay");
     }
 
