@@ -30,9 +30,9 @@ public class AlignTextWithText : MonoBehaviour
         float difX1 = TextB.GetComponent<Text>().preferredWidth * TextB.transform.localScale.x;
 
         TextB.rectTransform.sizeDelta = new Vector2(difX1, TextB.rectTransform.sizeDelta.y);
-        // This multiplies by the scale a second time, since sizeDelta already holds the scaled
+        // This uses sizeDelta as is, since sizeDelta already holds the scaled
         // width.
-        float difX2 = TextB.rectTransform.sizeDelta.x * TextB.transform.localScale.x; // chieu dai cua Text
+        float difX2 = TextB.rectTransform.sizeDelta.x; // chieu dai cua Text
 
         // Total span of the pair, for example 50 + 80 + 17 gap = 147.
         float totalW = difX + difX2 + distance;
