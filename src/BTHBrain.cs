@@ -201,6 +201,18 @@ public class BTHBrain : Brain<BTHTentacle, BTHBrain>
 	private IEnumerator DeplayEnableButton(PlayerPosition player)
 	{
 		yield return new WaitForSeconds(1f);
-		Players[player].EnableButtons();
+		// Buttons stay off while the end-of-set screen is showing; the next round turns them on.
+		bool setFinished = false;
+		foreach (int index in QuestionIndex.Values)
+		{
+			if (index >= 3)
+			{
+				setFinished = true;
+			}
+		}
+		if (!setFinished)
+		{
+			Players[player].EnableButtons();
+		}
 	}
 }

@@ -25,6 +25,9 @@ public class ROWBrain : Brain<ROWTentacle, ROWBrain> {
     /// </summary>
     private Dictionary<PlayerPosition, bool> PlayerCorrect = new Dictionary<PlayerPosition, bool>();
 
+    // Set when a player wins the set; a wrong answer's lockout then leaves the buttons off.
+    private bool setWon;
+
     void Start() {
         DataFactory.Setup();
     }
@@ -95,6 +98,7 @@ public class ROWBrain : Brain<ROWTentacle, ROWBrain> {
     }
 
     private void StartARound() {
+        setWon = false;
         // Copies the keys because writing to the dictionary while enumerating it would throw.
         List<PlayerPosition> players = new List<PlayerPosition>(QuestionIndex.Keys);
 
@@ -223,6 +227,7 @@ public class ROWBrain : Brain<ROWTentacle, ROWBrain> {
         // set.
         if (QuestionIndex[player] >= 5) {
             startNewRound = true;
+            setWon = true;
 
 
             foreach (PlayerPosition other in Players.Keys) {
@@ -300,7 +305,8 @@ public class ROWBrain : Brain<ROWTentacle, ROWBrain> {
     IEnumerator DeplayEnableButton (PlayerPosition player) {
         yield return new WaitForSeconds (1f);
 
-        Players[player].EnableButtons ();
+        if (!setWon)
+            Players[player].EnableButtons ();
     }
 
 

@@ -174,6 +174,8 @@ public class STNBrain : Brain<STNTentacle, STNBrain>
 	private IEnumerator DeplayEnableButton(PlayerPosition player)
 	{
 		yield return new WaitForSeconds(1f);
-		Players[player].EnableButtons();
+		// Buttons stay off while the end-of-set screen is showing; the next round turns them on.
+		if (!QuestionIndex.ContainsValue(CurrentSetValue.SortedValue.Count))
+			Players[player].EnableButtons();
 	}
 }
