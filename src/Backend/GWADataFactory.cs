@@ -36,6 +36,7 @@ namespace Backend{
 
 
 			DataPool.Clear ();
+			avaiableIndex.Clear ();
 			// 50 sets are drawn without repeats until every name has been used once. After that
 			// the pool refills and names can appear again.
 			for (int i = 0; i < 50; i++) {
