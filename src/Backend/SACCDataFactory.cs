@@ -18,8 +18,7 @@ namespace Backend
 
         [System.NonSerialized] public List<SACCSet> DataPool = new List<SACCSet>();
         /// <summary>
-        /// The list is filled by getDataWorld without being cleared, so each call to CreateDataPool
-        /// adds the countries again.
+        /// The list is cleared and refilled by getDataWorld on each call to CreateDataPool.
         /// </summary>
         List<Country> saveListCountry = new List<Country>();
 
@@ -42,6 +41,7 @@ namespace Backend
 
         private void getDataWorld()
         {
+            saveListCountry.Clear();
             List<string> packs = CountryConfig.UnlockedPacks[GameData.Instance.Level].Packs;
             foreach (var idx in CountryPackage.Countries)
             {
