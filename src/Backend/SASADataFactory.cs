@@ -26,8 +26,8 @@ namespace Backend
 
             generalVariable = GeneralConfig.GeneralVariables[GameData.Instance.Level];
 
-            // Appends to ColorShapes without clearing it, so calling CreateDataPool again adds
-            // duplicate combinations.
+            // Rebuilds ColorShapes for the current level.
+            ColorShapes.Clear();
             getDataColorShape();
 
             DataPool.Clear();
