@@ -20,7 +20,7 @@ public class BrainDudePopOutBase : MonoBehaviour {
 	}
 
 	public virtual void Start () {
-		Close.onClick.AddListener(()=> { onClickButtonClose(); });
+		if(Close != null){Close.onClick.AddListener(()=> { onClickButtonClose(); });}
 		// The external OK callback runs before the popup's own OK handling destroys it.
 		Ok.onClick.AddListener(()=> { if(ClickButtonOk != null){ClickButtonOk();} clickButtonOK();});
 	}
