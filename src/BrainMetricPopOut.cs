@@ -62,7 +62,7 @@ public class BrainMetricPopOut : MonoBehaviour {
 		});
 		if(alpha==1)
 		{
-			LevelPercent.text = GameData.Instance.UserPlayerBottom.Level +string.Empty;
+			LevelPlayer.text = GameData.Instance.UserPlayerBottom.Level +string.Empty;
 			// TextTitleMetric must have at least as many entries as asset.ListMetrics.
 			for(int i=0;i<asset.ListMetrics.Count;i++)
 			{
