@@ -13,17 +13,16 @@ public class CartonResponse : MonoBehaviour {
 		var rect = transform.localEulerAngles;
 		transform.localEulerAngles = new Vector3(rect.x, rect.y, rect.z - 10);
 		int eventId = LeanTween.rotateAroundLocal(gameObject, Vector3.forward, 20, 0.07f).setLoopPingPong().id;
-		if(gameObject.activeInHierarchy)
-			StartCoroutine(StopAnimation(eventId, 0.5f));
+		// A delayed call, unlike a coroutine, runs on while the object is inactive.
+		LeanTween.delayedCall(0.5f, () => StopAnimation(eventId));
 	}
 
-	IEnumerator StopAnimation(int id, float duration)
+	void StopAnimation(int id)
 	{
-		yield return new WaitForSeconds(duration);
-		if (gameObject != null && gameObject.activeInHierarchy)
+		LeanTween.cancel(id);
+		if (this != null)
 		{
 			transform.localEulerAngles=Vector3.zero;
-			LeanTween.cancel(id);
 		}
 	}
 }
