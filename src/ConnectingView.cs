@@ -324,6 +324,7 @@ public class ConnectingView : MonoBehaviour
         }
 
         isClick = true;
+        StopCoroutine("test");
         MainMenu.Instance.RemoveOneBackButton();
         SoundManager.Instance.PlayMusicBackgroundId(SoundMenuId.music_upbeat_fun,true);
 
