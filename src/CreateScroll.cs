@@ -38,8 +38,8 @@ public class CreateScroll : MonoBehaviour
         int length1 = length;
         // The width reserves four extra slots beyond the items, and items start after two of them.
         container.GetComponent<RectTransform>().sizeDelta = new Vector2((prefabWidth + offSet) * (length1+4), container.GetComponent<RectTransform>().sizeDelta.y);
-        Vector3 pos2 = container.transform.position;
-        // A starty of zero means keep the container's y, so y 0 itself cannot be requested.
+        Vector3 pos2 = Vector3.zero;
+        // A starty of zero keeps the items level with the container's own origin.
         pos2.y = starty==0? pos2.y:starty;
         for (int i = 0; i < length1; i++)
         {
@@ -62,7 +62,7 @@ public class CreateScroll : MonoBehaviour
         int length1 = length;
         // No spare slots here: the container is exactly as wide as the items.
         container.GetComponent<RectTransform>().sizeDelta = new Vector2((prefabWidth + offSet) * (length1), container.GetComponent<RectTransform>().sizeDelta.y);
-        Vector3 pos2 = container.transform.position;
+        Vector3 pos2 = Vector3.zero;
         pos2.y = starty == 0 ? pos2.y : starty;
         for (int i = 0; i < length1; i++)
         {
