@@ -193,6 +193,7 @@ public class ATWBrain : Brain<ATWTentacle, ATWBrain>
 		{
 			tentacle.ChangeTopic();
 		}
+		StartCoroutine("ChangeTopicInterval");
 	}
 
 	/// <summary>

@@ -169,8 +169,9 @@ public class DTBBrain : Brain<DTBTentacle, DTBBrain>
     {
         DataFactory.ChangeTopic();
         ShowInstructionScene();
-        // ChangeTopic is never followed by StopCoroutine of the timer; StartChallenge starts
-        // ChangeTopicInterval again.
+        // ChangeTopic is never followed by StopCoroutine of the timer; the finished
+        // ChangeTopicInterval is started again here.
+        StartCoroutine("ChangeTopicInterval");
         foreach (DTBTentacle player in Players.Values)
         {
             player.ChangeTopic();

@@ -364,8 +364,6 @@ public class MathBrain : Brain<MathTentacle, MathBrain>
 	private IEnumerator ChangeTopicInterval()
 	{
 		yield return new WaitForSeconds(30f);
-		// Runs once per StartChallenge, and ChangeTopic does not restart it, so only one topic
-		// change is scheduled.
 		topicChanging = true;
 	}
 
@@ -378,6 +376,7 @@ public class MathBrain : Brain<MathTentacle, MathBrain>
 		{
 			tentacle.ChangeTopic();
 		}
+		StartCoroutine("ChangeTopicInterval");
 	}
 
 	private void Start ()

@@ -86,8 +86,6 @@ public class ROWBrain : Brain<ROWTentacle, ROWBrain> {
 
     private void ShowMiniGameScene() {
 
-        // Clearing here restarts nothing, so after the first change topicChanging stays false for
-        // the rest of the game.
         topicChanging = false;
 
         foreach (ROWTentacle tentacle in Players.Values) {
@@ -289,6 +287,7 @@ public class ROWBrain : Brain<ROWTentacle, ROWBrain> {
         foreach (ROWTentacle tentacle in Players.Values) {
             tentacle.ChangeTopic();
         }
+        StartCoroutine("ChangeTopicInterval");
     }
 
     IEnumerator OnCorrectResponse(float delay, PlayerPosition player, Vector2 position) {
