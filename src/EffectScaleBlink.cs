@@ -6,6 +6,7 @@ public class EffectScaleBlink : MonoBehaviour {
 
     public Image ImageObj;
     Vector3 saveStartScale;
+    Vector3 saveImageScale;
     void OnEnable()
     {
         // This scale is what StopEffect restores.
@@ -26,6 +27,12 @@ public class EffectScaleBlink : MonoBehaviour {
     public void StopEffect()
     {
         LeanTween.cancel(gameObject);
+        if (ImageObj != null)
+        {
+            if (LeanTween.isTweening(ImageObj.gameObject))
+                ImageObj.transform.localScale = saveImageScale;
+            LeanTween.cancel(ImageObj.gameObject);
+        }
         StopCoroutine("startAnimation");
         transform.localScale = saveStartScale;
     }
@@ -37,6 +44,7 @@ public class EffectScaleBlink : MonoBehaviour {
         if (ImageObj != null)
         {
             obj = ImageObj.gameObject;
+            saveImageScale = obj.transform.localScale;
         }
         else
         {

@@ -192,6 +192,8 @@ public static class LeanTween
         return Add(null, null, delayTime, null).setOnComplete(callback);
     }
 
+    public static bool isTweening(GameObject gameObject) { return tweens.Exists(t => ReferenceEquals(t.gameObject, gameObject) && !t.removed); }
+
     public static void cancel(GameObject gameObject) { cancel(gameObject, false); }
 
     public static void cancel(GameObject gameObject, bool callOnComplete)
