@@ -25,6 +25,7 @@ public class FlyingCellContainerBehavours : MonoBehaviour
     {
         Debug.Log("Move to inout");
         var flyingCell = SummonAFlyingCell();
+        if (flyingCell == null) return;
 
         flyingCell.MoveToInput(value, from, to);
     }
@@ -32,13 +33,15 @@ public class FlyingCellContainerBehavours : MonoBehaviour
     public void MoveToButton(string value, Vector2 from, Vector2 to)
     {
         var flyingCell = SummonAFlyingCell();
+        if (flyingCell == null) return;
 
         flyingCell.MoveToButton(value, from, to);
     }
 
     FlyingCellBehavours SummonAFlyingCell()
     {
-        // Throws if every cell is in flight, since the pool has no spare to hand out.
+        // Returns null if every cell is in flight, since the pool has no spare to hand out.
+        if (avaiableIndex.Count == 0) return null;
         FlyingCellBehavours flyingCell = FlyingCells[avaiableIndex[0]];
         avaiableIndex.RemoveAt(0);
         return flyingCell;
