@@ -59,10 +59,10 @@ namespace Frontend {
 			FlagImage.sprite=CountryPackage.GetCountryByName(subSet.FlagName).FlagImage;
 		}
 
-		/// <summary>
-		/// Unlike the other tentacles, this one has no QuestionIsActive check here.
-		/// </summary>
 		public override void OnButtonClick (int buttonIndex) {
+			if (!QuestionIsActive) {
+				return;
+			}
 			base.OnButtonClick (buttonIndex);
 			GameObject button;
 			bool option=false;
