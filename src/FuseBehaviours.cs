@@ -68,9 +68,9 @@ public class FuseBehaviours : MonoBehaviour
 	public bool Defuse()
 	{
 		float topDefuseZone = DefuseZone.anchoredPosition.y - Ball.rect.height / 2f;
-		// Only the lower bound is tested; a ball above the zone still counts as defused.
+		// Both bounds are tested; the ball must lie within the zone to count as defused.
 		float bottomDefuseZone = DefuseZone.anchoredPosition.y - DefuseZone.rect.height + Ball.rect.height / 2f;
-		if (Ball.anchoredPosition.y < bottomDefuseZone)
+		if (Ball.anchoredPosition.y < bottomDefuseZone || Ball.anchoredPosition.y > topDefuseZone)
 		{
 			return false;
 		}
