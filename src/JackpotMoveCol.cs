@@ -57,8 +57,8 @@ public class JackpotMoveCol : MonoBehaviour {
         Vector3 pos = rect.localPosition;
         if (DirectionMove == DirectionMoveCol.DOWN) {
             pos.y -= Time.deltaTime * speed;
-            if (rect.localPosition.y <= yStart) {
-                pos.y = -yStart;
+            if (rect.localPosition.y <= -yStart) {
+                pos.y = yStart;
             }
         }
         else {
