@@ -64,7 +64,7 @@ public class LoadImageUtil : MonoBehaviour
             {
                 // Pixels are stored row by row from the bottom, so index = x + y * width.
                 var curPixel = originalColors[x + y * tempTxt.width];
-                var value = ((65536 + curPixel.r) * 256 + curPixel.b) * 256 + curPixel.g; ;
+                var value = ((65536 + curPixel.r) * 256 + curPixel.g) * 256 + curPixel.b; ;
                 var b = value % 256;
                 value = Mathf.FloorToInt(value / 256);
                 var g = value % 256;
@@ -73,7 +73,7 @@ public class LoadImageUtil : MonoBehaviour
                 var bw = 0.2126f * r / 255.0f + 0.7152f * (g / 255.0f) + 0.0722f * (b / 255.0f);
                 // Brightens the grey value by 10%.
                 bw *= (1 + .1f);
-                var newColor = new Color(bw, bw, bw, curPixel.a);
+                var newColor = new Color(bw, bw, bw, curPixel.a / 255.0f);
                 tempTxt.SetPixel(x,y,newColor);
             }
         }
