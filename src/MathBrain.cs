@@ -16,6 +16,7 @@ public class MathBrain : Brain<MathTentacle, MathBrain>
 
 	private int currentSum; 
 	private int numberClick;
+	private Dictionary<PlayerPosition, int> playerSums = new Dictionary<PlayerPosition, int>();
 
 	public override void StartChallenge ()
 	{
@@ -148,13 +149,15 @@ public class MathBrain : Brain<MathTentacle, MathBrain>
 	#region Callback Add Em' Up II
 	internal void AddEmUp2OnClick(PlayerPosition player, GameObject go, int abc)
 	{
-		// currentSum and numberClick are shared by all players, so in Add Em' Up II every player's
-		// picks add to one total.
-		currentSum += abc;
+		// Each player's picks add to their own total in Add Em' Up II; currentSum holds the
+		// clicking player's total.
+		playerSums[player] += abc;
+		currentSum = playerSums[player];
 		numberClick++;
-		// An overshoot marks the player wrong, but their buttons are not locked here.
+		// An overshoot marks the player wrong and locks their buttons.
 		if (currentSum > Data.Result)
 		{
+			EndARound(player);
 			AnsweredPlayers.Add(player);
 			GameSceneBehaviours.Instance.ChangeResultState(player, ResultState.INCORRECT);
 			if (AnsweredPlayers.Count >= 2)
@@ -166,6 +169,7 @@ public class MathBrain : Brain<MathTentacle, MathBrain>
 		else if (currentSum == Data.Result)
 		{
 			StopCoroutine("RoundTimeOut");
+			EndARound();
 			GameSceneBehaviours.Instance.UpdateScore(player, 15, true, 1f);
 			GameSceneBehaviours.Instance.ChangeResultState(player, ResultState.CORRECT);
 			foreach(PlayerPosition key in Players.Keys)
@@ -194,6 +198,7 @@ public class MathBrain : Brain<MathTentacle, MathBrain>
 			{
 				if (player != key)
 				{
+					EndARound(key);
 					GameSceneBehaviours.Instance.ChangeResultState(key, ResultState.SLOW);
 				}
 			}
@@ -237,6 +242,7 @@ public class MathBrain : Brain<MathTentacle, MathBrain>
 			{
 				if (player != key)
 				{
+					EndARound(key);
 					GameSceneBehaviours.Instance.ChangeResultState(key, ResultState.SLOW);
 				}
 			}
@@ -300,6 +306,7 @@ public class MathBrain : Brain<MathTentacle, MathBrain>
 		AnsweredPlayers.Clear();
 		numberClick = 0;
 		currentSum = 0;
+		playerSums[player] = 0;
 		Players[player].StartAQuestion(Data, sufferedIndex);
 	}
 	#endregion
