@@ -352,6 +352,7 @@ public class MenuStartLogin : MonoBehaviour
         OMCommon.SetScale(ButtonPlayLocal, 1f);
         ButtonPlayLocal.gameObject.SetActive(false);
         ButtonSetting.gameObject.SetActive(false);
+        ButtonPlayOnline.SetActive(true);
         LeanTween.scale(LogoObj, Vector3.one, 0.5f).setEase(LeanTweenType.easeOutQuint);
         StartCoroutine("showOneByOne");
     }
