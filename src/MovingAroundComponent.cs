@@ -34,28 +34,30 @@ public class MovingAroundComponent : MonoBehaviour
     {
         if (col.transform.name == TopWallName || col.transform.name == BottomWallName)
         {
-            // On a top or bottom hit the vertical part is always set downward and the horizontal
+            // On a top or bottom hit the vertical part is set away from the wall and the horizontal
             // sign is kept.
+            float dirY = col.transform.name == BottomWallName ? 1 : -1;
             if (rigid.velocity.x < 0)
             {
-                rigid.velocity = new Vector2(-1, -1) * speed;
+                rigid.velocity = new Vector2(-1, dirY) * speed;
             }
             else
             {
-                rigid.velocity = new Vector2(+1, -1) * speed;
+                rigid.velocity = new Vector2(+1, dirY) * speed;
             }
         }
 
         if (col.transform.name == LeftWallName || col.transform.name == RightWallName)
         {
-            // On a side hit the horizontal part is always set to -1 and the vertical sign is kept.
+            // On a side hit the horizontal part is set away from the wall and the vertical sign is kept.
+            float dirX = col.transform.name == LeftWallName ? 1 : -1;
             if (rigid.velocity.y < 0)
             {
-                rigid.velocity = new Vector2(-1, -1) * speed;
+                rigid.velocity = new Vector2(dirX, -1) * speed;
             }
             else
             {
-                rigid.velocity = new Vector2(-1, +1) * speed;
+                rigid.velocity = new Vector2(dirX, +1) * speed;
             }
         }
     }
