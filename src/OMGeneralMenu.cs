@@ -34,6 +34,12 @@ public class OMGeneralMenu : MonoBehaviour {
   }
 
   void showInformation(){
+    if(saveObj != null){
+      endShowInformation();
+      Destroy(saveObj);
+      saveObj = null;
+      return;
+    }
     var obj = OMManagerMain.Instance.ShowAPopOut(PrefabOMInformation, true);
     obj.transform.SetParent(gameObject.transform);
     obj.transform.localScale = gameObject.transform.localScale;
