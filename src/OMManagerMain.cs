@@ -458,25 +458,27 @@ public class OMManagerMain : MonoBehaviour
     {
         ObjectTempTrophy objTemp = new ObjectTempTrophy();
         List<int> s;
+        int lower = int.MinValue;
         for (int i = 0; i < ListOrderWinAMatchAtTrophy.Count; i++)
         {
             s = ListOrderWinAMatchAtTrophy[i];
 
-            for (int j = 1; j < s.Count; j++)
+            for (int j = 0; j < s.Count; j++)
             {
-                // A count matches only between two neighbours of the same inner list: above the
-                // lower one and at or below the upper one. Order is the upper one. Example: 30
+                // A count matches between two neighbouring values across all lists in sequence:
+                // above the lower one and at or below the upper one. Order is the upper one. Example: 30
                 // wins fall in 28 < 30 <= 48 of list 1, giving Order 48 and IndexColor 1.
-                if (s[j - 1] < winMatch && winMatch <= s[j])
+                if (lower < winMatch && winMatch <= s[j])
                 {
                     objTemp.Order = s[j];
                     objTemp.IndexColor = i;
                     objTemp.IconSprite = OMManagerMain.Instance.assetData.ListSpriteTrophyCup[i];
                     return objTemp;
                 }
+                lower = s[j];
             }
         }
-        // Any count that matched no pair, including 0, ends here with the last value of the last
+        // Any count above the last value ends here with the last value of the last
         // list (88888) and the last colour and cup.
         int lastIndex = ListOrderWinAMatchAtTrophy.Count - 1;
         
