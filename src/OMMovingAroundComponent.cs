@@ -50,25 +50,24 @@ public class OMMovingAroundComponent : MonoBehaviour
         {
             if (rigid.velocity.x < 0)
             {
-                // A horizontal wall keeps the x direction and always sends y downward, even off
-                // the bottom wall.
-                rigid.velocity = new Vector2(-1, -1) * speed;
+                // A horizontal wall keeps the x direction and sends y away from the wall.
+                rigid.velocity = new Vector2(-1, col.transform.name == BottomWallName ? 1 : -1) * speed;
             }
             else
             {
-                rigid.velocity = new Vector2(1, -1) * speed;
+                rigid.velocity = new Vector2(1, col.transform.name == BottomWallName ? 1 : -1) * speed;
             }
         }
         if (col.transform.name == LeftWallName || col.transform.name == RightWallName)
         {
-            // A vertical wall keeps the y direction and always sends x leftward.
+            // A vertical wall keeps the y direction and sends x away from the wall.
             if (rigid.velocity.y < 0)
             {
-                rigid.velocity = new Vector2(-1, -1) * speed;
+                rigid.velocity = new Vector2(col.transform.name == LeftWallName ? 1 : -1, -1) * speed;
             }
             else
             {
-                rigid.velocity = new Vector2(-1, 1) * speed;
+                rigid.velocity = new Vector2(col.transform.name == LeftWallName ? 1 : -1, 1) * speed;
             }
         }
     }
