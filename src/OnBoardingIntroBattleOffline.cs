@@ -10,8 +10,8 @@ public class OnBoardingIntroBattleOffline : MonoBehaviour
 	// Token: 0x06002C73 RID: 11379 RVA: 0x0004C2D0 File Offset: 0x0004A4D0
 	private void OnEnable()
 	{
-		// Registers backHome for the Android back key; backHome removes one entry, so each enable
-		// should be matched by exactly one backHome.
+		// Registers backHome for the Android back key; backHome or the play button removes one entry,
+		// so each enable should be matched by exactly one of them.
 		MainMenu.Instance.AddBackButton(new CallBackTapButtonBackAndroid(this.backHome), true, false);
 	}
 
@@ -30,6 +30,7 @@ public class OnBoardingIntroBattleOffline : MonoBehaviour
 		// quitMe twice.
 		this.ButtonBrainIton.onClick.AddListener(delegate()
 		{
+			MainMenu.Instance.RemoveOneBackButton();
 			this.quitMe(false);
 		});
 		this.BackHome.onClick.AddListener(delegate()
