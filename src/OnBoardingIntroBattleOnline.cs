@@ -24,6 +24,7 @@ public class OnBoardingIntroBattleOnline : MonoBehaviour
 		base.StartCoroutine("changeText", false);
 		this.ButtonBrainIton.onClick.AddListener(delegate()
 		{
+			MainMenu.Instance.RemoveOneBackButton();
 			this.quitMe(false);
 		});
 		this.BackHome.onClick.AddListener(delegate()
