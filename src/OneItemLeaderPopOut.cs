@@ -37,10 +37,13 @@ public class OneItemLeaderPopOut : MonoBehaviour
         {
             type = TypeMoney.DIAMOND;
         }
-        // The player's own row gets a fixed highlight colour and keeps whichever name Text the
-        // prefab already shows. Other players are coloured by whether they are Facebook-linked.
+        // The player's own row gets a fixed highlight colour and shows its name in the Text that
+        // matches whether it is Facebook-linked. Other players are coloured by whether they are Facebook-linked.
         if (isMe)
         {
+            OMCommon.CheckName(user.Name, user.isConnectFace ? NamePlayerFaceBook : NamePlayer, 40, 35);
+            NamePlayerFaceBook.gameObject.SetActive(user.isConnectFace);
+            NamePlayer.gameObject.SetActive(!user.isConnectFace);
             GetComponent<Image>().enabled = true;
             GetComponent<Image>().color = Ulti.HexToColor32("DCE3CE", 255);
             MaskAvatar.color =  Ulti.HexToColor32("DCE3CE", 255);
@@ -83,9 +86,9 @@ public class OneItemLeaderPopOut : MonoBehaviour
     {
         SoundManager.Instance.PlaySoundWithId(SoundMenuId.general_btn_popout);
         GameObject newPlayerStart = Instantiate(PrefabPlayerStatsPopOut);
-        // Always passes NamePlayer.text, so for a Facebook-linked row (name written to
-        // NamePlayerFaceBook) this is not the name shown in the row.
-        newPlayerStart.GetComponent<PlayerStatsPopOut>().SetUpData(AvatarImage.sprite, FlagImage.sprite, NamePlayer.text, saveLevel);
+        // Passes the text of whichever name Text the row is showing.
+        string shownName = NamePlayerFaceBook.gameObject.activeSelf ? NamePlayerFaceBook.text : NamePlayer.text;
+        newPlayerStart.GetComponent<PlayerStatsPopOut>().SetUpData(AvatarImage.sprite, FlagImage.sprite, shownName, saveLevel);
         newPlayerStart.GetComponent<PlayerStatsPopOut>().AllowEdit(false);
     }
 
