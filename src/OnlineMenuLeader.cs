@@ -164,8 +164,16 @@ public class OnlineMenuLeader : MonoBehaviour
 
         ButtonPrevious.onClick.AddListener(ButtonPreviousClick);
         StopWatchObj.CurrentTime = GameData.Instance.DataTestRank.TimeCountDown;
-        setTextButtonPrevious("SEE PREVIOUS");
-        TextTitle.text = "CURRENT RESULTS";
+        setTextButtonPrevious(isPrevious ? "SEE CURRENT" : "SEE PREVIOUS");
+        TextTitle.text = isPrevious ? "PREVIOUS RESULTS" : "CURRENT RESULTS";
+        // Starting on previous results shows the same state as a click to them.
+        if (isPrevious)
+        {
+            ButtonPrevious.GetComponent<Image>().sprite = IconButtonCurrent;
+            ButtonPrevious.GetComponent<Image>().SetNativeSize();
+            StopWatchObj.transform.parent.gameObject.SetActive(false);
+            Description.gameObject.SetActive(true);
+        }
     }
 
     void setTextButtonPrevious(string text)
