@@ -350,7 +350,7 @@ public class PopOutCategory : MonoBehaviour
     private void OnClickButtonViewAds()
     {
         // All buttons are hidden while the ad is loading or playing and are shown again only if it
-        // is skipped or fails.
+        // is skipped, fails or is not ready.
         setType3Button(false);
         // For the first few ad views, a 3-second countdown runs before the ad; after that the ad
         // starts at once.
@@ -364,7 +364,6 @@ public class PopOutCategory : MonoBehaviour
             g.transform.position = pos;
             g.GetComponent<TimeCount>().CurrentTime = 3;
             g.GetComponent<TimeCount>().CustomCallback = showAds;
-            currentObjMiniGame = g;
         }
         else
         {
@@ -377,17 +376,21 @@ public class PopOutCategory : MonoBehaviour
         ButtonClose.gameObject.SetActive(isActive);
         ButtonViewAds.gameObject.SetActive(isActive);
         ButtonBuy.gameObject.SetActive(isActive);
-        ButtonDown.gameObject.SetActive(isActive);
-        ButtonUp.gameObject.SetActive(isActive);
+        ButtonDown.gameObject.SetActive(isActive && dataMiniGame.Count > 1 && currentIndex < dataMiniGame.Count - 1);
+        ButtonUp.gameObject.SetActive(isActive && currentIndex >= 0);
     }
 
     void showAds(int currentTime)
     {
-        // If no ad is ready, nothing happens and the buttons stay hidden.
+        // If no ad is ready, the buttons are shown again.
         if (Advertisement.IsReady("rewardedVideo"))
         {
             var options = new ShowOptions {resultCallback = HandleShowResult};
             Advertisement.Show("rewardedVideo", options);
+        }
+        else
+        {
+            setType3Button(true);
         }
     }
 
