@@ -140,6 +140,7 @@ public class PowerIconOnCharacter : MonoBehaviour
     /// </summary>
     protected void MoveAround(int index)
     {
+        parentRect = ((RectTransform)transform.parent).rect;
 
         float x = 0;
         float y = 0;
