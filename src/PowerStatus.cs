@@ -23,6 +23,9 @@ public class PowerStatus : MonoBehaviour {
     /// </summary>
     public void Initialize(Power.PowerID power, float duration)
     {
+        StopAllCoroutines();
+        CancelInvoke("Invisible");
+        LeanTween.cancel(gameObject);
         gameObject.SetActive(true);
         Image.sprite = AssetContainer.Instance.PowerPackage.GetPowerInfo(power).Icon;
         StartCoroutine(AutoGetOut(duration));
