@@ -15,8 +15,8 @@ public static class Rigidbody2DExt {
 			explosionDir.Normalize();
 		}
 
-		// Lerp clamps t to 0–1, so the force is full at distance 0 and zero from 1 world unit
+		// Lerp clamps t to 0–1, so the force is full at distance 0 and zero from explosionRadius
 		// away.
-		rb.AddForce(Mathf.Lerp(0, explosionForce, (1 - explosionDistance)) * explosionDir, mode);
+		rb.AddForce(Mathf.Lerp(0, explosionForce, (1 - explosionDistance / explosionRadius)) * explosionDir, mode);
 	}
 }
