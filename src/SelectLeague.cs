@@ -304,6 +304,7 @@ public class SelectLeague : MonoBehaviour
         ob.GetComponent<BrainDudePopOutLeagueLock>().ClickButtonOk = () =>
         {
             Destroy(ob);
+            MainMenu.Instance.RemoveOneBackButton();
             Destroy(gameObject);
             OMManagerMain.IsSelectingLeague = false;
             TopBarAvatar.Instance.MoveMoney(false);
