@@ -8,9 +8,9 @@ public class SuperButtonContainer : MonoBehaviour
     public ButtonTypeConfig ButtonTypeConfig;
 
     [NonSerialized]
-    public List<GameObject> Buttons;
+    public List<GameObject> Buttons = new List<GameObject>();
 
-    private List<GameObject> tempList;
+    private List<GameObject> tempList = new List<GameObject>();
 
     [NonSerialized]
     public ButtonType ButtonType;
@@ -79,9 +79,9 @@ public class SuperButtonContainer : MonoBehaviour
     
     Vector2 CalculateButtonPosition(int rowIndex, int columnIndex, Vector2 buttonSize)
     {
-        float X = -containerSize.x / 2 + buttonSize.x / 2 + Margin.y + (buttonSize.x + Margin.y) * columnIndex;
+        float X = -containerSize.x / 2 + buttonSize.x / 2 + Margin.x + (buttonSize.x + Margin.x) * columnIndex;
         // Row 0 sits at the bottom; positions are relative to the container centre.
-        float Y = -containerSize.y / 2 + buttonSize.y / 2 + Margin.x + (buttonSize.y + Margin.x) * rowIndex;
+        float Y = -containerSize.y / 2 + buttonSize.y / 2 + Margin.y + (buttonSize.y + Margin.y) * rowIndex;
 
         return new Vector2(X, Y);
     }
