@@ -68,6 +68,7 @@ public class VibrateItem : MonoBehaviour {
 	public void StopForceCorotine()
 	{
 		StopCoroutine("waitToStart");
+		CancelInvoke("waitToStart");
 		LeanTween.cancel (gameObject, false);
 		transform.localEulerAngles = rotateStart;
 	}
