@@ -11,7 +11,7 @@ public class EffectScaleBlink : MonoBehaviour {
     {
         // This scale is what StopEffect restores.
         saveStartScale = transform.localScale;
-        StartCoroutine("startAnimation", 0);
+        StartCoroutine("startAnimation", 0f);
     }
     private void OnDisable()
     {
@@ -21,7 +21,7 @@ public class EffectScaleBlink : MonoBehaviour {
 
     public void ForceStart()
     {
-        StartCoroutine("startAnimation", 0);
+        StartCoroutine("startAnimation", 0f);
     }
 
     public void StopEffect()
@@ -56,7 +56,7 @@ public class EffectScaleBlink : MonoBehaviour {
 
         var sl = new Vector3(sc, sc, sc);
         LeanTween.scale(obj, sl, 0.2f).setLoopPingPong(6).setOnComplete(() => {
-            StartCoroutine("startAnimation", 2);
+            StartCoroutine("startAnimation", 2f);
         });
 
     }

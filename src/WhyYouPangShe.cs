@@ -26,9 +26,9 @@ public class WhyYouPangShe : BrainDudePopOutBase {
 
 		LeanTween.moveLocalY (BackgroundObj, 585, 1).setEase (LeanTweenType.easeOutQuint);
 		rotateStart  = ContainerCharacter.transform.localEulerAngles;
-		// StartCoroutine by name with an int; the coroutine parameter is float, so the boxed
+		// StartCoroutine by name with a float; the coroutine parameter is float, so the boxed
 		// argument type must match for the call to work.
-		StartCoroutine ("Vibrate", 1);
+		StartCoroutine ("Vibrate", 1f);
 		StartCoroutine ("ShowButton",2.5f);
 	}
 
