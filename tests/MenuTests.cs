@@ -50,6 +50,19 @@ public class MenuTests : World
     }
 
     [Fact]
+    public void BackFromTheOnlineHomeTheStartScreensOnlineButtonLeadsThereAgain()
+    {
+        FirstLaunchToOnlineHome();
+        Engine.Run(1f);
+        Tap("Menus[1]/ButtonBack");
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("ButtonPlayOnline") != null, 3));
+        Engine.Run(1f);
+        Tap("ButtonPlayOnline");
+        Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<MenuOnlineMode>() != null, 3));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void OnboardingSlidesGoOneAtATimeByDotOrSwipeAndTheLastEndsByItself()
     {
         Launch();
@@ -128,6 +141,27 @@ public class MenuTests : World
         Engine.Step();
         Assert.IsType<MNRouter>(Assert.Single(Object.FindObjectsOfType<Router>()));
         return noob.MoneyToBuy;
+    }
+
+    [Fact]
+    public void ThePreMatchScreenClosedJustBeforeTheSearchEndsFindsNoOpponent()
+    {
+        FirstLaunchToOnlineHome();
+        Engine.Run(1f);
+        Tap("Menus[1]/ButtonPlay");
+        Assert.True(Engine.RunUntil(() => HostRun.FindButton("AllButtonLeage[0]") != null, 3));
+        Engine.Run(1f);
+        Tap("AllButtonLeage[0]");
+        string opponent = GameData.Instance.UserPlayerTop.Name;
+        // The screen slides in for 0.5 s; this seed's simulated search then takes 4 s. The close slides out for 0.5 s.
+        Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<ConnectingView>() != null, 3));
+        Engine.Run(4.2f);
+        Tap("ConnectingView(Clone)/ButtonClose");
+        Engine.Run(1f);
+        Assert.Null(Object.FindObjectOfType<ConnectingView>());
+        Assert.Equal(opponent, GameData.Instance.UserPlayerTop.Name);
+        Assert.True((bool)typeof(MainMenu).GetField("isUseButtonBack", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MainMenu.Instance));
+        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
