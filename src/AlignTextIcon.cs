@@ -3,10 +3,8 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x020004EA RID: 1258
 public class AlignTextIcon : MonoBehaviour
 {
-	// Token: 0x06002EDA RID: 11994 RVA: 0x0004E33F File Offset: 0x0004C53F
 	private void Start()
 	{
 		if (this.CheckWhenStart)
@@ -15,7 +13,6 @@ public class AlignTextIcon : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06002EDB RID: 11995 RVA: 0x001171E4 File Offset: 0x001153E4
 	public void CheckAlign()
 	{
 		// Assumes TextA and Icon share a parent that anchors x = 0 at the alignment point; both
@@ -51,14 +48,12 @@ public class AlignTextIcon : MonoBehaviour
 		OMCommon.SetNewX(this.TextA, newX + num2 + this.distance);
 	}
 
-	// Token: 0x06002EDC RID: 11996 RVA: 0x0004E34E File Offset: 0x0004C54E
 	public void SetText(string textForA)
 	{
 		this.TextA.text = textForA;
 		this.CheckAlign();
 	}
 
-	// Token: 0x06002EDD RID: 11997 RVA: 0x0004E362 File Offset: 0x0004C562
 	public void SetText(int textForA, bool isShowEffet = false)
 	{
 		// score is stored even when animating, so AddScore builds on the target value, not the
@@ -75,7 +70,6 @@ public class AlignTextIcon : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06002EDE RID: 11998 RVA: 0x0004E39F File Offset: 0x0004C59F
 	public void AddScore(int textForA, bool isShowEffet = false)
 	{
 		// Zero is ignored so no tween or realign runs for a no-op.
@@ -87,7 +81,6 @@ public class AlignTextIcon : MonoBehaviour
 		this.SetText(this.score, isShowEffet);
 	}
 
-	// Token: 0x06002EDF RID: 11999 RVA: 0x00117314 File Offset: 0x00115514
 	public void AddScoreNoNeedAlign(int textForA, bool isShowEffet = false)
 	{
 		if (textForA == 0)
@@ -108,7 +101,6 @@ public class AlignTextIcon : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06002EE0 RID: 12000 RVA: 0x00117390 File Offset: 0x00115590
 	private void scaleAddScore(int scoreS)
 	{
 		// Realigns only when the tween completes, since preferredWidth is only final once the full
@@ -120,7 +112,6 @@ public class AlignTextIcon : MonoBehaviour
 		this.TextA.DOPlay();
 	}
 
-	// Token: 0x06002EE1 RID: 12001 RVA: 0x0004E3C3 File Offset: 0x0004C5C3
 	public void SetText(string textForA, TypeMoney typeOfMoney)
 	{
 		if (typeOfMoney == TypeMoney.DIAMOND)
@@ -139,7 +130,6 @@ public class AlignTextIcon : MonoBehaviour
 		this.CheckAlign();
 	}
 
-	// Token: 0x06002EE2 RID: 12002 RVA: 0x0004E405 File Offset: 0x0004C605
 	public void SetTextNoNeedAlign(int textForA, bool isAnimation = true)
 	{
 		this.score = textForA;
@@ -154,25 +144,18 @@ public class AlignTextIcon : MonoBehaviour
 		}
 	}
 
-	// Token: 0x040024BD RID: 9405
 	public Text TextA;
 
-	// Token: 0x040024BE RID: 9406
 	public Image Icon;
 
-	// Token: 0x040024BF RID: 9407
 	public AlignTextIconEnum typeAlign;
 
-	// Token: 0x040024C0 RID: 9408
 	[NonSerialized]
 	public int score;
 
-	// Token: 0x040024C1 RID: 9409
 	public float distance = 17f;
 
-	// Token: 0x040024C2 RID: 9410
 	private string oldText = string.Empty;
 
-	// Token: 0x040024C3 RID: 9411
 	public bool CheckWhenStart = true;
 }

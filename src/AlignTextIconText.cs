@@ -2,10 +2,8 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x020004EB RID: 1259
 public class AlignTextIconText : MonoBehaviour
 {
-	// Token: 0x06002EE3 RID: 12003 RVA: 0x0004E33F File Offset: 0x0004C53F
 	private void Start()
 	{
 		if (this.CheckWhenStart)
@@ -14,7 +12,6 @@ public class AlignTextIconText : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06002EE4 RID: 12004 RVA: 0x00117434 File Offset: 0x00115634
 	public void CheckAlign()
 	{
 		this.oldText = this.TextA.text;
@@ -59,14 +56,12 @@ public class AlignTextIconText : MonoBehaviour
 		OMCommon.SetNewX(this.TextB, newX + num + this.distance + num3 + this.distance2);
 	}
 
-	// Token: 0x06002EE5 RID: 12005 RVA: 0x0004E549 File Offset: 0x0004C749
 	public void SetText(string textForB)
 	{
 		this.TextB.text = textForB;
 		this.CheckAlign();
 	}
 
-	// Token: 0x06002EE6 RID: 12006 RVA: 0x0004E55D File Offset: 0x0004C75D
 	public void SetText(string textForB, TypeMoney typeOfMoney)
 	{
 		if (typeOfMoney == TypeMoney.DIAMOND)
@@ -83,27 +78,19 @@ public class AlignTextIconText : MonoBehaviour
 		this.CheckAlign();
 	}
 
-	// Token: 0x040024C4 RID: 9412
 	public Text TextA;
 
-	// Token: 0x040024C5 RID: 9413
 	public Image Icon;
 
-	// Token: 0x040024C6 RID: 9414
 	public Text TextB;
 
-	// Token: 0x040024C7 RID: 9415
 	public AlignTextIconEnum typeAlign;
 
-	// Token: 0x040024C8 RID: 9416
 	public float distance = 17f;
 
-	// Token: 0x040024C9 RID: 9417
 	public float distance2 = 17f;
 
-	// Token: 0x040024CA RID: 9418
 	private string oldText = string.Empty;
 
-	// Token: 0x040024CB RID: 9419
 	public bool CheckWhenStart = true;
 }

@@ -4,10 +4,8 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x02000485 RID: 1157
 public class OnBoardingIntro2 : MonoBehaviour
 {
-	// Token: 0x06002C5F RID: 11359 RVA: 0x0010F62C File Offset: 0x0010D82C
 	public void StartIntro(bool isFirst)
 	{
 		if (isFirst)
@@ -49,7 +47,6 @@ public class OnBoardingIntro2 : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x06002C61 RID: 11361 RVA: 0x0010F6DC File Offset: 0x0010D8DC
 	private void Update()
 	{
 		if (!this.isPlay)
@@ -69,24 +66,17 @@ public class OnBoardingIntro2 : MonoBehaviour
 		}
 	}
 
-	// Token: 0x04002274 RID: 8820
 	public Image ArrowTop;
 
-	// Token: 0x04002275 RID: 8821
 	public Image ArrowBottom;
 
-	// Token: 0x04002276 RID: 8822
 	public GameObject PowerObj;
 
-	// Token: 0x04002277 RID: 8823
 	public GameObject ContainerArrow;
 
-	// Token: 0x04002278 RID: 8824
 	private bool isPlay;
 
-	// Token: 0x04002279 RID: 8825
 	private float lerpControlValue;
 
-	// Token: 0x0400227A RID: 8826
 	private float timeToPlay = 1f;
 }

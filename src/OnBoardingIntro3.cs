@@ -4,10 +4,8 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x02000486 RID: 1158
 public class OnBoardingIntro3 : MonoBehaviour
 {
-	// Token: 0x06002C64 RID: 11364 RVA: 0x0004C23F File Offset: 0x0004A43F
 	public void StartIntro(bool isFirst)
 	{
 		if (isFirst)
@@ -32,12 +30,9 @@ public class OnBoardingIntro3 : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x0400227B RID: 8827
 	public Text TextFriend;
 
-	// Token: 0x0400227C RID: 8828
 	public Text TextShownDown;
 
-	// Token: 0x0400227D RID: 8829
 	public GameObject ContainerBg;
 }

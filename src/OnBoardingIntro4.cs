@@ -3,10 +3,8 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x02000487 RID: 1159
 public class OnBoardingIntro4 : MonoBehaviour
 {
-	// Token: 0x06002C67 RID: 11367 RVA: 0x0004C23F File Offset: 0x0004A43F
 	public void StartIntro(bool isFirst)
 	{
 		if (isFirst)
@@ -35,7 +33,6 @@ public class OnBoardingIntro4 : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x06002C69 RID: 11369 RVA: 0x0004C277 File Offset: 0x0004A477
 	private void showCharacter(int index)
 	{
 		// Activated before fading, since a coroutine or tween on an inactive object may not show.
@@ -43,9 +40,7 @@ public class OnBoardingIntro4 : MonoBehaviour
 		OMCommon.AlphaCanvasGroup(this.AllCharacter[index], 1f, 0.5f, 1f);
 	}
 
-	// Token: 0x0400227E RID: 8830
 	public GameObject[] AllCharacter;
 
-	// Token: 0x0400227F RID: 8831
 	public GameObject PowerObj;
 }

@@ -2,10 +2,8 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x02000488 RID: 1160
 public class OnBoardingIntro5 : MonoBehaviour
 {
-	// Token: 0x06002C6C RID: 11372 RVA: 0x0004C299 File Offset: 0x0004A499
 	public void StartIntro(bool isFirst)
 	{
 		if (isFirst)
@@ -15,7 +13,6 @@ public class OnBoardingIntro5 : MonoBehaviour
 		base.StartCoroutine("showEffect");
 	}
 
-	// Token: 0x06002C6E RID: 11374 RVA: 0x0010F840 File Offset: 0x0010DA40
 	private void Update()
 	{
 		// The first two entries are treated as road and scroll at 220; the rest scroll at 100,
@@ -31,7 +28,6 @@ public class OnBoardingIntro5 : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06002C6F RID: 11375 RVA: 0x0010F880 File Offset: 0x0010DA80
 	private void runBg(GameObject obj, bool isRoad)
 	{
 		RectTransform component = obj.GetComponent<RectTransform>();
@@ -56,7 +52,6 @@ public class OnBoardingIntro5 : MonoBehaviour
 		component.localPosition = localPosition;
 	}
 
-	// Token: 0x06002C70 RID: 11376 RVA: 0x0004C2C1 File Offset: 0x0004A4C1
 	private IEnumerator showEffect()
 	{
 		yield return new WaitForSeconds(1.5f);
@@ -73,18 +68,13 @@ public class OnBoardingIntro5 : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x04002280 RID: 8832
 	public GameObject[] TreeAndRoad;
 
-	// Token: 0x04002281 RID: 8833
 	public GameObject Title;
 
-	// Token: 0x04002282 RID: 8834
 	public CallBackEndAnimation callBackEndAnimation;
 
-	// Token: 0x04002283 RID: 8835
 	private float speed = 100f;
 
-	// Token: 0x04002284 RID: 8836
 	private float xStart = 2156f;
 }

@@ -4,10 +4,8 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x02000489 RID: 1161
 public class OnBoardingIntroBattleOffline : MonoBehaviour
 {
-	// Token: 0x06002C73 RID: 11379 RVA: 0x0004C2D0 File Offset: 0x0004A4D0
 	private void OnEnable()
 	{
 		// Registers backHome for the Android back key; backHome or the play button removes one entry,
@@ -15,7 +13,6 @@ public class OnBoardingIntroBattleOffline : MonoBehaviour
 		MainMenu.Instance.AddBackButton(new CallBackTapButtonBackAndroid(this.backHome), true, false);
 	}
 
-	// Token: 0x06002C74 RID: 11380 RVA: 0x0010F8F4 File Offset: 0x0010DAF4
 	public void StartIntro()
 	{
 		// The slide switching starts only after the 0.5 s delayed fade-in finishes. Passing false
@@ -40,14 +37,12 @@ public class OnBoardingIntroBattleOffline : MonoBehaviour
 		base.StartCoroutine("autoShowHandHind");
 	}
 
-	// Token: 0x06002C75 RID: 11381 RVA: 0x0004C2E9 File Offset: 0x0004A4E9
 	private void backHome()
 	{
 		MainMenu.Instance.RemoveOneBackButton();
 		this.quitMe(true);
 	}
 
-	// Token: 0x06002C76 RID: 11382 RVA: 0x0010F974 File Offset: 0x0010DB74
 	private void quitMe(bool isBackHome)
 	{
 		// The hand is hidden before fading so it does not linger during the fade-out.
@@ -73,7 +68,6 @@ public class OnBoardingIntroBattleOffline : MonoBehaviour
 		});
 	}
 
-	// Token: 0x06002C77 RID: 11383 RVA: 0x0004C2FD File Offset: 0x0004A4FD
 	private IEnumerator changeObj(bool isChange)
 	{
 		yield return new WaitForSeconds(1.5f);
@@ -104,7 +98,6 @@ public class OnBoardingIntroBattleOffline : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x06002C78 RID: 11384 RVA: 0x0010FA14 File Offset: 0x0010DC14
 	private void Update()
 	{
 		for (int i = 0; i < this.TreeAndRoad.Length; i++)
@@ -113,7 +106,6 @@ public class OnBoardingIntroBattleOffline : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06002C79 RID: 11385 RVA: 0x0010FA44 File Offset: 0x0010DC44
 	private void runBg(GameObject obj)
 	{
 		RectTransform component = obj.GetComponent<RectTransform>();
@@ -128,7 +120,6 @@ public class OnBoardingIntroBattleOffline : MonoBehaviour
 		component.localPosition = localPosition;
 	}
 
-	// Token: 0x06002C7A RID: 11386 RVA: 0x0004C31C File Offset: 0x0004A51C
 	private IEnumerator autoShowHandHind()
 	{
 		this.MagicHand.gameObject.SetActive(false);
@@ -149,36 +140,25 @@ public class OnBoardingIntroBattleOffline : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x04002285 RID: 8837
 	public GameObject Show1Obj;
 
-	// Token: 0x04002286 RID: 8838
 	public GameObject Show2Obj;
 
-	// Token: 0x04002287 RID: 8839
 	public Button ButtonBrainIton;
 
-	// Token: 0x04002288 RID: 8840
 	public Button BackHome;
 
-	// Token: 0x04002289 RID: 8841
 	public GameObject[] TreeAndRoad;
 
-	// Token: 0x0400228A RID: 8842
 	public Animator MagicHand;
 
-	// Token: 0x0400228B RID: 8843
 	public AnimationClip Tap2Time;
 
-	// Token: 0x0400228C RID: 8844
 	public CallBackEndAnimation clickButtonBrainItOn;
 
-	// Token: 0x0400228D RID: 8845
 	public CallBackEndAnimation clickButtonBackHome;
 
-	// Token: 0x0400228E RID: 8846
 	private float speed = 220f;
 
-	// Token: 0x0400228F RID: 8847
 	private float xStart = 2156f;
 }

@@ -4,16 +4,13 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x0200048A RID: 1162
 public class OnBoardingIntroBattleOnline : MonoBehaviour
 {
-	// Token: 0x06002C7D RID: 11389 RVA: 0x0004C3E1 File Offset: 0x0004A5E1
 	private void OnEnable()
 	{
 		MainMenu.Instance.AddBackButton(new CallBackTapButtonBackAndroid(this.backHome), true, false);
 	}
 
-	// Token: 0x06002C7E RID: 11390 RVA: 0x0010FA94 File Offset: 0x0010DC94
 	public void StartIntro()
 	{
 		this.MagicHand.gameObject.SetActive(false);
@@ -34,14 +31,12 @@ public class OnBoardingIntroBattleOnline : MonoBehaviour
 		base.StartCoroutine("autoShowHandHind");
 	}
 
-	// Token: 0x06002C7F RID: 11391 RVA: 0x0004C2E9 File Offset: 0x0004A4E9
 	private void backHome()
 	{
 		MainMenu.Instance.RemoveOneBackButton();
 		this.quitMe(true);
 	}
 
-	// Token: 0x06002C80 RID: 11392 RVA: 0x0010FB38 File Offset: 0x0010DD38
 	private void quitMe(bool isBackHome)
 	{
 		this.MagicHand.gameObject.SetActive(false);
@@ -72,7 +67,6 @@ public class OnBoardingIntroBattleOnline : MonoBehaviour
 		});
 	}
 
-	// Token: 0x06002C81 RID: 11393 RVA: 0x0004C383 File Offset: 0x0004A583
 	private IEnumerator changeText(bool isChange)
 	{
 		yield return new WaitForSeconds(1.5f);
@@ -90,7 +84,6 @@ public class OnBoardingIntroBattleOnline : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x06002C82 RID: 11394 RVA: 0x0004C397 File Offset: 0x0004A597
 	private IEnumerator autoShowHandHind()
 	{
 		this.MagicHand.gameObject.SetActive(false);
@@ -111,24 +104,17 @@ public class OnBoardingIntroBattleOnline : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x04002290 RID: 8848
 	public Text TextDes;
 
-	// Token: 0x04002291 RID: 8849
 	public Button ButtonBrainIton;
 
-	// Token: 0x04002292 RID: 8850
 	public Button BackHome;
 
-	// Token: 0x04002293 RID: 8851
 	public Animator MagicHand;
 
-	// Token: 0x04002294 RID: 8852
 	public AnimationClip Tap2Time;
 
-	// Token: 0x04002295 RID: 8853
 	public CallBackEndAnimation clickButtonBrainItOn;
 
-	// Token: 0x04002296 RID: 8854
 	public CallBackEndAnimation clickButtonBackHome;
 }

@@ -3,10 +3,8 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x0200048B RID: 1163
 public class OnboardingManager : MonoBehaviour
 {
-	// Token: 0x06002C84 RID: 11396 RVA: 0x0004C39F File Offset: 0x0004A59F
 	private void Start()
 	{
 		// Swiping is allowed from the start; createOneIntro turns it off only on the last slide.
@@ -18,14 +16,12 @@ public class OnboardingManager : MonoBehaviour
 		});
 	}
 
-	// Token: 0x06002C85 RID: 11397 RVA: 0x0004C397 File Offset: 0x0004A597
 	public void StartOnboarding()
 	{
 		this.currentIndexIntro = 0;
 		this.createOneIntro(this.currentIndexIntro);
 	}
 
-	// Token: 0x06002C86 RID: 11398 RVA: 0x0010FBC8 File Offset: 0x0010DDC8
 	private void swipeToSwitch(bool isLefttoR)
 	{
 		if (isLefttoR)
@@ -52,7 +48,6 @@ public class OnboardingManager : MonoBehaviour
 		this.createOneIntro(this.currentIndexIntro);
 	}
 
-	// Token: 0x06002C87 RID: 11399 RVA: 0x0010FC28 File Offset: 0x0010DE28
 	private void showDot(int index)
 	{
 		for (int i = 0; i < this.DotObj.Length; i++)
@@ -72,7 +67,6 @@ public class OnboardingManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06002C88 RID: 11400 RVA: 0x0010FC9C File Offset: 0x0010DE9C
 	private void addListennerButtonDot(int indexButton)
 	{
 		// Listeners are cleared every refresh so they never stack up. The current dot gets none.
@@ -99,7 +93,6 @@ public class OnboardingManager : MonoBehaviour
 		});
 	}
 
-	// Token: 0x06002C89 RID: 11401 RVA: 0x0010FD04 File Offset: 0x0010DF04
 	private void createOneIntro(int index)
 	{
 		// Reads currentIndexIntro rather than index; every caller passes the same value. On the
@@ -173,7 +166,6 @@ public class OnboardingManager : MonoBehaviour
 		this.saveCurrentIntroObj = gameObject;
 	}
 
-	// Token: 0x06002C8A RID: 11402 RVA: 0x0010FEDC File Offset: 0x0010E0DC
 	private void endAnimationIntro5()
 	{
 		OMCommon.AlphaCanvasGroup(this.ThisCanvas, 0f, 0.5f, 1f).setOnComplete(delegate
@@ -192,7 +184,6 @@ public class OnboardingManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06002C8B RID: 11403 RVA: 0x0010FF64 File Offset: 0x0010E164
 	private void Update()
 	{
 		if (!this.canSwipe)
@@ -233,46 +224,32 @@ public class OnboardingManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x04002298 RID: 8856
 	public GameObject ContainerIntro;
 
-	// Token: 0x04002299 RID: 8857
 	public GameObject[] PrefabIntro;
 
-	// Token: 0x0400229B RID: 8859
 	public Image Background;
 
-	// Token: 0x0400229C RID: 8860
 	public Button[] DotObj;
 
-	// Token: 0x0400229D RID: 8861
 	public Button ButtonSkip;
 
-	// Token: 0x0400229E RID: 8862
 	public GameObject ThisCanvas;
 
-	// Token: 0x0400229F RID: 8863
 	public CallBackEndAnimation callBackEndAnimation;
 
-	// Token: 0x040022A0 RID: 8864
 	private int currentIndexIntro;
 
-	// Token: 0x040022A1 RID: 8865
 	private float swipeTime;
 
-	// Token: 0x040022A2 RID: 8866
 	private Vector2 firstPressPos;
 
-	// Token: 0x040022A3 RID: 8867
 	private Vector2 currentSwipe;
 
-	// Token: 0x040022A4 RID: 8868
 	private bool isRunEffect;
 
-	// Token: 0x040022A5 RID: 8869
 	private bool canSwipe;
 
-	// Token: 0x040022A6 RID: 8870
 	private string[] colorBackground = new string[]
 	{
 		"dce3ce",
@@ -282,6 +259,5 @@ public class OnboardingManager : MonoBehaviour
 		"dce3ce"
 	};
 
-	// Token: 0x040022A7 RID: 8871
 	private GameObject saveCurrentIntroObj;
 }
