@@ -22,15 +22,15 @@ public class AlignTextIcon : MonoBehaviour
 		this.Icon.rectTransform.pivot = new Vector2(0f, 0.5f);
 		// Widths include the local scale. Example: text 100 wide at scale 0.5 gives 50, with icon
 		// 40 and distance 17, a total of 107.
-		float num = this.TextA.GetComponent<Text>().preferredWidth * this.TextA.transform.localScale.x;
-		float num2 = this.Icon.rectTransform.sizeDelta.x * this.Icon.transform.localScale.x;
-		float num3 = num + num2 + this.distance;
+		float textWidth = this.TextA.GetComponent<Text>().preferredWidth * this.TextA.transform.localScale.x;
+		float iconWidth = this.Icon.rectTransform.sizeDelta.x * this.Icon.transform.localScale.x;
+		float totalWidth = textWidth + iconWidth + this.distance;
 		float newX = 0f;
 		if (this.typeAlign == AlignTextIconEnum.CENTER)
 		{
 			// With a total of 107, center puts the icon at -53.5 and the text at -53.5 + 40 + 17 =
 			// 3.5.
-			newX = -num3 / 2f;
+			newX = -totalWidth / 2f;
 			this.TextA.alignment = TextAnchor.MiddleLeft;
 		}
 		else if (this.typeAlign == AlignTextIconEnum.LEFT)
@@ -40,12 +40,12 @@ public class AlignTextIcon : MonoBehaviour
 		}
 		else if (this.typeAlign == AlignTextIconEnum.RIGHT)
 		{
-			newX = -num3;
+			newX = -totalWidth;
 			this.TextA.alignment = TextAnchor.MiddleLeft;
 		}
 		OMCommon.SetNewX(this.Icon, newX);
 		// The icon is placed first and the text to its right.
-		OMCommon.SetNewX(this.TextA, newX + num2 + this.distance);
+		OMCommon.SetNewX(this.TextA, newX + iconWidth + this.distance);
 	}
 
 	public void SetText(string textForA)

@@ -18,20 +18,20 @@ public class AlignTextIconText : MonoBehaviour
 		this.TextA.rectTransform.pivot = new Vector2(0f, 0.5f);
 		this.TextB.rectTransform.pivot = new Vector2(0f, 0.5f);
 		this.Icon.rectTransform.pivot = new Vector2(0f, 0.5f);
-		float num = this.TextA.GetComponent<Text>().preferredWidth * this.TextA.transform.localScale.x;
+		float textAWidth = this.TextA.GetComponent<Text>().preferredWidth * this.TextA.transform.localScale.x;
 		// Each text is resized to its preferred width so its rect matches the measured size used
 		// for spacing.
-		this.TextA.rectTransform.sizeDelta = new Vector2(num, this.TextA.rectTransform.sizeDelta.y);
-		float num2 = this.TextB.GetComponent<Text>().preferredWidth * this.TextB.transform.localScale.x;
-		this.TextB.rectTransform.sizeDelta = new Vector2(num2, this.TextB.rectTransform.sizeDelta.y);
-		float num3 = this.Icon.rectTransform.sizeDelta.x * this.Icon.transform.localScale.x;
+		this.TextA.rectTransform.sizeDelta = new Vector2(textAWidth, this.TextA.rectTransform.sizeDelta.y);
+		float textBWidth = this.TextB.GetComponent<Text>().preferredWidth * this.TextB.transform.localScale.x;
+		this.TextB.rectTransform.sizeDelta = new Vector2(textBWidth, this.TextB.rectTransform.sizeDelta.y);
+		float iconWidth = this.Icon.rectTransform.sizeDelta.x * this.Icon.transform.localScale.x;
 		// Layout order is TextA, distance, Icon, distance2, TextB. Example: 60 + 17 + 40 + 17 + 80
 		// = 214, so center starts at -107.
-		float num4 = num + this.distance + num3 + this.distance2 + num2;
+		float totalWidth = textAWidth + this.distance + iconWidth + this.distance2 + textBWidth;
 		float newX = 0f;
 		if (this.typeAlign == AlignTextIconEnum.CENTER)
 		{
-			newX = -num4 / 2f;
+			newX = -totalWidth / 2f;
 			this.TextA.alignment = TextAnchor.MiddleLeft;
 			this.TextB.alignment = TextAnchor.MiddleLeft;
 		}
@@ -43,17 +43,17 @@ public class AlignTextIconText : MonoBehaviour
 		}
 		else if (this.typeAlign == AlignTextIconEnum.RIGHT)
 		{
-			newX = -num4;
+			newX = -totalWidth;
 			// Right alignment also anchors the text inside its rect to the right; because the rect
 			// was just sized to fit the text, the position barely changes.
 			this.TextA.alignment = TextAnchor.MiddleRight;
 			this.TextB.alignment = TextAnchor.MiddleRight;
 		}
 		OMCommon.SetNewX(this.TextA, newX);
-		OMCommon.SetNewX(this.Icon, newX + num + this.distance);
+		OMCommon.SetNewX(this.Icon, newX + textAWidth + this.distance);
 		// The offsets build on each other, so any change to the widths must keep the same sum as
 		// the total above.
-		OMCommon.SetNewX(this.TextB, newX + num + this.distance + num3 + this.distance2);
+		OMCommon.SetNewX(this.TextB, newX + textAWidth + this.distance + iconWidth + this.distance2);
 	}
 
 	public void SetText(string textForB)
