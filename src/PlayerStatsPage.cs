@@ -27,13 +27,13 @@ public class PlayerStatsPage : MonoBehaviour
 
 	public void StartPlayerStat()
 	{
-		int num = Random.Range(0, 1000);
+		int matches = Random.Range(0, 1000);
 		// Wins never exceed matches. Zero matches gives 0% instead of dividing by zero, and the
 		// percentage is truncated, e.g. 2/3 shows 66%.
-		int num2 = Random.Range(0, num + 1);
-		int num3 = (num > 0) ? (int)((float)num2 / (float)num * 100f) : 0;
-		LeftText1.text = num3 + "%";
-		LeftText2.text = num2 + "/" + num + "\nMatches";
+		int wins = Random.Range(0, matches + 1);
+		int winPercent = (matches > 0) ? (int)((float)wins / (float)matches * 100f) : 0;
+		LeftText1.text = winPercent + "%";
+		LeftText2.text = wins + "/" + matches + "\nMatches";
 		RightText2.text = string.Empty + getQuantityCharacter();
 		getDataTrophyTest();
 		// Three trophies per row; callBackCreateOneItem receives each trophy's index in the final
@@ -66,37 +66,37 @@ public class PlayerStatsPage : MonoBehaviour
 	{
 		// Between 3 and 14 trophies; the upper bound of Random.Range is exclusive for ints. New
 		// items are appended to any left from an earlier call.
-		int num = Random.Range(3, 15);
-		for (int i = 0; i < num; i++)
+		int trophyCount = Random.Range(3, 15);
+		for (int i = 0; i < trophyCount; i++)
 		{
 			listDataTrophy.Add(new OneDataTrophy().GetDataTest());
 		}
-		List<OneDataTrophy> list = (from p in listDataTrophy
+		List<OneDataTrophy> yearTrophies = (from p in listDataTrophy
 			where p.TypeTrophy == TypeOfTrophy.YEAR
 			select p).ToList();
-		list = (from p in list
+		yearTrophies = (from p in yearTrophies
 			orderby p.Year descending
 			select p).ToList();
-		List<OneDataTrophy> list2 = GetlistByYear(list);
-		List<OneDataTrophy> list3 = (from p in listDataTrophy
+		List<OneDataTrophy> sortedYearTrophies = GetlistByYear(yearTrophies);
+		List<OneDataTrophy> monthTrophies = (from p in listDataTrophy
 			where p.TypeTrophy == TypeOfTrophy.MONTH
 			select p).ToList();
-		list3 = (from p in list3
+		monthTrophies = (from p in monthTrophies
 			orderby p.Year descending
 			select p).ToList();
-		List<OneDataTrophy> list4 = GetlistByMonth(list3);
-		List<OneDataTrophy> list5 = (from p in listDataTrophy
+		List<OneDataTrophy> sortedMonthTrophies = GetlistByMonth(monthTrophies);
+		List<OneDataTrophy> personalTrophies = (from p in listDataTrophy
 			where p.TypeTrophy == TypeOfTrophy.PERSONAL
 			select p).ToList();
-		list5 = (from p in list5
+		personalTrophies = (from p in personalTrophies
 			orderby p.QuantityWined descending
 			select p).ToList();
 		// Final order: all YEAR trophies, then MONTH, then PERSONAL. Types outside these three are
 		// dropped here.
 		listDataTrophy.Clear();
-		listDataTrophy = listDataTrophy.Concat(list2).ToList();
-		listDataTrophy = listDataTrophy.Concat(list4).ToList();
-		listDataTrophy = listDataTrophy.Concat(list5).ToList();
+		listDataTrophy = listDataTrophy.Concat(sortedYearTrophies).ToList();
+		listDataTrophy = listDataTrophy.Concat(sortedMonthTrophies).ToList();
+		listDataTrophy = listDataTrophy.Concat(personalTrophies).ToList();
 	}
 
 	private List<OneDataTrophy> GetlistByYear(List<OneDataTrophy> listByYear)
@@ -105,26 +105,26 @@ public class PlayerStatsPage : MonoBehaviour
 		// year.
 		List<int> listYear = (from g in listByYear.GroupBy((OneDataTrophy p) => p.Year)
 			select g.First().Year).ToList();
-		List<OneDataTrophy> list = new List<OneDataTrophy>();
+		List<OneDataTrophy> result = new List<OneDataTrophy>();
 		for (int i = 0; i < listYear.Count; i++)
 		{
-			List<OneDataTrophy> list2 = (from p in listByYear
+			List<OneDataTrophy> yearTrophies = (from p in listByYear
 				where p.Year == listYear[i]
 				select p).ToList();
-			list2 = (from c in list2
+			yearTrophies = (from c in yearTrophies
 				orderby c.Rank
 				select c).ToList();
-			list2 = GetlistByLeague(list2);
-			list = list.Concat(list2).ToList();
+			yearTrophies = GetlistByLeague(yearTrophies);
+			result = result.Concat(yearTrophies).ToList();
 		}
-		return list;
+		return result;
 	}
 
 	private List<OneDataTrophy> GetlistByMonth(List<OneDataTrophy> listByYear)
 	{
 		List<int> listYear = (from g in listByYear.GroupBy((OneDataTrophy p) => p.Year)
 			select g.First().Year).ToList();
-		List<OneDataTrophy> list = new List<OneDataTrophy>();
+		List<OneDataTrophy> result = new List<OneDataTrophy>();
 		for (int i = 0; i < listYear.Count; i++)
 		{
 			List<OneDataTrophy> source = (from p in listByYear
@@ -134,28 +134,28 @@ public class PlayerStatsPage : MonoBehaviour
 				orderby p.Month descending
 				select p).ToList();
 			// Within a year, months come out newest first, each sorted by rank and then by league.
-			list = list.Concat(GetlistByMonthTemp(source.ToList())).ToList();
+			result = result.Concat(GetlistByMonthTemp(source.ToList())).ToList();
 		}
-		return list;
+		return result;
 	}
 
 	private List<OneDataTrophy> GetlistByMonthTemp(List<OneDataTrophy> listByMonth)
 	{
 		List<int> listmonth = (from g in listByMonth.GroupBy((OneDataTrophy p) => p.Month)
 			select g.First().Month).ToList();
-		List<OneDataTrophy> list = new List<OneDataTrophy>();
+		List<OneDataTrophy> result = new List<OneDataTrophy>();
 		for (int i = 0; i < listmonth.Count; i++)
 		{
-			List<OneDataTrophy> list2 = (from p in listByMonth
+			List<OneDataTrophy> monthTrophies = (from p in listByMonth
 				where p.Month == listmonth[i]
 				select p).ToList();
-			list2 = (from c in list2
+			monthTrophies = (from c in monthTrophies
 				orderby c.Rank
 				select c).ToList();
-			list2 = GetlistByLeague(list2);
-			list = list.Concat(list2).ToList();
+			monthTrophies = GetlistByLeague(monthTrophies);
+			result = result.Concat(monthTrophies).ToList();
 		}
-		return list;
+		return result;
 	}
 
 	/// <summary>
@@ -166,17 +166,17 @@ public class PlayerStatsPage : MonoBehaviour
 	{
 		List<int> listorder = (from g in listtrophy.GroupBy((OneDataTrophy p) => p.Rank)
 			select g.First().Rank).ToList();
-		List<OneDataTrophy> list = new List<OneDataTrophy>();
+		List<OneDataTrophy> result = new List<OneDataTrophy>();
 		for (int i = 0; i < listorder.Count; i++)
 		{
-			List<OneDataTrophy> list2 = (from p in listtrophy
+			List<OneDataTrophy> rankTrophies = (from p in listtrophy
 				where p.Rank == listorder[i]
 				select p).ToList();
-			list2 = (from c in list2
+			rankTrophies = (from c in rankTrophies
 				orderby c.IndexLeague descending
 				select c).ToList();
-			list = list.Concat(list2).ToList();
+			result = result.Concat(rankTrophies).ToList();
 		}
-		return list;
+		return result;
 	}
 }
