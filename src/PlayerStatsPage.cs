@@ -31,7 +31,7 @@ public class PlayerStatsPage : MonoBehaviour
 		// Wins never exceed matches. Zero matches gives 0% instead of dividing by zero, and the
 		// percentage is truncated, e.g. 2/3 shows 66%.
 		int wins = Random.Range(0, matches + 1);
-		int winPercent = (matches > 0) ? (int)((float)wins / (float)matches * 100f) : 0;
+		int winPercent = (matches > 0) ? (int)((float)wins / matches * 100f) : 0;
 		LeftText1.text = winPercent + "%";
 		LeftText2.text = wins + "/" + matches + "\nMatches";
 		RightText2.text = string.Empty + getQuantityCharacter();
