@@ -108,14 +108,14 @@ public class PlayerStatsPopOut : PopOutBasic {
     private void enablePage(PlayerStatsPopOutTypeOfTab indexTab) {
         // Clicks are blocked during the slide; the completion callbacks turn them back on.
         this.isClickButton = !this.isFirst;
-        float num = (float)this.currentType < (float)indexTab ? 1700f : -1700f;
+        float enterX = (float)this.currentType < (float)indexTab ? 1700f : -1700f;
         for (int i = 0; i < this.AllTab.Count; i++) {
             // Compares a float with the int loop index, so the tab enum value must equal the
             // page's position in AllTab.
             if ((float)indexTab == i) {
                 this.AllTab[i].SetActive(true);
                 if (this.isFirst) {
-                    OMCommon.MoveToX(this.AllTab[i], num, 0f, 0.5f, LeanTweenType.easeOutQuint).setOnComplete(delegate() {
+                    OMCommon.MoveToX(this.AllTab[i], enterX, 0f, 0.5f, LeanTweenType.easeOutQuint).setOnComplete(delegate() {
                             this.isClickButton = true;
                             return;
                     });
@@ -124,7 +124,7 @@ public class PlayerStatsPopOut : PopOutBasic {
                 // Copies the index so the callback hides this page rather than the loop variable's
                 // last value.
                 int ord = i;
-                OMCommon.MoveToX(this.AllTab[i], 0f, -num, 0.5f, LeanTweenType.easeOutQuint).setOnComplete(delegate() {
+                OMCommon.MoveToX(this.AllTab[i], 0f, -enterX, 0.5f, LeanTweenType.easeOutQuint).setOnComplete(delegate() {
                         this.AllTab[ord].SetActive(false);
                         this.isClickButton = true;
                         return;
@@ -150,8 +150,8 @@ public class PlayerStatsPopOut : PopOutBasic {
     private void Start() {
         this.ButtonEdit.onClick.AddListener(delegate() {
                 // Editing needs an internet connection; without one the click does nothing.
-                bool flag = OMManagerMain.Instance.CheckHaveInterNet(null);
-                if (!flag) {
+                bool hasInternet = OMManagerMain.Instance.CheckHaveInterNet(null);
+                if (!hasInternet) {
                     return;
                 }
                 SoundManager.Instance.PlaySoundWithId(SoundMenuId.general_btn_ok, false);
