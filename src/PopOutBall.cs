@@ -62,13 +62,13 @@ public class PopOutBall : MonoBehaviour {
     private void CreateALighterBall(bool isTop, Color color, bool isChangeColor = true) {
         // Random.Range swaps reversed bounds, so the magnitude is 1 to 7; the y position is +1..+7
         // for top and -7..-1 for bottom.
-        float num = UnityEngine.Random.Range(-1f, -7f) * ((!isTop) ? 1 : (-1));
+        float posY = UnityEngine.Random.Range(-1f, -7f) * ((!isTop) ? 1 : (-1));
         // Despite its name, this value is used as the x coordinate.
         float y = UnityEngine.Random.Range(-5f, 5f);
-        GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LighterBall, new Vector3(y, num, 10f), Quaternion.identity);
+        GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LighterBall, new Vector3(y, posY, 10f), Quaternion.identity);
         gameObject.transform.parent = base.gameObject.transform;
-        float num2 = UnityEngine.Random.Range(0.3f, 0.5f);
-        gameObject.transform.localScale = new Vector3(num2, num2, 1f);
+        float scale = UnityEngine.Random.Range(0.3f, 0.5f);
+        gameObject.transform.localScale = new Vector3(scale, scale, 1f);
         float gravityScale = 0f;
         gameObject.GetComponent<SpriteRenderer>().color = color;
         gameObject.GetComponent<SpriteRenderer>().sortingLayerName = "TopCanvas";
@@ -109,16 +109,16 @@ public class PopOutBall : MonoBehaviour {
     /// the order top, bottom, left, right.
     /// </summary>
     public List<GameObject> CreateBallImage(GameObject parentObj, Color32 c, string[] nameWall, int quantity = 16, float xMin = -5f, float xMax = 5f, float yMin = -7f, float yMax = 7f, string strLayer = "") {
-        List<GameObject> list = new List<GameObject>();
+        List<GameObject> balls = new List<GameObject>();
         for (int i = 0; i < quantity; i++) {
             float y = UnityEngine.Random.Range(yMin, yMax);
             float x = UnityEngine.Random.Range(xMin, xMax);
             GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LighterBall, new Vector3(x, y, 10f), Quaternion.identity);
             gameObject.transform.parent = parentObj.transform;
-            float num = UnityEngine.Random.Range(0.4f, 0.7f);
+            float shrink = UnityEngine.Random.Range(0.4f, 0.7f);
             // Scale is the parent's scale minus 0.4 to 0.7 on every axis; for example, a parent
-            // scale of 1 and num 0.5 gives 0.5.
-            gameObject.transform.localScale = parentObj.transform.localScale - new Vector3(num, num, num);
+            // scale of 1 and shrink 0.5 gives 0.5.
+            gameObject.transform.localScale = parentObj.transform.localScale - new Vector3(shrink, shrink, shrink);
             float gravityScale = 0f;
             gameObject.GetComponent<Image>().color = c;
             gameObject.GetComponent<Rigidbody2D>().gravityScale = gravityScale;
@@ -134,9 +134,9 @@ public class PopOutBall : MonoBehaviour {
             strLayer = ((!(strLayer == string.Empty)) ? strLayer : "Blue");
             gameObject.layer = LayerMask.NameToLayer(strLayer);
             this.listRigidbody.Add(component);
-            list.Add(gameObject);
+            balls.Add(gameObject);
         }
-        return list;
+        return balls;
     }
 
 
@@ -147,8 +147,8 @@ public class PopOutBall : MonoBehaviour {
             float x = UnityEngine.Random.Range(xMin, xMax);
             GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LighterBall, new Vector3(x, y, 10f), Quaternion.identity);
             gameObject.transform.parent = parentObj.transform;
-            float num = UnityEngine.Random.Range(0.4f, 0.7f);
-            gameObject.transform.localScale = parentObj.transform.localScale - new Vector3(num, num, num);
+            float shrink = UnityEngine.Random.Range(0.4f, 0.7f);
+            gameObject.transform.localScale = parentObj.transform.localScale - new Vector3(shrink, shrink, shrink);
             float gravityScale = 0f;
             Color32 color = Ulti.HexToColor32("ffffff", 60);
             gameObject.GetComponent<Image>().color = color;
@@ -171,8 +171,8 @@ public class PopOutBall : MonoBehaviour {
             float x = UnityEngine.Random.Range(this.minX, this.maxX);
             GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LighterBall, new Vector3(x, y, 10f), Quaternion.identity);
             gameObject.transform.parent = base.gameObject.transform;
-            float num = UnityEngine.Random.Range(0.3f, 0.5f);
-            gameObject.transform.localScale = new Vector3(num, num, 1f);
+            float scale = UnityEngine.Random.Range(0.3f, 0.5f);
+            gameObject.transform.localScale = new Vector3(scale, scale, 1f);
             float gravityScale = 0f;
             gameObject.GetComponent<SpriteRenderer>().color = ColorManager.Instance.ColorA2;
             gameObject.GetComponent<Rigidbody2D>().gravityScale = gravityScale;
@@ -194,14 +194,14 @@ public class PopOutBall : MonoBehaviour {
 
 
     public List<GameObject> CreateBallImageChangeColor(GameObject parentObj, Color32 c, string[] nameWall, int quantity = 16, float xMin = -5f, float xMax = 5f, float yMin = -7f, float yMax = 7f, string strLayer = "") {
-        List<GameObject> list = new List<GameObject>();
+        List<GameObject> balls = new List<GameObject>();
         for (int i = 0; i < quantity; i++) {
             float y = UnityEngine.Random.Range(yMin, yMax);
             float x = UnityEngine.Random.Range(xMin, xMax);
             GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LighterBall, new Vector3(x, y, 10f), Quaternion.identity);
             gameObject.transform.parent = parentObj.transform;
-            float num = UnityEngine.Random.Range(0.4f, 0.7f);
-            gameObject.transform.localScale = parentObj.transform.localScale - new Vector3(num, num, num);
+            float shrink = UnityEngine.Random.Range(0.4f, 0.7f);
+            gameObject.transform.localScale = parentObj.transform.localScale - new Vector3(shrink, shrink, shrink);
             float gravityScale = 0f;
             gameObject.GetComponent<Image>().color = c;
             gameObject.GetComponent<Rigidbody2D>().gravityScale = gravityScale;
@@ -219,8 +219,8 @@ public class PopOutBall : MonoBehaviour {
             strLayer = ((!(strLayer == string.Empty)) ? strLayer : "Blue");
             gameObject.layer = LayerMask.NameToLayer(strLayer);
             this.listRigidbody.Add(component);
-            list.Add(gameObject);
+            balls.Add(gameObject);
         }
-        return list;
+        return balls;
     }
 }
