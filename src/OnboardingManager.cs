@@ -137,29 +137,29 @@ public class OnboardingManager : MonoBehaviour
 		}
 		case 2:
 		{
-			OnBoardingIntro2 component2 = gameObject.GetComponent<OnBoardingIntro2>();
-			component2.StartIntro(true);
+			OnBoardingIntro2 intro2 = gameObject.GetComponent<OnBoardingIntro2>();
+			intro2.StartIntro(true);
 			break;
 		}
 		case 3:
 		{
-			OnBoardingIntro3 component3 = gameObject.GetComponent<OnBoardingIntro3>();
-			component3.StartIntro(true);
+			OnBoardingIntro3 intro3 = gameObject.GetComponent<OnBoardingIntro3>();
+			intro3.StartIntro(true);
 			break;
 		}
 		case 4:
 		{
-			OnBoardingIntro4 component4 = gameObject.GetComponent<OnBoardingIntro4>();
-			component4.StartIntro(true);
+			OnBoardingIntro4 intro4 = gameObject.GetComponent<OnBoardingIntro4>();
+			intro4.StartIntro(true);
 			break;
 		}
 		case 5:
 		{
-			OnBoardingIntro5 component5 = gameObject.GetComponent<OnBoardingIntro5>();
-			component5.StartIntro(true);
+			OnBoardingIntro5 intro5 = gameObject.GetComponent<OnBoardingIntro5>();
+			intro5.StartIntro(true);
 			// Assigned after StartIntro, which is still in time because showEffect waits 4 s
 			// before it reads the callback.
-			component5.callBackEndAnimation = new CallBackEndAnimation(this.endAnimationIntro5);
+			intro5.callBackEndAnimation = new CallBackEndAnimation(this.endAnimationIntro5);
 			break;
 		}
 		}
