@@ -115,12 +115,12 @@ public class ROWTentacle : Tentacle
         // one.
         ShowButton();
         ChangeImageComponent component = ColorShapeQuestion.GetComponent<ChangeImageComponent>();
-		ChangeTextComponent component2 = ColorShapeQuestion.GetComponent<ChangeTextComponent>();
+		ChangeTextComponent textComponent = ColorShapeQuestion.GetComponent<ChangeTextComponent>();
 		component.SetImage(data.Shape);
 		component.SetColor(data.Color);
 		// Shows the colour name over the shape name, for example "Red\nCircle".
 		string text = data.ColorName + "\n" + data.ShapeName;
-		component2.SetText(text);
+		textComponent.SetText(text);
 	}
 
 	public void StartAMathQuestion(CheckMathData data, int questionLeft)
