@@ -75,8 +75,8 @@ public class MachineBrain : MonoBehaviour {
 	void setData(GameObject obj, OMBubbleText bubble, int i){
 		// Balls cycle through the metric types, so with 3 types ball 4 takes the colour and start
 		// point of metric 1.
-		int num = i % bubble.numberTypeMetric;
-		OneEarnMetric metric = bubble.GetMetrics (num);
+		int metricIndex = i % bubble.numberTypeMetric;
+		OneEarnMetric metric = bubble.GetMetrics (metricIndex);
 
 		obj.transform.position = metric.IconImg.transform.position;
 		obj.GetComponent<Image> ().color = metric.saveData.ColorIcon;
