@@ -629,11 +629,11 @@ public class OMManagerMain : MonoBehaviour
         {
             posTarget = TopBarAvatar.Instance.CoffeeObj.transform.position;
         }
-        int num = numberBean;
+        int beanCount = numberBean;
         // This is integer division: 25 money over 10 beans gives 2 per bean, and the remainder is
         // not passed on. A numberBean of 0 throws DivideByZeroException.
-        int add = money / num;
-        for (int i = 0; i < num; i++)
+        int add = money / beanCount;
+        for (int i = 0; i < beanCount; i++)
         {
             // The index is copied each iteration so each closure sees its own value. Only bean 0
             // raises the callbacks, so each callback fires once per call.
