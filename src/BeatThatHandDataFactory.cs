@@ -46,39 +46,39 @@ public class BeatThatHandDataFactory : ScriptableObject
         RPSSetValue rPSSetValue = new RPSSetValue();
 		rPSSetValue.QuestionSet = new List<RPS>();
 		rPSSetValue.Buttons = new List<RPS>();
-        List<RPSId> list = new List<RPSId>();
+        List<RPSId> handIds = new List<RPSId>();
 
         // Picking 3 unique items from 3 gives a shuffle of Paper, Rock and Scissors.
-        list = Ulti.RandomUniqueListFromList(RealId, 3);
+        handIds = Ulti.RandomUniqueListFromList(RealId, 3);
 
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < handIds.Count; i++)
         {
-            rPSSetValue.QuestionSet.Add(GetRPS(list[i]));
+            rPSSetValue.QuestionSet.Add(GetRPS(handIds[i]));
         }
 
         // The button count is capped at 6 because the grid holds at most 2×3.
-        int num = GeneralConfig.GeneralVariables[GameData.Instance.Level].G_BtnCount1;        num = num > 6 ? 6 : num;
+        int buttonCount = GeneralConfig.GeneralVariables[GameData.Instance.Level].G_BtnCount1;        buttonCount = buttonCount > 6 ? 6 : buttonCount;
         // For example, a count of 5 gives 2 fakes; a count of 3 or less gives none.
-        num -= 3;
-		if (num > 0)
+        buttonCount -= 3;
+		if (buttonCount > 0)
 		{
-			for (int j = 0; j < num; j++)
+			for (int j = 0; j < buttonCount; j++)
 			{
 				RPSId item = Ulti.RandomFromList(FakeId);
-				list.Add(item);
+				handIds.Add(item);
 			}
 		}
 		// A Fisher–Yates shuffle, so the real hands land in random cells.
-		for (int k = 0; k < list.Count; k++)
+		for (int k = 0; k < handIds.Count; k++)
 		{
-			RPSId rPSId = list[k];
-			int index = Random.Range(k, list.Count);
-			list[k] = list[index];
-			list[index] = rPSId;
+			RPSId rPSId = handIds[k];
+			int index = Random.Range(k, handIds.Count);
+			handIds[k] = handIds[index];
+			handIds[index] = rPSId;
 		}
-		for (int l = 0; l < list.Count; l++)
+		for (int l = 0; l < handIds.Count; l++)
 		{
-			rPSSetValue.Buttons.Add(GetRPS(list[l]));
+			rPSSetValue.Buttons.Add(GetRPS(handIds[l]));
 		}
 		rPSSetValue.RowColumn = CalRowColumn(rPSSetValue.Buttons.Count);
 		return rPSSetValue;
