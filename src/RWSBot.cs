@@ -39,9 +39,9 @@ public class RWSBot : MultiQuestionBot
         var answerCorrect = currentSet.SetValues[subQuestionIndex].IsCorrect;
         // Maps the answer to a button index the same way the tentacle does: 1 for True, 0 for
         // False.
-        var num = answerCorrect ? 1 : 0;
+        var correctIndex = answerCorrect ? 1 : 0;
 
-        UserResponses = SimpleUserResponse(num, 2, 50);
+        UserResponses = SimpleUserResponse(correctIndex, 2, 50);
         
         StartResponse(currentQuestionIndex);
     }
