@@ -63,9 +63,8 @@ public class PopOutBall : MonoBehaviour {
         // Random.Range swaps reversed bounds, so the magnitude is 1 to 7; the y position is +1..+7
         // for top and -7..-1 for bottom.
         float posY = UnityEngine.Random.Range(-1f, -7f) * ((!isTop) ? 1 : (-1));
-        // Despite its name, this value is used as the x coordinate.
-        float y = UnityEngine.Random.Range(-5f, 5f);
-        GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LighterBall, new Vector3(y, posY, 10f), Quaternion.identity);
+        float posX = UnityEngine.Random.Range(-5f, 5f);
+        GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LighterBall, new Vector3(posX, posY, 10f), Quaternion.identity);
         gameObject.transform.parent = base.gameObject.transform;
         float scale = UnityEngine.Random.Range(0.3f, 0.5f);
         gameObject.transform.localScale = new Vector3(scale, scale, 1f);
