@@ -371,11 +371,10 @@ public class OMFinishSide : MonoBehaviour
 				Debug.Log ("The ad was successfully shown.");
 				if(saveTypeBonus == TypeWatchViewBonus.DOUBLE_REWARD)
 				{
-					// Despite its name, indexLeague holds the league's NumberBeanFly count, which
-					// is passed to the table animation.
-					int indexLeague = OMManagerMain.Instance.assetData.ListLeague [GameData.IndexLeagueChoiced].NumberBeanFly;
+					// The league's NumberBeanFly count is passed to the table animation.
+					int numberBeanFly = OMManagerMain.Instance.assetData.ListLeague [GameData.IndexLeagueChoiced].NumberBeanFly;
 					ChefQuestEffectObj.gameObject.SetActive (true);
-					float timeDelay = ChefQuestEffectObj.ShowMoneyOntable (GameData.Instance.BetMoneyOnlineMode,GameData.Instance.IsBetByGold?TypeMoney.GOLD:TypeMoney.MONEY,indexLeague);
+					float timeDelay = ChefQuestEffectObj.ShowMoneyOntable (GameData.Instance.BetMoneyOnlineMode,GameData.Instance.IsBetByGold?TypeMoney.GOLD:TypeMoney.MONEY,numberBeanFly);
 					// The reward is not granted here. Only a later press of the button, with
 					// isRecevied set, pays out.
 					ChefQuestEffectObj.EndAnimationShow = ()=>{
