@@ -74,6 +74,11 @@ public class CountryGamesTests : World
         Assert.Equal(claim.CountryName, t.CountryName.text);
         Assert.Equal(claim.FlagName, t.FlagImage.sprite.name);
         WrongThenRight("RWF", claim.IsCorrect ? t.FalseButton : t.TrueButton, claim.IsCorrect ? t.TrueButton : t.FalseButton);
+        // Once the bot has ended the question, the next claim's right answer does nothing.
+        int score = Score(PlayerPosition.BOTTOM);
+        Assert.True(Engine.RunUntil(() => !t.QuestionIsActive, 30));
+        Clicked(First<RWFSet>(typeof(RWFDataFactory)).SetValues[1].IsCorrect ? t.TrueButton : t.FalseButton);
+        Assert.Equal(score, Score(PlayerPosition.BOTTOM));
         Assert.Equal(claim.IsCorrect ? new[] { 0, 1 } : new[] { 1, 0 }, FinishMatch("RWF"));
     }
 

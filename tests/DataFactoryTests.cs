@@ -104,4 +104,26 @@ public class DataFactoryTests : World
             Assert.All(set.Answers, a => Assert.Contains(a, asked));
         }
     }
+
+    [Fact]
+    public void APoolMadeAgainForALaterMatchKeepsNothingOfTheLastOne()
+    {
+        // GWA after level 24's many names draws only among level 0's few, each once first.
+        MatchRun.Pool<GWADataFactory>(24);
+        var gwa = MatchRun.Pool<GWADataFactory>(0);
+        int names = gwa.AnimalPackage.param.Count(a => gwa.AnimalConfig.UnlockedPacks[0].Packs.Contains(a.Pack) &&
+            a.Name.Length <= gwa.GeneralConfig.GeneralVariables[0].G_CharacterLimit);
+        Assert.Equal(names, gwa.DataPool.Take(names).Select(s => s.CompleteString).Distinct().Count());
+        // SACC and SASA made again at the same level: still no option twice in a grid.
+        MatchRun.Pool<SACCDataFactory>(5);
+        Assert.All(MatchRun.Pool<SACCDataFactory>(5).DataPool.SelectMany(s => s.SubSets),
+            sub => Assert.Equal(sub.Options.Count, sub.Options.Distinct().Count()));
+        // (SASA's shapes told apart by a sprite each, which data/ leaves out.)
+        var shapes = ((SASADataFactory)Engine.Asset(typeof(SASADataFactory))).ShapeConfigPackage.ShapeVariables;
+        for (int i = 0; i < shapes.Count; i++)
+            shapes[i] = new ShapeVariable { ShapeId = shapes[i].ShapeId, Name = shapes[i].Name, Shape = Sprite.Create(null, default, default) };
+        MatchRun.Pool<SASADataFactory>(24);
+        Assert.All(MatchRun.Pool<SASADataFactory>(24).DataPool.SelectMany(s => s.SubSets),
+            sub => Assert.Equal(sub.Options.Count, sub.Options.Select(o => (o.Color, o.Shape)).Distinct().Count()));
+    }
 }

@@ -160,6 +160,10 @@ public class RewardsProfileTests : World
         Assert.False(leader.UnLockedObj.gameObject.activeSelf);
 
         Relaunch();
+        // No new tour but a previous one: the board starts on the previous results. The player named.
+        GameData.Instance.DataTestRank.isHaveNewTour = false;
+        GameData.Instance.DataTestRank.isHavePrevious = true;
+        GameData.Instance.UserPlayerBottom.Name = "Neo";
         OnlineHome(5);
         Tap("ButtonTabObj/AllButton[1]");
         Engine.Run(1f);
@@ -169,6 +173,9 @@ public class RewardsProfileTests : World
         Assert.True(leader.UnLockedObj.gameObject.activeSelf);
         Assert.False(leader.LockedObj.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("isUnlockLeaderBoardByLevel"));
+        Assert.Equal(("PREVIOUS RESULTS", "SEE CURRENT"), (leader.TextTitle.text, leader.ButtonPrevious.GetComponentInChildren<Text>().text));
+        Tap("ButtonPrevious");
+        Assert.Equal(("CURRENT RESULTS", "SEE PREVIOUS"), (leader.TextTitle.text, leader.ButtonPrevious.GetComponentInChildren<Text>().text));
 
         // A league's row opens its leaderboard.
         Tap("Container/PrefabOneItemLeader(Clone)[0]");
@@ -180,12 +187,15 @@ public class RewardsProfileTests : World
         // 109 pixels apart, fill the screen's lower half; the far ones are hidden.
         Assert.All(board.SaveListLeague.Take(9), r => Assert.True(r.gameObject.activeSelf));
         Assert.False(board.SaveListLeague.Last().gameObject.activeSelf);
+        // The player, ranked beyond the list, in the row pinned below it, named.
+        Assert.Equal("Neo", board.MyOwnPlayerPosition.GetComponentInChildren<OneItemLeaderPopOut>().NamePlayer.text);
         // A row's avatar opens that player's profile, read-only, once its loading is over.
         Tap("ButtonAvatar");
         Engine.Run(6f);
         var stats = Live<PlayerStatsPopOut>();
         Assert.True(stats.AllTab[0].activeSelf);
         Assert.False(stats.ButtonEdit.gameObject.activeSelf);
+        Assert.Equal("Neo", stats.AvatarObj.NameP.text);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -238,6 +248,8 @@ public class RewardsProfileTests : World
         var stats = Live<PlayerStatsPopOut>();
         Assert.True(stats.AllTab[0].activeSelf);
         Assert.NotEmpty(stats.AllTab[0].GetComponentsInChildren<OneGroupTrophy>());
+        // A trophy's order is the next tier at or above its wins, also for counts between two tiers' lists, or none.
+        Assert.Equal((18, 1), (OMManagerMain.Instance.GetOrderTropy(9).Order, OMManagerMain.Instance.GetOrderTropy(0).Order));
         Assert.Equal("LVL 6", stats.AvatarObj.Level.text);
         Tap("ButtonEdit");
         Engine.Run(1f);
