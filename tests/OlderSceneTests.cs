@@ -29,31 +29,31 @@ public class OlderSceneTests : World
 
     static string Text(GameObject button) => button.GetComponentInChildren<Text>().text;
 
-    // The bottom player's right answer to the question on screen, by each brain's own data.
-    static GameObject RightAnswer(string type)
+    // A player's right answer to the question on screen (the bottom player's unless told), by each brain's own data.
+    static GameObject RightAnswer(string type, PlayerPosition p = PlayerPosition.BOTTOM)
     {
         switch (type)
         {
             case "ATW":
                 var atw = ATWBrain.Instance.Data;
-                return Buttons(View<ATWTentacle>(PlayerPosition.BOTTOM)).Single(b => ((Country)Private(b.GetComponent<ATWButtonClick>(), "country")).Name == atw.Answer.Name);
+                return Buttons(View<ATWTentacle>(p)).Single(b => ((Country)Private(b.GetComponent<ATWButtonClick>(), "country")).Name == atw.Answer.Name);
             case "MATH":
                 var math = MathBrain.Instance;
                 int result = math.DataFactory.Topic == MathTopic.EQUATION_ACE_1 ? math.Data.EquationAce1ChosenOne : math.Data.Result;
-                return Buttons(View<MathTentacle>(PlayerPosition.BOTTOM)).Single(b => Text(b) == result.ToString());
+                return Buttons(View<MathTentacle>(p)).Single(b => Text(b) == result.ToString());
             case "ROW":
-                bool right = ((Dictionary<PlayerPosition, bool>)Private(ROWBrain.Instance, "PlayerCorrect"))[PlayerPosition.BOTTOM];
-                return Buttons(View<ROWTentacle>(PlayerPosition.BOTTOM)).Single(b => b.name == (right ? "CorrectButton(Clone)" : "WrongButton(Clone)"));
+                bool right = ((Dictionary<PlayerPosition, bool>)Private(ROWBrain.Instance, "PlayerCorrect"))[p];
+                return Buttons(View<ROWTentacle>(p)).Single(b => b.name == (right ? "CorrectButton(Clone)" : "WrongButton(Clone)"));
             case "DTB" when DTBBrain.Instance.DataFactory.Topic == DTBTopic.Code:
                 // A code round of five values: one button each; the right one types the code's next digit.
-                var keys = View<DTBTentacle>(PlayerPosition.BOTTOM).UserInteractiveArea.TopicObjects[(int)DTBTopic.Code].GetComponent<DTBCodeType>();
+                var keys = View<DTBTentacle>(p).UserInteractiveArea.TopicObjects[(int)DTBTopic.Code].GetComponent<DTBCodeType>();
                 var digits = (DTBNumberData)Private(keys, "dataValue");
                 Assert.Equal(5, digits.Values.Count);
                 Assert.Equal(5, keys.ButtonContainer.Buttons.Count);
-                int typed = (int)Private(View<DTBTentacle>(PlayerPosition.BOTTOM), "BombIndex");
+                int typed = (int)Private(View<DTBTentacle>(p), "BombIndex");
                 return keys.ButtonContainer.Buttons[digits.Values.IndexOf(digits.Codes[typed])];
             case "DTB":
-                var bombs = View<DTBTentacle>(PlayerPosition.BOTTOM);
+                var bombs = View<DTBTentacle>(p);
                 Assert.Equal(DTBTopic.ColorShape, DTBBrain.Instance.DataFactory.Topic);
                 var code = bombs.BombContainer.GetCurrentColorShapeCode();
                 var panel = bombs.UserInteractiveArea.TopicObjects[(int)DTBTopic.ColorShape].GetComponent<DTBColorShapeType>();
@@ -61,11 +61,11 @@ public class OlderSceneTests : World
                 return panel.ButtonContainer.Buttons[values.FindIndex(v => v.ColorId == code.ColorId && v.ShapeId == code.ShapeId)];
             case "SEP" when SEPBrain.Instance.MiniGameID == MiniGameID.BTH:
                 var set = (RPSSetValue)Private(BTHBrain.Instance, "CurrentSetValue");
-                var shown = set.QuestionSet[((Dictionary<PlayerPosition, int>)Private(BTHBrain.Instance, "QuestionIndex"))[PlayerPosition.BOTTOM]].ID;
-                return View<BTHTentacle>(PlayerPosition.BOTTOM).ButtonContainer.Buttons[set.Buttons.FindIndex(r => RPS.IsBeat(r.ID, shown))];
+                var shown = set.QuestionSet[((Dictionary<PlayerPosition, int>)Private(BTHBrain.Instance, "QuestionIndex"))[p]].ID;
+                return View<BTHTentacle>(p).ButtonContainer.Buttons[set.Buttons.FindIndex(r => RPS.IsBeat(r.ID, shown))];
             default:
-                var sort = View<STNTentacle>(PlayerPosition.BOTTOM);
-                int next = ((STNSetValue)Private(sort, "SetValue")).SortedValue[((Dictionary<PlayerPosition, int>)Private(STNBrain.Instance, "QuestionIndex"))[PlayerPosition.BOTTOM]];
+                var sort = View<STNTentacle>(p);
+                int next = ((STNSetValue)Private(sort, "SetValue")).SortedValue[((Dictionary<PlayerPosition, int>)Private(STNBrain.Instance, "QuestionIndex"))[p]];
                 return Buttons(sort).Single(b => Text(b) == next.ToString());
         }
     }
@@ -162,20 +162,74 @@ public class OlderSceneTests : World
         Assert.Empty(Engine.Exceptions);
     }
 
-    [Fact]
-    public void TheTopicChangesAtTheFirstBreakAfterThirtySeconds()
+    [Theory]
+    [InlineData("ROW", 1)]
+    [InlineData("SEP", 1)] // Beat That Hand
+    [InlineData("SEP", 3)] // Sort The Number
+    public void AMissJustBeforeTheOtherWinsTheSetStaysLockedOutTillTheNextSet(string type, int seed)
     {
-        // ATW: the rounds time out unanswered; the break after 30 s shows the next topic's instructions.
-        StartGame("ATW", 1);
-        Engine.Run(1f);
-        var topic = ATWBrain.Instance.DataFactory.Topic;
-        Engine.Run(28.9f);
-        Assert.Equal(topic, ATWBrain.Instance.DataFactory.Topic);
-        Assert.True(Engine.RunUntil(() => ATWBrain.Instance.DataFactory.Topic != topic, 8));
-        Assert.True(View<ATWTentacle>(PlayerPosition.BOTTOM).InstructionScene.gameObject.activeSelf);
+        // The bottom player answers the whole set; the top player misses just before its last answer, so the
+        // miss's one-second lockout ends after the set is won, and must leave the top player's buttons off.
+        StartGame(type, seed);
+        Assert.True(Engine.RunUntil(() => { try { return RightAnswer(type) != null; } catch (Exception) { return false; } }, 4));
+        int answers = type == "ROW" ? 5 : SEPBrain.Instance.MiniGameID == MiniGameID.BTH ? 3 : ((STNSetValue)Private(STNBrain.Instance, "CurrentSetValue")).SortedValue.Count;
+        var top = RightAnswer(type, PlayerPosition.TOP).transform.parent.GetComponentInParent<OlderScene.Tentacle>();
+        for (int answer = 1; answer <= answers; answer++)
+        {
+            if (answer == answers) Clicked(Buttons(top).First(b => b != RightAnswer(type, PlayerPosition.TOP)));
+            // The next question shows 0.8 s after a right answer (STN's numbers stay up).
+            Engine.Run(0.85f);
+            Clicked(RightAnswer(type));
+        }
+        Engine.Run(0.5f);
+        Assert.All(Buttons(top), b => Assert.Equal("not interactable, nothing happens", Tap(b)));
         Assert.Empty(Engine.Exceptions);
+    }
 
-        // SEP: the mini-game switches when the set running at 30 s is won.
+    // Each brain's topic, and whether its 30 s timer has raised the change.
+    static (object topic, bool due) Topic(string type)
+    {
+        switch (type)
+        {
+            case "ATW": return (ATWBrain.Instance.DataFactory.Topic, ATWBrain.Instance.topicChanging);
+            case "MATH": return (MathBrain.Instance.DataFactory.Topic, MathBrain.Instance.topicChanging);
+            case "ROW": return (ROWBrain.Instance.DataFactory.Topic, ROWBrain.Instance.topicChanging);
+            default: return (DTBBrain.Instance.DataFactory.Topic, DTBBrain.Instance.topicChanging);
+        }
+    }
+
+    [Theory]
+    [InlineData("ATW")]
+    [InlineData("MATH")]
+    [InlineData("ROW")]
+    [InlineData("DTB")]
+    public void TheTopicChangesAtTheFirstBreakAfterEachThirtySeconds(string type)
+    {
+        // At 30 s the change is due; the bottom player answers what it can (ATW's and MATH's rounds also time out),
+        // and the first break after it shows the next topic.
+        StartGame(type, 1);
+        Engine.Run(29.9f);
+        var first = Topic(type);
+        Assert.False(first.due);
+        Engine.Run(0.2f);
+        Assert.True(Topic(type).due);
+        Assert.True(Engine.RunUntil(() =>
+        {
+            try { if (Tap(RightAnswer(type)).StartsWith("clicked")) Engine.Run(0.85f); } catch (Exception) { }
+            return !Topic(type).topic.Equals(first.topic);
+        }, 10));
+        Assert.True(type != "ATW" || View<ATWTentacle>(PlayerPosition.BOTTOM).InstructionScene.gameObject.activeSelf);
+
+        // The change starts the 30 s again.
+        Engine.Run(28f);
+        Assert.False(Topic(type).due);
+        Assert.True(Engine.RunUntil(() => Topic(type).due, 3));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SEPSwitchesItsMiniGameWhenTheSetRunningAtThirtySecondsIsWon()
+    {
         StartGame("SEP", 1);
         Engine.Run(29.9f);
         var first = SEPBrain.Instance.MiniGameID;
@@ -193,6 +247,32 @@ public class OlderSceneTests : World
         Assert.True(Engine.RunUntil(() => SEPBrain.Instance.MiniGameID != first, 3));
         Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType<STNTentacle>().Length == 2, 1));
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<BTHTentacle>());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void EachMathPlayerAddsUpTheirOwnPicksAndOnlyTheFirstRightAnswerScores()
+    {
+        // Add Em' Up II (seed 4): two of 21, 22, 30 and 15 add up to 36; the top player's pick stays out of the bottom player's sum.
+        StartGame("MATH", 4);
+        GameObject Pick(PlayerPosition p, int n) => Buttons(View<MathTentacle>(p)).Single(b => Text(b) == n.ToString());
+        Assert.True(Engine.RunUntil(() => { try { return Pick(PlayerPosition.TOP, 21) != null; } catch (Exception) { return false; } }, 4));
+        Assert.Equal(36, MathBrain.Instance.Data.Result);
+        Clicked(Pick(PlayerPosition.TOP, 21));
+        Clicked(Pick(PlayerPosition.BOTTOM, 21));
+        Clicked(Pick(PlayerPosition.BOTTOM, 15));
+        Assert.Equal(15, Score(PlayerPosition.BOTTOM));
+        Assert.Equal("not interactable, nothing happens", Tap(Pick(PlayerPosition.TOP, 15)));
+
+        // Equation Ace (seed 2): once the bottom player has answered right, the top player's right answer takes no tap.
+        Relaunch();
+        StartGame("MATH", 2);
+        Assert.True(Engine.RunUntil(() => { try { return RightAnswer("MATH") != null; } catch (Exception) { return false; } }, 4));
+        Assert.Equal(MathTopic.EQUATION_ACE_1, MathBrain.Instance.DataFactory.Topic);
+        var late = RightAnswer("MATH", PlayerPosition.TOP);
+        Clicked(RightAnswer("MATH"));
+        Assert.Equal("not interactable, nothing happens", Tap(late));
+        Assert.Equal(0, Score(PlayerPosition.TOP));
         Assert.Empty(Engine.Exceptions);
     }
 }
