@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -202,17 +203,7 @@ public class BTHBrain : Brain<BTHTentacle, BTHBrain>
 	{
 		yield return new WaitForSeconds(1f);
 		// Buttons stay off while the end-of-set screen is showing; the next round turns them on.
-		bool setFinished = false;
-		foreach (int index in QuestionIndex.Values)
-		{
-			if (index >= 3)
-			{
-				setFinished = true;
-			}
-		}
-		if (!setFinished)
-		{
+		if (!QuestionIndex.Values.Any(index => index >= 3))
 			Players[player].EnableButtons();
-		}
 	}
 }
