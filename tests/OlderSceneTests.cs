@@ -29,6 +29,10 @@ public class OlderSceneTests : World
 
     static string Text(GameObject button) => button.GetComponentInChildren<Text>().text;
 
+    // Waits until the question's right answer is on screen (before that, the brain's data or the views aren't there).
+    static void AwaitAnswer(string type, float seconds = 4) =>
+        Assert.True(Engine.RunUntil(() => { try { return RightAnswer(type) != null; } catch (Exception) { return false; } }, seconds));
+
     // A player's right answer to the question on screen (the bottom player's unless told), by each brain's own data.
     static GameObject RightAnswer(string type, PlayerPosition p = PlayerPosition.BOTTOM)
     {
@@ -83,7 +87,7 @@ public class OlderSceneTests : World
         Assert.Equal("GameScene", Engine.ActiveSceneName);
         // Both players' views start from the brain's instruction screen (2 s), then the first question.
         Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType<OlderScene.Tentacle>().Count(v => !(v is SEPTentacle)) == 2, 1));
-        Assert.True(Engine.RunUntil(() => { try { return RightAnswer(type) != null; } catch (Exception) { return false; } }, 12));
+        AwaitAnswer(type, 12);
 
         // A wrong tap scores nothing; the right one scores for the bottom player only.
         var right = RightAnswer(type);
@@ -143,7 +147,7 @@ public class OlderSceneTests : World
         StartGame("ROW", 1);
         for (int answered = 0; answered < 5; answered++)
         {
-            Assert.True(Engine.RunUntil(() => { try { return RightAnswer("ROW") != null; } catch (Exception) { return false; } }, 4));
+            AwaitAnswer("ROW");
             Clicked(RightAnswer("ROW"));
         }
         // Five right answers win the set, 5 x 5, and 0.8 s later the set's 20; the loser's buttons take no more taps.
@@ -171,7 +175,7 @@ public class OlderSceneTests : World
         // The bottom player answers the whole set; the top player misses just before its last answer, so the
         // miss's one-second lockout ends after the set is won, and must leave the top player's buttons off.
         StartGame(type, seed);
-        Assert.True(Engine.RunUntil(() => { try { return RightAnswer(type) != null; } catch (Exception) { return false; } }, 4));
+        AwaitAnswer(type);
         int answers = type == "ROW" ? 5 : SEPBrain.Instance.MiniGameID == MiniGameID.BTH ? 3 : ((STNSetValue)Private(STNBrain.Instance, "CurrentSetValue")).SortedValue.Count;
         var top = RightAnswer(type, PlayerPosition.TOP).transform.parent.GetComponentInParent<OlderScene.Tentacle>();
         for (int answer = 1; answer <= answers; answer++)
@@ -239,7 +243,7 @@ public class OlderSceneTests : World
         Assert.True(SEPBrain.Instance.topicChanging);
         for (int hand = 0; hand < 3; hand++)
         {
-            Assert.True(Engine.RunUntil(() => { try { return RightAnswer("SEP") != null; } catch (Exception) { return false; } }, 4));
+            AwaitAnswer("SEP");
             Clicked(RightAnswer("SEP"));
             // The next hand shows 0.8 s later (the buttons take taps meanwhile: see the report).
             Engine.Run(0.85f);
@@ -267,7 +271,7 @@ public class OlderSceneTests : World
         // Equation Ace (seed 2): once the bottom player has answered right, the top player's right answer takes no tap.
         Relaunch();
         StartGame("MATH", 2);
-        Assert.True(Engine.RunUntil(() => { try { return RightAnswer("MATH") != null; } catch (Exception) { return false; } }, 4));
+        AwaitAnswer("MATH");
         Assert.Equal(MathTopic.EQUATION_ACE_1, MathBrain.Instance.DataFactory.Topic);
         var late = RightAnswer("MATH", PlayerPosition.TOP);
         Clicked(RightAnswer("MATH"));
