@@ -165,14 +165,9 @@ public class SIAAChallengeData : ChallengeData
 
 }
 
-/// <summary>
-/// This pool is marked NonSerialized, so it is not saved with the JSON and is missing after
-/// loading.
-/// </summary>
 [Serializable]
 public class SIABChallengeData : ChallengeData
 {
-    [NonSerialized]
     public System.Collections.Generic.List<SIABSet> DataPool;
 
 }

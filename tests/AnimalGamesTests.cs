@@ -33,10 +33,9 @@ public class AnimalGamesTests : World
         Assert.True(Score(PlayerPosition.BOTTOM) > 0);
 
         PlayOut(60);
-        // The bottom player's log: the 50 sets played (SIAB's pool is not serialized) and the first
-        // question's taps, the wrong answer and the right one.
+        // The bottom player's log: the 50 sets played and the first question's taps, the wrong answer and the right one.
         var challenge = LoggedChallenges(id.ToString()).Single();
-        if (challenge.TryGetProperty("DataPool", out var pool)) Assert.Equal(50, pool.GetArrayLength());
+        Assert.Equal(50, challenge.GetProperty("DataPool").GetArrayLength());
         Assert.Equal(wrong.Length + right.Length, Taps(challenge.GetProperty("LogQuestions")[0]).Length);
     }
 
