@@ -16,7 +16,8 @@ public class EndSetBehaviours : MonoBehaviour {
                 BombContainer.SetWin ();
             }
         } else {
-            string playerName = "Jomeo";
+            // player is this board's own player, so the set went to the other one.
+            string playerName = GameData.Instance.PlayerNames[player == PlayerPosition.TOP ? PlayerPosition.BOTTOM : PlayerPosition.TOP];
 
             EndSetText.text = playerName + "\nbeat you to it!";
 

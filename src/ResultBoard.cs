@@ -23,7 +23,8 @@ public class ResultBoard : MonoBehaviour
         }
         else
         {
-            string playerName = "Tobin";
+            // player is this board's own player, so the set went to the other one.
+            string playerName = GameData.Instance.PlayerNames[player == PlayerPosition.TOP ? PlayerPosition.BOTTOM : PlayerPosition.TOP];
             EndSetText.text = playerName+ "\nbeat you to it!";
             OnLose();
         }

@@ -35,6 +35,8 @@ public class MatchTests : World
         Clicked(name(right));
         int bottomExpected = scoreConfig.CalScore(GameId.MN, Time.realtimeSinceStartup - answersShown, false);
         Assert.Equal(bottomExpected, Score(PlayerPosition.BOTTOM));
+        // The top player's board names the bottom one as the winner of the question.
+        Assert.Equal("Brain-1\nbeat you to it!", TentacleOf<MNTentacle>(PlayerPosition.TOP).ResultBoard.GetComponent<ResultBoard>().EndSetText.text);
 
         // The bot answers every later question; each of its right answers scores by the time it
         // took from the moment its answers were shown.

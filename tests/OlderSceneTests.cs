@@ -156,7 +156,7 @@ public class OlderSceneTests : World
         Engine.Run(0.9f);
         Assert.Equal(45, Score(PlayerPosition.BOTTOM));
         Assert.Equal("You got it!", View<ROWTentacle>(PlayerPosition.BOTTOM).EndingSetScene.GetComponent<EndSetBehaviours>().EndSetText.text);
-        Assert.EndsWith("beat you to it!", View<ROWTentacle>(PlayerPosition.TOP).EndingSetScene.GetComponent<EndSetBehaviours>().EndSetText.text);
+        Assert.Equal("Brain-1\nbeat you to it!", View<ROWTentacle>(PlayerPosition.TOP).EndingSetScene.GetComponent<EndSetBehaviours>().EndSetText.text);
         Assert.Equal(0, Score(PlayerPosition.TOP));
 
         // A second later both start the next set from its first question.
