@@ -25,10 +25,10 @@ public class ChangeNamePage : MonoBehaviour {
 		} else {
 			InputName.text = string.Empty;
 		}
-		InputName.placeholder.GetComponentInChildren<Text>().text = nameM;
 		ButtonSave = save;
 		// The save button must be assigned before this check, since it is hidden or shown here.
 		checkShowButtonSave();
+		InputName.placeholder.GetComponentInChildren<Text>().text = nameM;
 
 
 	}

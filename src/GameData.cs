@@ -164,7 +164,6 @@ public class GameData
         } else {
             IsUnlockLeaderBoardByLevel = isUnlockLeaderBoardByLevel;
         }
-        IsUnlockLeaderBoardByLevel = false;
 
         if (PlayerPrefs.HasKey("onboardingStep"))
         {

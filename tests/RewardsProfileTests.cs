@@ -196,6 +196,14 @@ public class RewardsProfileTests : World
         Assert.True(stats.AllTab[0].activeSelf);
         Assert.False(stats.ButtonEdit.gameObject.activeSelf);
         Assert.Equal("Neo", stats.AvatarObj.NameP.text);
+
+        // The unlock is kept: the next launch opens the board at once.
+        PlayerPrefs.Save();
+        Relaunch();
+        OnlineHome(5);
+        Tap("ButtonTabObj/AllButton[1]");
+        Engine.Run(1f);
+        Assert.True(Live<OnlineMenuLeader>().UnLockedObj.gameObject.activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -242,6 +250,7 @@ public class RewardsProfileTests : World
     [Fact]
     public void TheTopBarOpensTheOwnProfileWhichSavesANewNameCountryAndPictureButRefusesAnEmptyName()
     {
+        GameData.Instance.UserPlayerBottom.Name = "Ann";
         OnlineHome(6);
         Tap("ButtonTopBar");
         Engine.Run(1f);
@@ -257,6 +266,8 @@ public class RewardsProfileTests : World
         Tap("ButtonChangeName");
         Engine.Run(1f);
         Assert.False(stats.ButtonSave.gameObject.activeSelf);
+        // The empty field shows the current name as its placeholder.
+        Assert.Equal("Ann", Live<ChangeNamePage>().InputName.placeholder.GetComponentInChildren<Text>().text);
         Call("ChangeNamePage.InputName.text:Neo");
         Assert.True(stats.ButtonSave.gameObject.activeSelf);
         Live<ChangeNamePage>().InputName.text = "";
